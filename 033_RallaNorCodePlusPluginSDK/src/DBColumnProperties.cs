@@ -1,0 +1,58 @@
+using System;
+using System.ComponentModel;
+
+namespace RallaNor.CodePlus.PluginSDK
+{
+	/// <summary>
+	/// 由不同生成器针对的不同对称提供的显示属性
+	/// </summary>
+	[Serializable()]
+	public class DBColumnProperties: IDBColumnProperties, ICloneable
+	{
+		/// <summary>
+		/// Both the column and the control are held by reference, so edits made in the property
+		/// grid change the shared objects.
+		/// </summary>
+		private DBColumn dbcol;
+
+		private UIControl ui;
+
+		[Category("生成器数据源")]
+		[Description("列属性，您可以直接修改列属性，但请慎重。")]
+		[TypeConverter(typeof(DBColumnTypeConvertor))]
+		public DBColumn DBColumnInfo
+		{
+			get{return dbcol;}
+			set{dbcol = value;}
+		}
+		
+		[Description("显示采用的控件")]
+		[Category("生成器")]
+		[TypeConverter(typeof(UIControlConverter))]
+		public UIControl UIControlInfo
+		{
+			get{return ui;}
+			set{ui = value;}
+		}
+
+		/// <summary>
+		/// Starts as an empty collection, so the grid shows a count of zero rather than null until
+		/// a setter replaces it.
+		/// </summary>
+		private ExtendParamsCollection ep = new ExtendParamsCollection();
+		[Description("扩展属性")]
+		[Category("生成器")]
+		[TypeConverter(typeof(ExtendParamsCollectionConverter))]
+		public ExtendParamsCollection ExtendPrams
+		{
+			get{return ep;}
+			set{ep = value;}
+		}
+
+		public object Clone()
+		{
+			DBColumnProperties dbp = this as DBColumnProperties;
+			return dbp;
+		}
+	}
+}
