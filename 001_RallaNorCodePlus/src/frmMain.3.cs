@@ -502,7 +502,7 @@ namespace RallaNor.CodePlus
 				dcp.DBColumnInfo=dbColumns[n];//给数据库属性赋值
 				// Display actions give each column a copy of DisplayControl, and every other
 				// action type gives it a copy of EditControl.
-				if(gprs.ActionType==ActionType.Display)
+				if(gprs.ActionType==ActionType.DisplayOnly)
 				{
 					UIControl uic=(UIControl)gprs.DisplayControl.Clone();
 					dcp.UIControlInfo=uic;

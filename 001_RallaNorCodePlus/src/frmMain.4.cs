@@ -667,9 +667,9 @@ namespace RallaNor.CodePlus
 			switch(e.ChangedPropName)
 			{
 				case "ActionType":
-					// A NoCallBack action puts the display control on the columns that currently
+					// A DisplayOnly action puts the display control on the columns that currently
 					// use the edit control. Any other action swaps them the other way.
-					if((PluginSDK.ActionType)e.NewValue == PluginSDK.ActionType.NoCallBack)
+					if((PluginSDK.ActionType)e.NewValue == PluginSDK.ActionType.DisplayOnly)
 					{
 						this.SetUIControlToColumns(gprs.DisplayControl,gprs.EditControl);
 					}

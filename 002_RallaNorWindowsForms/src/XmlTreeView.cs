@@ -12,13 +12,6 @@ namespace RallaNor.Windows.Forms
 	using System.Text;
 	#endregion
 
-	#region 结点变动回调函数声明
-	/// <summary>
-	/// 定义目录结点变动回调函数事件原型
-	/// </summary>
-	public delegate void DataSourceChangeHandler(object sender,DataSourceChangedArgs e); 
-	public delegate void DataSourceSyncNeedHandler(object sender,EventArgs e);
-	#endregion
 
 	/// <summary>
 	/// XmlTreeView 的摘要说明。

@@ -21,6 +21,7 @@ namespace RallaNor.CodePlus.CustomGenerators
             gp.DisplayControl=base.UIControls["Label"];
             gp.EditControl=base.UIControls["TextBox"];
             gp.Comment="为表添加数据";
+            gp.Creator = "Author";
             gp.Version="1.0";
             return gp;
         }

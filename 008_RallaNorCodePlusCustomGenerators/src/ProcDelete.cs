@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using RallaNor.CodePlus.MSSQLGenerator;
-using RallaNor.CodePlus.MSSQLGenerator.ControlSDK;
 using RallaNor.CodePlus.PluginSDK;
 
 namespace RallaNor.CodePlus.CustomGenerators

@@ -40,8 +40,8 @@ namespace RallaNor.CodePlus.CustomGenerators
             string strPw = string.Empty;
             foreach (DBColumn dbcol in dbc)
             {
-                strP = base.MakeProperProperty(dbcol.Name, PropertyType.Property);
-                // The field uses the PropertyType.Property name and the property uses
+                strP = base.MakeProperProperty(dbcol.Name, PropertyType.Field);
+                // The field uses the PropertyType.Field name and the property uses
                 // PropertyType.Normal, so the getter and setter refer to the field by strP.
                 strM += "\n\tprivate " + base.GetCurrLanguageTypeFromDbType(dbcol.Type) + " " + strP + ";";
                 strM += dbcol.CHName == string.Empty ? string.Empty : "\t//" + dbcol.CHName;

@@ -7,7 +7,7 @@ using RallaNor.CodePlus.OracleGenerator4Dotnet;
 
 namespace RallaNor.CodePlus.CustomGenerators
 {
-	public class Cursor4Oracle : CsharpCodeBase
+	public class Cursor4Oracle : CsharpCodeBase, IGenerator
 	{
 		/// <summary>
 		/// 返回针对数据库 字段的编辑器属性
@@ -35,6 +35,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 			p.Comment = "为表添加数据";
 			p.Designer = "SampleDesigner";
 			p.Name = "PkgCursor";
+			p.Creator = "Author";
 			p.Version = "1.0";
 			return p;
 		}

@@ -28,9 +28,9 @@ public class MethodModelCollection :  RallaNor.CodePlus.MSSQLGenerator.CsharpCod
         GeneratorProperties result = new GeneratorProperties();
         result.UIControls = base.UIControls;
         // These casts assume base.UIControls holds "Label" and "TextBox" entries of type
-        // TabPageControl. A missing key or another type makes this method fail.
-        result.DisplayControl = (TabPageControl)base.UIControls["Label"];
-        result.EditControl = (TabPageControl)base.UIControls["TextBox"]; 
+        // UIControl. A missing key or another type makes this method fail.
+        result.DisplayControl = (UIControl)base.UIControls["Label"];
+        result.EditControl = (UIControl)base.UIControls["TextBox"]; 
       
         // The key "ModelName" must match the lookup in Generate, which reads it by that name.
         result.ExtendPrams.AddRange(new ExtendParams[]{            

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using RallaNor.CodePlus.PluginSDK;
-using RallaNor.CodePlus.PluginSDK.UI;
 using RallaNor.CodePlus.MSSQLGenerator;
 namespace RallaNor.CodePlus.CustomGenerators
 {

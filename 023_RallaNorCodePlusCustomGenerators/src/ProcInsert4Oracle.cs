@@ -30,6 +30,7 @@ namespace RallaNor.CodePlus.CustomGenerators
             result.EditControl = UIControls["TextBox"];
 
             result.Comment = @"为表添加数据";
+            result.Creator = "Author";
             result.Version = "1.0";
 
             return result;

@@ -32,6 +32,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 			// Assumes UIControls holds "Label" and "TextBox" entries.
 			prop.DisplayControl = this.UIControls["Label"];
 			prop.EditControl = this.UIControls["TextBox"];
+			prop.Creator = "Author";
 			prop.Version = "1.0";
 			return prop;
 		}

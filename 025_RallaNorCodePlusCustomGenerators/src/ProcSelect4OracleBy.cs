@@ -37,6 +37,8 @@ namespace RallaNor.CodePlus.CustomGenerators
             properties.DisplayControl = this.UIControls["Label"];
             properties.EditControl = this.UIControls["TextBox"];
 
+            properties.Creator = "Author";
+
             properties.Version = "1.0";
 
             return properties;

@@ -38,6 +38,7 @@ namespace RallaNor.CodePlus.CustomGenerators
             prop.DisplayControl = base.UIControls["Label"];
             prop.EditControl = base.UIControls["TextBox"];
             prop.Comment = "为表添加数据";
+            prop.Creator = "Mingyu";
             prop.Version = "1.0";
             return prop;
         }

@@ -207,7 +207,7 @@ namespace RallaNor.CodePlus.MSSQLGenerator
 		/// Builds a public property name, or a field name with the "m_" prefix, from a column name
 		/// whose parts are separated by underscores.
 		/// </summary>
-		public string MakeProperProperty(string normal,PropertyType type)
+		public string MakeProperProperty(string normal,PropertyType type = PropertyType.Properties)
 		{
 			string normal_properproperty = string.Empty;
 			if(type == PropertyType.Properties)

@@ -81,7 +81,7 @@ namespace RallaNor.CodePlus.PluginSDK
 		/// 
 		/// </summary>
 		/// <param name="value"></param>
-		public void AddRange(ExtendParams[] value)
+		public void AddRange(params ExtendParams[] value)
 		{
 			// A null array throws; an empty one adds nothing.
 			for (int i = 0; ((i < value.Length) ); i = (i + 1))

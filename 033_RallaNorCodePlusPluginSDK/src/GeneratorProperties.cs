@@ -3,8 +3,6 @@ using System.ComponentModel;
 
 namespace RallaNor.CodePlus.PluginSDK
 {
-	public delegate void GeneratorPropertiesChangeHandler(object sender, GeneratorPropertiesChangedArgs e);
-
 	/// <summary>
 	/// 皮肤生成器指定属性
 	/// </summary>
