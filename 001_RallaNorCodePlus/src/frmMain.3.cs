@@ -45,6 +45,8 @@ namespace RallaNor.CodePlus
 			((Infragistics.Win.UltraWinToolbars.TextBoxTool)tbarGeneratorsBar.Tools["Search"]).ToolKeyDown+=new Infragistics.Win.UltraWinToolbars.ToolKeyEventHandler(frmMain_ToolKeyDown);
 			uStatus.Panels[0].SubObjectPropChanged+=new Infragistics.Shared.SubObjectPropChangeEventHandler(frmMain_SubObjectPropChanged);
 			#endregion
+			// Mono 的 DataGrid 在没有数据源时失去焦点会出错，所以起始焦点放在数据库树上
+			this.ActiveControl=rvDatabase;
 		}
 
 		/// <summary>

@@ -566,6 +566,8 @@ namespace RallaNor.CodePlus.MSSQLProvider
 				db.RunCommand(indexSql,out dr);
 				columns=DataReaderToDataSet(dr,tableName).Tables[0];
 				dr.Close();
+				// 有约束时，最后一列之后也要逗号
+				if(columns.Rows.Count>0) script=script.TrimEnd('\n')+",\n";
 
 				foreach(System.Data.DataRow dc in columns.Rows)
 				{
@@ -614,20 +616,19 @@ namespace RallaNor.CodePlus.MSSQLProvider
 			
 					if(dc["cRefKey"].ToString().Length>0)
 					{
-						clusterTypeSql.Replace("?",dc["cRefKey"].ToString());
-
-						db.RunCommand(colInformationSql,out dr);
+						db.RunCommand(clusterTypeSql.Replace("?",dc["cRefKey"].ToString()),out dr);
 						System.Data.DataTable table3=DataReaderToDataSet(dr,dc["cRefKey"].ToString()).Tables[0];
 						dr.Close();
 
-						indexDefinition=indexDefinition+"\n\t)"+"REFERENCES "+"["+table3.Rows[1][0]+"]"+"(\n\t\t"+"[" + table3.Rows[0][0]+"]" + "\n\t)";
+						indexDefinition=indexDefinition+"\n\t)"+"REFERENCES "+"["+table3.Rows[0][1]+"]"+"(\n\t\t"+"[" + table3.Rows[0][0]+"]" + "\n\t)";
 					}
 			
 					if(num!=columns.Rows.Count)
 					{
-						// indexDefinition is never reset, so each constraint's text builds on the
-						// previous ones. Line 853 appends the whole of it again.
-						script=script+indexDefinition+",";
+						// Each constraint but the last is appended here and indexDefinition starts
+						// again; the last one is appended after the loop.
+						script=script+indexDefinition+",\n";
+						indexDefinition="";
 					}
 					else
 					{
