@@ -4,10 +4,12 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build build/CodePlus.slnx -nologo -v q
 dotnet build tests/CodePlus.Tests.csproj -nologo -v q
-runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+# 运行器放到测试目录里运行，使 Application.StartupPath 是 tests/bin
+cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/* tests/bin/
 cd tests/bin
 set +e
-MONO_IOMAP=all mono "$runner" CodePlus.Tests.dll -noshadow -parallel none -xml results.xml
+[ -n "${DISPLAY:-}" ] || xvfb=(xvfb-run -a)
+MONO_IOMAP=all ${xvfb[@]+"${xvfb[@]}"} mono xunit.console.exe CodePlus.Tests.dll -noshadow -parallel none -xml results.xml
 rc=$?
 set -e
 python3 - <<'PY'

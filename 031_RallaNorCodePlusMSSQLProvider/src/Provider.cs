@@ -520,6 +520,7 @@ namespace RallaNor.CodePlus.MSSQLProvider
 
 			try{
 				Database db=new Database();
+				Database.DatabaseName=dbName;
 				SqlDataReader dr=null;
 
 				db.RunCommand(colInformationSql,out dr);
