@@ -4,6 +4,8 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build build/CodePlus.slnx -nologo -v q
 dotnet build tests/CodePlus.Tests.csproj -nologo -v q
+# Oracle 提供程序的测试要用 PostgreSQL（替身 stubs/OracleClient）
+bash stubs/OracleClient/pg.sh
 # 运行器放到测试目录里运行，使 Application.StartupPath 是 tests/bin
 cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/* tests/bin/
 cd tests/bin
