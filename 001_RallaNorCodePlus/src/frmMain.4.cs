@@ -315,7 +315,7 @@ namespace RallaNor.CodePlus
 			// The DLL name comes from the last path segment of the saved file, so
 			// "C:\gens\MyGen.cs" gives "MyGen.dll". The compile and install modes read this name
 			// from txtGenFileName.
-			string[] filenames = this.txtSourceEditor.FileName.Split('\\');
+			string[] filenames = this.txtSourceEditor.FileName.Split('\\', '/');
 			txtGenFileName.Text = filenames[filenames.Length-1].Replace(".cs",".dll");
 			uStatus.Panels[0].Text = "保存成功!";
 		}

@@ -247,6 +247,11 @@ namespace Infragistics.Win.UltraWinToolbars
             set { ComboBoxTool root = (ComboBoxTool)Root; root.text = value ?? string.Empty; root.Sync(); }
         }
 
+        void RaiseCloseup(UltraToolbarsManager manager)
+        {
+            if (AfterToolCloseup != null) AfterToolCloseup(manager, new ToolDropdownEventArgs(this));
+        }
+
         void Refill()
         {
             updating = true;
@@ -285,8 +290,10 @@ namespace Infragistics.Win.UltraWinToolbars
                 root.selectedIndex = box.SelectedIndex;
                 if (box.SelectedIndex >= 0) root.text = root.valueList.ValueListItems[box.SelectedIndex].ToString();
                 root.Sync();
-                if (root.AfterToolCloseup != null) root.AfterToolCloseup(Manager, new ToolDropdownEventArgs(root));
+                // 用键盘改变选择时没有下拉列表，这时也算一次收起
+                if (!box.DroppedDown) root.RaiseCloseup(Manager);
             };
+            box.DropDownClosed += delegate { root.RaiseCloseup(Manager); };
             box.TextChanged += delegate { if (!root.updating && box.SelectedIndex < 0) root.text = box.Text; };
             root.boxes.Add(box);
             root.Refill();

@@ -1,0 +1,97 @@
+// 运行中的生成器：通过 PluginManager 在独立的应用程序域里加载并生成；设计器用 frmMain 自己的方法
+// 编译模板并把新生成器安装到目录结点上，之后它像其他生成器一样从目录运行。
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using RallaNor.CodePlus.PluginSDK;
+using RallaNor.Windows.Forms;
+using Xunit;
+
+namespace RallaNor.CodePlus.Tests
+{
+    public class DesignerTests
+    {
+        const string ProcCreate = "RallaNor.CodePlus.CustomGenerators.ProcCreate,RallaNor.CodePlus.CustomGenerators";
+        const string Models = "RallaNor.CodePlus.CustomGenerators.CsharpGenModels,RallaNor.CodePlus.CustomGenerators";
+
+        [Fact]
+        public void GeneratesWithTwoGeneratorsThroughThePluginManager()
+        {
+            // 程序从它的输出目录运行，生成器 DLL 按相对路径加载
+            string cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = GeneratorTests.BinDir;
+            PluginManager pm = new PluginManager();
+            try
+            {
+                Assert.Contains("CREATE PROCEDURE [dbo].[Orders_Create]", GeneratorTests.Run(pm.GetGenerator(ProcCreate), GeneratorTests.Columns(), "Orders").Value);
+                Assert.Contains("private String m_customerName;", GeneratorTests.Run(pm.GetGenerator(Models), GeneratorTests.Columns(), "Orders").Value);
+                pm.GetGenerator(ProcCreate);
+                Assert.Equal(2, pm.Generators.Count);        // 已加载的不再加载
+                pm.ClearGeneratorDomain();
+                Assert.Null(pm.Generators);
+                Assert.Contains("Orders_Create", GeneratorTests.Run(pm.GetGenerator(ProcCreate), GeneratorTests.Columns(), "Orders").Value);
+                Assert.Null(pm.GetGenerator("No.Such.Generator,RallaNor.CodePlus.CustomGenerators"));
+            }
+            finally
+            {
+                pm.ClearGeneratorDomain();
+                Environment.CurrentDirectory = cwd;
+            }
+        }
+
+        static object Field(object o, string name) { return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o); }
+
+        static object Call(object o, string name, params object[] args)
+        {
+            foreach (MethodInfo m in o.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance))
+                if (m.Name == name && m.GetParameters().Length == args.Length) return m.Invoke(o, args);
+            throw new MissingMethodException(name);
+        }
+
+        [Fact]
+        public void CompilesAndInstallsANewGeneratorFromTheTemplate()
+        {
+            // 设计器在 Application.StartupPath（这里是测试目录，也设为当前目录）下编译和加载
+            string cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Application.StartupPath;
+            string catalog = "designer-test.xml";
+            File.Copy(Path.Combine(GeneratorTests.BinDir, "Microsoft SQL Servers.xml"), Path.Combine(Application.StartupPath, catalog), true);
+            frmMain form = new frmMain();
+            try
+            {
+                form.GetType().GetField("pluginManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new PluginManager());
+                XmlTreeView tree = (XmlTreeView)Field(form, "xtvGenerators");
+                tree.Load(catalog);
+                tree.SelectedNode = tree.Nodes[0];
+
+                string code = File.ReadAllText(Path.Combine(GeneratorTests.BinDir, "GeneratorTemplate.cs"))
+                    .Replace("$CodeBase$", "RallaNor.CodePlus.MSSQLGenerator.CsharpCodeBase").Replace("NewGenerator", "DesignerTestGenerator");
+                Assert.True((bool)Call(form, "BuildGenerator", "RallaNor.CodePlus.MSSQLGenerator.dll", code, "DesignerTest.dll", false));
+                Assert.True(File.Exists(Path.Combine(Application.StartupPath, "DesignerTest.dll")));
+                ((TextBox)Field(form, "txtGenFileName")).Text = "DesignerTest.dll";   // SaveFile 由保存的文件名得到
+                Assert.True((bool)Call(form, "InstallGenerator"));
+                tree.SaveTree(catalog);
+
+                // 重新载入目录：新结点以文件名命名，标记指向新的生成器，它像其他生成器一样运行
+                XmlTreeView again = new XmlTreeView();
+                again.Load(catalog);
+                TreeNode node = again.Nodes[0].Nodes[again.Nodes[0].Nodes.Count - 1];
+                Assert.Equal("DesignerTest", node.Text);
+                again.SelectedNode = node;
+                string tag = again.SelectedCatalogInfo.Tag;
+                Assert.Equal("RallaNor.CodePlus.CustomGenerators.DesignerTestGenerator,DesignerTest", tag);
+                PluginManager pm = new PluginManager();
+                string output = GeneratorTests.Run(pm.GetGenerator(tag), GeneratorTests.Columns(), "Orders").Value;
+                pm.ClearGeneratorDomain();
+                Assert.Contains("//表：Orders", output);
+                Assert.Contains("//order_id int Int32", output);
+            }
+            finally
+            {
+                form.Dispose();
+                Environment.CurrentDirectory = cwd;
+            }
+        }
+    }
+}
