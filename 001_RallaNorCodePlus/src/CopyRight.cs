@@ -144,13 +144,17 @@ namespace RallaNor.CodePlus
 
 		private void lkbtnToWeb_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			System.Diagnostics.Process.Start("http://www.generator.example");
+			// Mono 在 Linux 上不能直接打开网址，交给 xdg-open
+			if(Environment.OSVersion.Platform==PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open","http://www.generator.example");
+			else System.Diagnostics.Process.Start("http://www.generator.example");
 		}
 
 		private void rtxtInfo_LinkClicked(object sender, System.Windows.Forms.LinkClickedEventArgs e)
 		{
 			// Opens whatever link text the box detects, through the shell's default handler.
-			System.Diagnostics.Process.Start(e.LinkText);
+			// Mono 在 Linux 上不能直接打开网址，交给 xdg-open
+			if(Environment.OSVersion.Platform==PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open",e.LinkText);
+			else System.Diagnostics.Process.Start(e.LinkText);
 		}
 
 		private void button1_Click(object sender, System.EventArgs e)

@@ -84,7 +84,9 @@ namespace RallaNor.CodePlus
 					break;
 				case "访问CodePlus.Net站点":
 					#region 访问CodePlus.Net站点
-					System.Diagnostics.Process.Start("http://www.codegen-portal.example/");
+					// Mono 在 Linux 上不能直接打开网址，交给 xdg-open
+					if(Environment.OSVersion.Platform==PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open","http://www.codegen-portal.example/");
+					else System.Diagnostics.Process.Start("http://www.codegen-portal.example/");
 					#endregion
 					break;
 				case "Buy":

@@ -293,6 +293,7 @@ namespace Infragistics.Win.UltraWinDock
                     close.Dock = DockStyle.Right;
                     close.Width = 22;
                     close.FlatStyle = FlatStyle.Flat;
+                    close.BackColor = SystemColors.Control;
                     close.Click += delegate { cp.Close(); };
                     caption.Controls.Add(title);
                     caption.Controls.Add(close);
