@@ -67,9 +67,6 @@ namespace ICSharpCode.TextEditor
         public bool ShowTabs { get; set; }
         public bool ShowVRuler { get; set; }
 
-        /// <summary>当前的高亮模式名（如 C#、TSQL）。</summary>
-        public string HighlightingMode { get { return highlighting; } }
-
         public void SetHighlighting(string name) { highlighting = name; }
 
         public void LoadFile(string fileName)
