@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using RallaNor.CodePlus.PluginSDK;
 using RallaNor.Windows.Forms;
+using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 
 namespace RallaNor.CodePlus.Tests
@@ -67,6 +68,23 @@ namespace RallaNor.CodePlus.Tests
 
                 string code = File.ReadAllText(Path.Combine(GeneratorTests.BinDir, "GeneratorTemplate.cs"))
                     .Replace("$CodeBase$", "RallaNor.CodePlus.MSSQLGenerator.CsharpCodeBase").Replace("NewGenerator", "DesignerTestGenerator");
+
+                // 安装方式下编译出错：报告错误（关掉消息框），不加结点、不设标记
+                Call(form, "FillGeneratorBases", "Microsoft SQL Servers");
+                UltraToolbarsManager bar = (UltraToolbarsManager)Field(form, "tbarGenGenerators");
+                ((ComboBoxTool)bar.Tools["thebaseClass"]).SelectedIndex = 0;
+                ((ComboBoxTool)bar.Tools["RunWay"]).SelectedIndex = 2;
+                ICSharpCode.TextEditor.TextEditorControl editor = (ICSharpCode.TextEditor.TextEditorControl)Field(form, "txtSourceEditor");
+                editor.Text = code.Replace("public", "publik");
+                editor.FileName = Path.Combine(Application.StartupPath, "DesignerBad.cs");
+                Timer closer = new Timer { Interval = 300 };
+                closer.Tick += delegate { foreach (Form f in Application.OpenForms) if (f != form) { f.Close(); break; } };
+                closer.Start();
+                int count = tree.Nodes[0].Nodes.Count;
+                Call(form, "BuildGenerator");
+                closer.Stop();
+                Assert.Equal(count, tree.Nodes[0].Nodes.Count);
+                Assert.False(File.Exists(Path.Combine(Application.StartupPath, "DesignerBad.dll")));
                 Assert.True((bool)Call(form, "BuildGenerator", "RallaNor.CodePlus.MSSQLGenerator.dll", code, "DesignerTest.dll", false));
                 Assert.True(File.Exists(Path.Combine(Application.StartupPath, "DesignerTest.dll")));
                 ((TextBox)Field(form, "txtGenFileName")).Text = "DesignerTest.dll";   // SaveFile 由保存的文件名得到

@@ -15,7 +15,17 @@ namespace RallaNor.CodePlus
 		[STAThread]
 		static void Main() 
 		{
+			// Mono 没有 .NET 默认的异常对话框，事件中未处理的异常会直接结束进程
+			Application.ThreadException+=new System.Threading.ThreadExceptionEventHandler(Application_ThreadException);
 			Application.Run(new frmMain());
+		}
+
+		private static void Application_ThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
+		{
+			if(new ThreadExceptionDialog(e.Exception).ShowDialog()==DialogResult.Abort)//退出
+			{
+				Application.Exit();
+			}
 		}
 
 		private void frmMain_Load(object sender, System.EventArgs e)
@@ -45,8 +55,8 @@ namespace RallaNor.CodePlus
 			((Infragistics.Win.UltraWinToolbars.TextBoxTool)tbarGeneratorsBar.Tools["Search"]).ToolKeyDown+=new Infragistics.Win.UltraWinToolbars.ToolKeyEventHandler(frmMain_ToolKeyDown);
 			uStatus.Panels[0].SubObjectPropChanged+=new Infragistics.Shared.SubObjectPropChangeEventHandler(frmMain_SubObjectPropChanged);
 			#endregion
-			// Mono 的 DataGrid 在没有数据源时失去焦点会出错，所以起始焦点放在数据库树上
-			this.ActiveControl=rvDatabase;
+			// Mono 的 DataGrid 在没有数据源时失去焦点会出错，所以绑定数据源之前不让它取得焦点
+			dgColumnsInfo.Enabled=false;
 		}
 
 		/// <summary>
@@ -367,6 +377,7 @@ namespace RallaNor.CodePlus
 				}
 
 				dgColumnsInfo.DataSource=dbColumns;
+				dgColumnsInfo.Enabled=true;
 				dgColumnsInfo.Refresh();
 				// Handlers are attached to every column after binding, so later changes to a
 				// column reach frmMain_DBColumnChanged.
@@ -454,6 +465,10 @@ namespace RallaNor.CodePlus
 			{
 				uStatus.Panels[4].Text=e.Node.Text;
 				this.GenDBColumnsProp(xtvGenerators.SelectedCatalogInfo.Tag);
+			}
+			else if(!xtvGenerators.SelectedCatalogInfo.IsCatalog)
+			{
+				gprs=null;//原有的属性属于先前的生成器
 			}
 			if(this.utbDetail.SelectedTab==this.utbDetail.Tabs[1])
 			{
@@ -817,6 +832,12 @@ namespace RallaNor.CodePlus
 			if(e.Tab==this.utbDetail.Tabs[1]&&this.xtvGenerators.SelectedNode!=null)//如果切换到了生成属性
 			{
 				this.propGrid.SelectedObject=this.xtvGenerators.SelectedCatalogInfo;
+			}
+			if(e.Tab==utbDetail.Tabs[0]&&gprs==null&&dgColumnsInfo.DataSource!=null&&xtvGenerators.SelectedNode!=null&&!xtvGenerators.SelectedCatalogInfo.IsCatalog)
+			{
+				// 在模板设计页选中的生成器，回到代码生成页时才生成它的属性
+				uStatus.Panels[4].Text=xtvGenerators.SelectedNode.Text;
+				this.GenDBColumnsProp(xtvGenerators.SelectedCatalogInfo.Tag);
 			}
 			if(e.Tab==utbDetail.Tabs[0]&&gprs!=null)
 			{

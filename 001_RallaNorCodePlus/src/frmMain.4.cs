@@ -156,7 +156,7 @@ namespace RallaNor.CodePlus
                         if (!pluginManager.DBProvider.RunSQL(sql, this.pluginManager.DBProvider.DatabaseName)) 
                         {
 							MessageBox.Show("有错误产生!");
-							break;
+							return;
 						}
 					}
 					MessageBox.Show("执行成功！");
@@ -380,9 +380,7 @@ namespace RallaNor.CodePlus
 					if(code.Length > 0)
 					{
 						SaveFile();
-						BuildGenerator(typevalue,code,txtGenFileName.Text,false);
-
-						if(InstallGenerator())
+						if(BuildGenerator(typevalue,code,txtGenFileName.Text,false)&&InstallGenerator())
 						{
 							uStatus.Panels[0].Text = "安装成功！";
 						}

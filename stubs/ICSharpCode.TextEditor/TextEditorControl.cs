@@ -81,8 +81,9 @@ namespace ICSharpCode.TextEditor
             FileName = fileName;
         }
 
-        public void Undo() { box.Undo(); }
-        public void Redo() { box.Redo(); }
+        // Mono 的 RichTextBox 撤销/重做后不重画，要自己刷新
+        public void Undo() { box.Undo(); box.Refresh(); }
+        public void Redo() { box.Redo(); box.Refresh(); }
     }
 
     public class TextAreaControl

@@ -192,7 +192,8 @@ namespace Infragistics.Win.UltraWinToolbars
             ToolStripTextBox box = new ToolStripTextBox();
             box.ToolTipText = Caption;
             box.Text = root.text;
-            if (root.SharedProps.Width > 0) box.Width = root.SharedProps.Width;
+            box.AutoSize = false;//Mono 按自动大小给文本框的宽度是 0
+            box.Width = root.SharedProps.Width > 0 ? root.SharedProps.Width : 100;
             box.TextChanged += delegate { root.text = box.Text; };
             box.KeyDown += delegate (object s, KeyEventArgs e)
             {
@@ -425,6 +426,8 @@ namespace Infragistics.Win.UltraWinToolbars
                 strip.Name = bar.Key;
                 strip.GripStyle = ToolStripGripStyle.Hidden;
                 strip.Dock = DockStyle.Top;
+                strip.LayoutStyle = ToolStripLayoutStyle.Flow;//窗格窄时换行，每个工具都看得到
+                strip.SizeChanged += delegate { FitHeight(); };
                 foreach (ToolBase t in bar.Tools)
                 {
                     t.Manager = manager;
@@ -437,6 +440,13 @@ namespace Infragistics.Win.UltraWinToolbars
             }
             Height = height;
             ResumeLayout();
+        }
+
+        void FitHeight()
+        {
+            int height = 0;
+            foreach (Control strip in Controls) height += strip.Height;
+            Height = height;
         }
     }
 }
