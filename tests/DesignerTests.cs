@@ -22,6 +22,8 @@ namespace RallaNor.CodePlus.Tests
             // 程序从它的输出目录运行，生成器 DLL 按相对路径加载
             string cwd = Environment.CurrentDirectory;
             Environment.CurrentDirectory = GeneratorTests.BinDir;
+            // 测试域的基目录不是 bin：先载入生成器程序集，跨域代理才能得到生成器的真实类型
+            Assembly.LoadFrom(Path.Combine(GeneratorTests.BinDir, "RallaNor.CodePlus.CustomGenerators.dll"));
             PluginManager pm = new PluginManager();
             try
             {
