@@ -2,6 +2,7 @@
 // 和停靠窗格（UltraWinDock），建在 StatusStrip、ToolStrip 和 Panel 之上。
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -273,6 +274,7 @@ namespace Infragistics.Win.UltraWinDock
 
         public void EndInit()
         {
+            List<Control> dockAreas = new List<Control>();
             foreach (DockAreaPane area in areas)
                 foreach (DockablePaneBase pane in area.Panes)
                 {
@@ -302,13 +304,23 @@ namespace Infragistics.Win.UltraWinDock
                     caption.SendToBack();
                     // 一个停靠区里的多个窗口上下排列，最后一个填满
                     Control dockArea = window.Parent;
-                    if (dockArea != null)
-                    {
-                        int n = dockArea.Controls.Count;
-                        for (int i = 0; i < n; i++)
-                            dockArea.Controls[i].Dock = i == 0 ? DockStyle.Fill : DockStyle.Top;
-                    }
+                    if (dockArea != null && !dockAreas.Contains(dockArea)) dockAreas.Add(dockArea);
                 }
+            // 上下排列的窗口之间放分隔条，拖动它改变窗口的高度
+            foreach (Control dockArea in dockAreas)
+            {
+                Control[] windows = new Control[dockArea.Controls.Count];
+                dockArea.Controls.CopyTo(windows, 0);
+                for (int i = 0; i < windows.Length; i++)
+                {
+                    windows[i].Dock = i == 0 ? DockStyle.Fill : DockStyle.Top;
+                    if (i == 0) continue;
+                    Splitter splitter = new Splitter();
+                    splitter.Dock = DockStyle.Top;
+                    dockArea.Controls.Add(splitter);
+                    dockArea.Controls.SetChildIndex(splitter, dockArea.Controls.GetChildIndex(windows[i]));
+                }
+            }
         }
     }
 
