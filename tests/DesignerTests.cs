@@ -53,6 +53,29 @@ namespace RallaNor.CodePlus.Tests
         }
 
         [Fact]
+        public void SavingAnUnnamedBufferAsksForAFileName()
+        {
+            // 没有新建或打开就输入的代码：保存先打开“另存为”（由计时器取消），不抛异常
+            frmMain form = new frmMain();
+            try
+            {
+                ICSharpCode.TextEditor.TextEditorControl editor = (ICSharpCode.TextEditor.TextEditorControl)Field(form, "txtSourceEditor");
+                editor.Text = "public class Typed {}";
+                Form asked = null;
+                Timer closer = new Timer { Interval = 300 };
+                closer.Tick += delegate { foreach (Form f in Application.OpenForms) if (f != form) { asked = f; f.Close(); break; } };
+                closer.Start();
+                Call(form, "SaveFile");
+                closer.Stop();
+                Assert.NotNull(asked);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        [Fact]
         public void CompilesAndInstallsANewGeneratorFromTheTemplate()
         {
             // 设计器在 Application.StartupPath（这里是测试目录，也设为当前目录）下编译和加载

@@ -59,7 +59,7 @@ namespace ICSharpCode.TextEditor
 
         public TextEditorProperties TextEditorProperties { get { return properties; } }
         public Encoding Encoding { get { return properties.Encoding; } set { if (value != null) properties.Encoding = value; } }
-        public string FileName { get; set; }
+        public string FileName { get; set; } = string.Empty;   // 未保存的缓冲区：frmMain 以空串判断要先“另存为”
         public TextAreaControl ActiveTextAreaControl { get { return area; } }
         public bool ShowEOLMarkers { get; set; }
         public bool ShowInvalidLines { get; set; }
