@@ -43,6 +43,39 @@ namespace RallaNor.CodePlus.Tests
             }
         }
 
+        /// <summary>在基目录不是 bin 的应用程序域里取生成器：这个域看不到生成器的真实类型。</summary>
+        public class GeneratorProbe : MarshalByRefObject
+        {
+            public bool Get(string type)
+            {
+                PluginManager pm = new PluginManager();
+                try { return pm.GetGenerator(type) != null; }
+                finally { pm.ClearGeneratorDomain(); }
+            }
+        }
+
+        [Fact]
+        public void AGeneratorWhoseTypeNameDoesNotMatchIsLoadedOnce()
+        {
+            string cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = GeneratorTests.BinDir;
+            AppDomain domain = AppDomain.CreateDomain("probe", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
+            try
+            {
+                GeneratorProbe probe = (GeneratorProbe)domain.CreateInstanceAndUnwrap(typeof(GeneratorProbe).Assembly.FullName, typeof(GeneratorProbe).FullName);
+                bool got = false;
+                System.Threading.Thread t = new System.Threading.Thread(() => got = probe.Get(ProcCreate));
+                t.Start();
+                Assert.True(t.Join(60000), "GetGenerator 没有结束");
+                Assert.True(got);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                Environment.CurrentDirectory = cwd;
+            }
+        }
+
         static object Field(object o, string name) { return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o); }
 
         static object Call(object o, string name, params object[] args)

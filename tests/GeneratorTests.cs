@@ -108,6 +108,8 @@ namespace RallaNor.CodePlus.Tests
             Assert.Equal("NVarChar", ms.GetDbTypeFromCurrLanguageType("nvarchar"));
             Assert.Equal("Decimal", ms.GetDbTypeFromCurrLanguageType("numeric"));
             Assert.Equal("Variant", ms.GetDbTypeFromCurrLanguageType("sql_variant"));
+            Assert.Equal("Object", ms.GetCurrLanguageTypeFromDbType("sql_variant"));
+            Assert.Equal("Object", ms.GetCurrLanguageTypeFromDbType("SQL_Variant", 0, 0));
 
             var ora = new RallaNor.CodePlus.OracleGenerator4Dotnet.CsharpCodeBase();
             Assert.Equal("Boolean", ora.GetCurrLanguageTypeFromDbType("NUMBER", 1, 0));
@@ -116,6 +118,10 @@ namespace RallaNor.CodePlus.Tests
             Assert.Equal("String", ora.GetCurrLanguageTypeFromDbType("VARCHAR2", 0, 0));
             Assert.Equal("VarChar", ora.GetDbTypeFromCurrLanguageType("VARCHAR2"));
             Assert.Equal("UnknowType", ora.GetDbTypeFromCurrLanguageType("xmltype"));
+            Assert.Equal("LongRaw", ora.GetDbTypeFromCurrLanguageType("LONG RAW"));
+            // 单个单选按钮的控件类型有 Checked
+            Assert.Equal("System.Web.UI.WebControls.RadioButton", ms.UIControls["RadioButton"].TypeName);
+            Assert.Equal("System.Web.UI.WebControls.RadioButton", ora.UIControls["RadioButton"].TypeName);
         }
 
         [Fact]
@@ -134,10 +140,65 @@ namespace RallaNor.CodePlus.Tests
             Assert.Contains("@customer_name nvarchar(50)", GenerateWith("ProcCreate"));
         }
 
-        static string GenerateWith(string name)
+        [Fact]
+        public void DataAccessMethodsKeepTheirBracesWithoutParameters()
+        {
+            // 没有参数列（MethodCreate 是全部选中）时，参数数组仍是完整的“{ }”，各版本和缓存方式都一样
+            foreach (string name in new[] { "MethodDelete", "MethodSelectToSqlDataReader", "MethodCheckExist", "MethodInit", "MethodSelectToModelCollection", "MethodCreate" })
+                foreach (string version in new[] { "1.0", "2.0" })
+                    foreach (string cache in new[] { "false", "true" })
+                    {
+                        DBColumnCollection cols = Columns();
+                        foreach (DBColumn c in cols) c.Selected = name == "MethodCreate";
+                        string code = GenerateWith(name, cols, gp => { gp.ExtendPrams["DALVersion"].Value = version; gp.ExtendPrams["EnableCachePrams"].Value = cache; });
+                        Assert.True(code.Count(ch => ch == '{') == code.Count(ch => ch == '}'), name + " " + version + " " + cache + "\n" + code);
+                    }
+        }
+
+        [Fact]
+        public void NullableGuidColumnsSkipDBNull()
+        {
+            DBColumnCollection cols = Columns();
+            DBColumn guid = Col("row_guid", "uniqueidentifier", 16, false);
+            guid.IsNullAble = true;
+            cols.Add(guid);
+            foreach (string name in new[] { "MethodSelectToModelCollection", "MethodInit" })
+                foreach (string version in new[] { "1.0", "2.0" })
+                {
+                    string code = GenerateWith(name, cols, gp => gp.ExtendPrams["DALVersion"].Value = version);
+                    Assert.Matches("reader\\[\"row_guid\"\\]==System.DBNull.Value\\?[^;]*new System.Guid\\(reader\\[\"row_guid\"\\]", code);
+                }
+        }
+
+        [Fact]
+        public void ProcedureScriptsRespectCommentsKeysAndErrors()
+        {
+            // 最后一个参数的说明里有逗号：去掉的是参数后的逗号，说明保持原样
+            DBColumnCollection cols = Columns();
+            cols[2].CHName = "金额,元";
+            Assert.Contains("@amount decimal(12,2) --金额,元\nAS", GenerateWith("ProcCreate", cols));
+
+            // Oracle 的更新：选中的列是条件，其余的列被更新；每列都是参数
+            string update = GenerateWith("ProcUpdate4Oracle", Columns());
+            Assert.Contains("p_order_id IN Orders.order_id%TYPE", update);
+            Assert.Contains("set customer_name=p_customer_name,amount=p_amount \nWhere order_id=p_order_id ;", update);
+            // 全部选中时没有条件，也没有多余的引号
+            cols = Columns();
+            foreach (DBColumn c in cols) c.Selected = true;
+            Assert.Contains("Select * from Orders \n;", GenerateWith("ProcSelect4OracleBy", cols));
+            // 出错时回滚后再抛出，调用者知道失败了
+            foreach (string name in new[] { "ProcInsert4Oracle", "ProcDelete4Oracle", "ProcUpdate4Oracle" })
+                Assert.Contains("when others then\nrollback;\nraise;", GenerateWith(name, Columns()));
+            // SQL Server 增加列的语句没有 COLUMN 关键字，是 SQL
+            CodeContent alter = Run(new GeneratorFactory().Create(BinDir + "RallaNor.CodePlus.CustomGenerators.dll", "RallaNor.CodePlus.CustomGenerators.DBAlterTable", null), Columns(), "Orders");
+            Assert.Contains("ALTER TABLE Orders Add order_id int", alter.Value);
+            Assert.Equal(".sql", alter.FileDefaultExt);
+        }
+
+        static string GenerateWith(string name, DBColumnCollection cols = null, Action<GeneratorProperties> setup = null)
         {
             IGenerator gen = new GeneratorFactory().Create(BinDir + "RallaNor.CodePlus.CustomGenerators.dll", "RallaNor.CodePlus.CustomGenerators." + name, null);
-            return Run(gen, Columns(), "Orders").Value;
+            return Run(gen, cols ?? Columns(), "Orders", setup).Value;
         }
     }
 }

@@ -87,13 +87,27 @@ namespace RallaNor.CodePlus.Tests
             tree.AddFileNode();                                  // 生成器结点
             tree.SetSelectedNodeText("MyGenerator");
             tree.SetSelectedNodeTag("My.Generator,MyGenerator");
+            TreeNode added = tree.SelectedNode;
+            tree.SelectedNode = tree.Nodes[0];                   // 在别的目录下新增结点之后，改名仍然存到目录里
+            tree.SetSelectedNodeText("存储过程生成器");
+            tree.SelectedNode = added;
             Assert.Equal("My.Generator,MyGenerator", tree.SelectedCatalogInfo.Tag);
+            // 重复绑定后每次改动只通知一次
+            int changes = 0;
+            tree.DataSourceChanged += delegate { changes++; };
+            tree.DataBind();
+            tree.SelectedNode = tree.Nodes[1];
+            string second = tree.Nodes[1].Text + "2";
+            tree.SetSelectedNodeText(second);
+            Assert.Equal(1, changes);
             tree.SaveTree(file);
 
             XmlTreeView again = LoadCatalog(file);
             Assert.Equal(roots + 1, again.Nodes.Count);
             TreeNode mine = again.Nodes[roots];
             Assert.Equal("我的生成器", mine.Text);
+            Assert.Equal("存储过程生成器", again.Nodes[0].Text);
+            Assert.Equal(second, again.Nodes[1].Text);
             Assert.Equal("子目录", mine.Nodes[0].Text);
             Assert.Equal("MyGenerator", mine.Nodes[0].Nodes[0].Text);
             // 搜索把找到的结点标成黄色并展开它的上级
@@ -104,6 +118,61 @@ namespace RallaNor.CodePlus.Tests
             Assert.False(again.SelectedCatalogInfo.IsCatalog);
             Assert.Equal("My.Generator,MyGenerator", again.SelectedCatalogInfo.Tag);
             Assert.False(again.Search("没有这个生成器"));
+        }
+
+        [Fact]
+        public void ANewCatalogFileIsCreatedInNestedFoldersAndSaved()
+        {
+            // 目录文件还不存在：建立各级文件夹和空文件（文件随即关闭，可以保存）
+            string dir = Path.Combine(Application.StartupPath, "catalogs");
+            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            Timer closer = new Timer { Interval = 300 };   // 出错时 Load 弹出的消息框
+            closer.Tick += delegate { foreach (Form f in Application.OpenForms) { f.Close(); break; } };
+            closer.Start();
+            XmlTreeView tree = LoadCatalog("catalogs\\a\\b\\new.xml");
+            closer.Stop();
+            Assert.True(File.Exists(Path.Combine(dir, "a", "b", "new.xml")));
+            tree.AddCatalogRoot();
+            tree.SetSelectedNodeText("新的目录");
+            tree.SaveTree("catalogs\\a\\b\\new.xml");
+            Assert.Equal("新的目录", LoadCatalog("catalogs\\a\\b\\new.xml").Nodes[0].Text);
+        }
+
+        [Fact]
+        public void ProxySettingWithoutProxyEnableIsOff()
+        {
+            // 注册表里只有代理服务器、没有 ProxyEnable 时读作未启用（测试后恢复原来的值）
+            using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Internet Settings"))
+            {
+                object enable = k.GetValue("ProxyEnable"), server = k.GetValue("ProxyServer");
+                try
+                {
+                    k.DeleteValue("ProxyEnable", false);
+                    k.SetValue("ProxyServer", "127.0.0.1:8080");
+                    Utility.IEProxy proxy = Utility.IEProxySetting;
+                    Assert.False(proxy.Enable);
+                    Assert.Equal(8080, proxy.port);
+                }
+                finally
+                {
+                    if (enable != null) k.SetValue("ProxyEnable", enable);
+                    if (server != null) k.SetValue("ProxyServer", server); else k.DeleteValue("ProxyServer", false);
+                }
+            }
+        }
+
+        [Fact]
+        public void ClonedColumnPropertiesAreCopies()
+        {
+            // 每列的属性是生成器默认属性的副本：改一列不影响默认属性和别的列
+            DBColumnProperties defaults = new DBColumnProperties();
+            defaults.ExtendPrams.Add(new ExtendParams("Width", "100", "宽度"));
+            DBColumnProperties copy = (DBColumnProperties)defaults.Clone();
+            copy.ExtendPrams["Width"].Value = "200";
+            copy.UIControlInfo = new UIControl("TextBox", "System.Web.UI.WebControls.TextBox", "txt", ".Text", 140, 0);
+            Assert.Equal("100", defaults.ExtendPrams["Width"].Value);
+            Assert.Null(defaults.UIControlInfo);
+            Assert.Equal("200", copy.ExtendPrams["Width"].Value);
         }
     }
 }

@@ -79,11 +79,32 @@ namespace RallaNor.CodePlus.Tests
             Assert.Equal("客户名称", view[0].CHName);
             Assert.Equal("订单金额", view[2].CHName);
             Assert.Equal("decimal", view[2].Type);
+
+            // 小写关键字的视图；列 Name 是 City 的别名，不是名字里含有 Name 的 CustomerName
+            Assert.True(p.RunSQL("create view dbo.vNames as select dbo.Customers.CustomerName as FullName, dbo.Customers.City as Name from dbo.Customers", "Sample"));
+            Assert.True(p.UpdateCHName("Sample", "Customers", "City", "城市", DBObjectType.表));
+            DBColumnCollection names = p.GetColumns("Sample", "vNames", DBObjectType.视图);
+            Assert.Equal("客户名称", names[0].CHName);
+            Assert.Equal("城市", names[1].CHName);
+        }
+
+        [Fact]
+        public void ConnectionsGoBackToThePool()
+        {
+            // 每次调用都把连接还回连接池（池里最多 100 个），失败的调用也一样
+            for (int i = 0; i < 120; i++)
+            {
+                Assert.Contains("Orders", p.GetDBObjectList("Sample", DBObjectType.表));
+                Assert.Contains("Sample", p.GetAllDataBase());
+                Assert.True(p.RunSQL("SET NOCOUNT ON", "Sample"));
+                Assert.Throws<System.Data.SqlClient.SqlException>(() => p.GetSourceCode("Sample", "NoSuchProc", DBObjectType.存储过程));
+            }
         }
 
         [Fact]
         public void TableScriptHasColumnAndKeyLinesAndRunsAgain()
         {
+            Assert.True(p.UpdateCHName("Sample", "Orders", "Remark", "客户's 备注", DBObjectType.表));   // 说明里有单引号
             string script = p.GetSourceCode("Sample", "Orders", DBObjectType.表);
             Assert.Contains("[OrderID] [int] IDENTITY (1,1) NOT NULL", script);
             Assert.Contains("[Amount] [decimal] (12,2) NOT NULL", script);
@@ -123,6 +144,48 @@ namespace RallaNor.CodePlus.Tests
             Assert.Equal("订单号", p.GetColumns("Sample", "Orders", DBObjectType.表)[0].CHName);
             Assert.Equal("订单号", p.GetColumns("Sample", "vCustomerOrders", DBObjectType.视图)[1].CHName);
         }
+
+        [Fact]
+        public void ColumnPropertiesFollowTheChosenTable()
+        {
+            // 选了生成器时选表 Orders，再选目录结点后选表 Customers：换行时不显示 Orders 的列属性
+            string cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = GeneratorTests.BinDir;
+            System.Reflection.Assembly.LoadFrom(GeneratorTests.BinDir + "RallaNor.CodePlus.CustomGenerators.dll");
+            File.Copy(GeneratorTests.BinDir + "Microsoft SQL Servers.xml", Path.Combine(System.Windows.Forms.Application.StartupPath, "columns-test.xml"), true);
+            frmMain form = new frmMain();
+            PluginManager pm = new PluginManager();
+            try
+            {
+                pm.DBProvider = p;
+                Set(form, "pluginManager", pm);
+                RallaNor.Windows.Forms.XmlTreeView generators = (RallaNor.Windows.Forms.XmlTreeView)Get(form, "xtvGenerators");
+                generators.Load("columns-test.xml");
+                System.Windows.Forms.TreeView databases = (System.Windows.Forms.TreeView)Get(form, "rvDatabase");
+                System.Windows.Forms.TreeNode tables = databases.Nodes.Add("Microsoft SQL Servers").Nodes.Add("测试连接").Nodes.Add("Sample").Nodes.Add("表");
+                generators.SelectedNode = generators.Nodes[0].Nodes[0];
+                Call(form, "rvDatabase_AfterSelect", null, new System.Windows.Forms.TreeViewEventArgs(tables.Nodes.Add("Orders")));
+                Assert.Equal(5, ((DBColumnPropertiesCollection)Get(form, "dbColumnProps")).Count);
+                generators.SelectedNode = generators.Nodes[0];
+                Call(form, "rvDatabase_AfterSelect", null, new System.Windows.Forms.TreeViewEventArgs(tables.Nodes.Add("Customers")));
+                System.Windows.Forms.DataGrid grid = (System.Windows.Forms.DataGrid)Get(form, "dgColumnsInfo");
+                Assert.NotEqual(IntPtr.Zero, grid.Handle);
+                grid.CurrentCell = new System.Windows.Forms.DataGridCell(1, 1);
+                Call(form, "dgColumnsInfo_CurrentCellChanged", null, EventArgs.Empty);
+                Assert.Null(((System.Windows.Forms.PropertyGrid)Get(form, "propGrid")).SelectedObject);
+            }
+            finally
+            {
+                pm.ClearGeneratorDomain();
+                form.Dispose();
+                Environment.CurrentDirectory = cwd;
+            }
+        }
+
+        static System.Reflection.FieldInfo F(string name) { return typeof(frmMain).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance); }
+        static object Get(object o, string name) { return F(name).GetValue(o); }
+        static void Set(object o, string name, object v) { F(name).SetValue(o, v); }
+        static void Call(object o, string name, params object[] args) { typeof(frmMain).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(o, args); }
 
         [Fact]
         public void RunsGeneratedScriptsAndReportsErrors()

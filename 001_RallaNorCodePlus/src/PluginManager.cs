@@ -34,14 +34,17 @@ namespace RallaNor.CodePlus
 		public PluginManager(bool useDefaultDb)
 		{
 			// Needs a Selected entry whose DatabaseType matches a configured provider; otherwise
-			// GetProvider returns null and the next lines throw NullReferenceException.
+			// GetProvider returns null and DBProvider stays null.
 			if (useDefaultDb)
 			{
 				this.db = this.GetSelectedDatabase();
 				this.dbProvider = this.GetProvider(db.DatabaseType);
 
-				dbProvider.ConnectionString = this.db.ConnectionString;
-				dbProvider.DatabaseName = this.db.DatabaseName;
+				if (dbProvider != null)
+				{
+					dbProvider.ConnectionString = this.db.ConnectionString;
+					dbProvider.DatabaseName = this.db.DatabaseName;
+				}
 			}
 		}
 
@@ -142,10 +145,11 @@ namespace RallaNor.CodePlus
 				{
 					AppDomainSetup setup = new AppDomainSetup();
 					// Shadow copying keeps plugin DLLs unlocked so they can be replaced after
-					// ClearGeneratorDomain unloads this domain.
+					// ClearGeneratorDomain unloads this domain. No directory list means every
+					// assembly in the application folder, where the plugin DLLs are, is copied.
 					setup.ShadowCopyFiles = "true";
 					setup.CachePath = System.Environment.CurrentDirectory+"\\Shadow\\";
-					setup.ShadowCopyDirectories = System.Environment.CurrentDirectory+"\\Shadow\\";
+					setup.ShadowCopyDirectories = null;
 					GeneratorDomain = AppDomain.CreateDomain("GeneratorDomain",null,setup);
 					GeneratorDomain.SetShadowCopyFiles();
 				}
@@ -250,10 +254,10 @@ namespace RallaNor.CodePlus
 
 			if(retValue==null)
 			{
-				// Recurses after a fresh load; if a loaded type's name never equals part 0, every
-				// pass loads another copy with no end.
+				// After a fresh load the generator just added is the one wanted, so a type name
+				// that never equals part 0 loads it once and does not recurse.
 				if(LoadGenerator(generatorType))
-					retValue = GetGenerator(generatorType);
+					retValue = Generators[Generators.Count-1];
 			}
 
 			return retValue;

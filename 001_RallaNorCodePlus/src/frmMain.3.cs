@@ -401,6 +401,10 @@ namespace RallaNor.CodePlus
 					// are rebuilt for the newly chosen object.
 					GenDBColumnsProp(xtvGenerators.SelectedCatalogInfo.Tag);
 				}
+				else
+				{
+					dbColumnProps=null;//原有的列属性属于先前的表
+				}
 				// Reset to -1 so the next cell change always counts as a row change and updates
 				// the property grid.
 				dgColumnsCurrentIndex=-1;

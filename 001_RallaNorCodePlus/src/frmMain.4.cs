@@ -130,8 +130,8 @@ namespace RallaNor.CodePlus
 			if(FileSave.ShowDialog()==DialogResult.OK)
 			{
 				rtxtResult.SaveFile(FileSave.FileName);
+				uStatus.Panels[0].Text = "保存成功!";
 			}
-			uStatus.Panels[0].Text = "保存成功!";
 		}
 
 		private void ExecSQL()
@@ -309,6 +309,11 @@ namespace RallaNor.CodePlus
 				{
 					this.txtSourceEditor.SaveFile(this.FileSave.FileName);
 				}
+				else
+				{
+					txtGenFileName.Text = string.Empty;//没有保存，也就没有生成器文件名
+					return;
+				}
 			}
 			else
 			{
@@ -364,7 +369,7 @@ namespace RallaNor.CodePlus
 					if(code.Length > 0)
 					{
 						SaveFile();
-						if(BuildGenerator(typevalue,code,txtGenFileName.Text,false))
+						if(txtGenFileName.Text != string.Empty && BuildGenerator(typevalue,code,txtGenFileName.Text,false))
 						{
 							MessageBox.Show("编译成功！");
 						}
@@ -380,7 +385,7 @@ namespace RallaNor.CodePlus
 					if(code.Length > 0)
 					{
 						SaveFile();
-						if(BuildGenerator(typevalue,code,txtGenFileName.Text,false)&&InstallGenerator())
+						if(txtGenFileName.Text != string.Empty && BuildGenerator(typevalue,code,txtGenFileName.Text,false)&&InstallGenerator())
 						{
 							uStatus.Panels[0].Text = "安装成功！";
 						}

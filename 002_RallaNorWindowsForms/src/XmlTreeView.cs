@@ -228,7 +228,7 @@ namespace RallaNor.Windows.Forms
 				else
 				{
 					//创建一个新的文件
-					File.Create(Application.StartupPath+"\\"+xmlfile);
+					File.Create(Application.StartupPath+"\\"+xmlfile).Close();
 				}
 			}
 			catch(Exception e_e)
@@ -263,13 +263,13 @@ namespace RallaNor.Windows.Forms
 					{
 						Directory.CreateDirectory(Application.StartupPath+"\\"+folder+"\\"+path[i]);
 					}
-					folder=folder+path[i];
+					folder=folder+path[i]+"\\";
 				}
 			}
 			//创建.xml文件
 			if(!File.Exists(Application.StartupPath+"\\"+xmlfile))
 			{
-				File.Create(Application.StartupPath+"\\"+xmlfile);
+				File.Create(Application.StartupPath+"\\"+xmlfile).Close();
 			}
 		}
 		#endregion
@@ -303,13 +303,13 @@ namespace RallaNor.Windows.Forms
 			}
 			catch(Exception e)
 			{
-				ss.Close();
+				if(ss!=null) ss.Close();
 				return false;
 			}
 			finally
 			{
 				//确保关闭可能已经打开的文件
-				ss.Close();
+				if(ss!=null) ss.Close();
 			}
 		}
 		#endregion
@@ -384,7 +384,9 @@ namespace RallaNor.Windows.Forms
 					}
 				}
 
-				//设置值修改的响应事件
+				//设置值修改的响应事件（先去掉以前挂接的，同一数据集只挂接一次）
+				ds.Tables[0].RowChanged-=new DataRowChangeEventHandler(XmlTreeView_RowChanged);
+				ds.Tables[0].RowDeleting-=new DataRowChangeEventHandler(XmlTreeView_RowDeleting);
 				ds.Tables[0].RowChanged+=new DataRowChangeEventHandler(XmlTreeView_RowChanged);
 				ds.Tables[0].RowDeleting+=new DataRowChangeEventHandler(XmlTreeView_RowDeleting);
 				
@@ -959,6 +961,8 @@ namespace RallaNor.Windows.Forms
 					maxOrdinal=int.Parse(dataSource[i]["Ordinal"].ToString());
 				}
 			}
+			//清除过滤条件，以便以后的查找和修改
+			dataSource.RowFilter="1=1";
 		}
 		#endregion
 

@@ -112,10 +112,9 @@ namespace RallaNor.CodePlus.CustomGenerators
             }
             sb.Append(";\n");
             sb.Append("commit;\n");
-            // Any error after the DELETE rolls the work back and is not raised again to the
-            // caller.
+            // Any error after the DELETE rolls the work back and is raised again to the caller.
             sb.Append("exception\n when others then\n");
-            sb.Append("rollback;\n");
+            sb.Append("rollback;\nraise;\n");
             sb.Append("\nEND;\n");
             CodeContent ccText = new CodeContent();
             ccText.CanDirectExecuteToDb = true;

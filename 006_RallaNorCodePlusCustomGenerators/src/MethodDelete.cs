@@ -96,8 +96,9 @@ namespace RallaNor.CodePlus.CustomGenerators
 				}
 				
 				// Every selected column appends "...)," so this strips the trailing comma; with no
-				// column selected it strips the "{" of "prams = {" instead.
-				str = str.Remove(str.Length-1,1);
+				// column selected there is none, and the "{" of "prams = {" stays.
+				if(dbc.SelectedItems.Count>0)
+					str = str.Remove(str.Length-1,1);
 				str+="\n\t\t\t\t\t};";
 				
 				str+="\n\t\tint reval = data.RunProc(\""+generatorProp.TableName+"_Delete"+addon+"\",prams);";
@@ -164,7 +165,8 @@ namespace RallaNor.CodePlus.CustomGenerators
 						}
 					}
 					
-					str = str.Remove(str.Length-1,1);
+					if(dbc.SelectedItems.Count>0)
+						str = str.Remove(str.Length-1,1);
 					str+="\n\t\t\t\t\t\t};";
 					
 					str+="\n\t\t\tParamsCache.CacheParameterSet(Database.ConnectionString,\""+generatorProp.TableName+"_Delete"+addon+"\",prams);";
@@ -184,7 +186,8 @@ namespace RallaNor.CodePlus.CustomGenerators
 						}
 					}
 					
-					str = str.Remove(str.Length-1,1);
+					if(dbc.SelectedItems.Count>0)
+						str = str.Remove(str.Length-1,1);
 					str+="\n\t\t\t\t\t};";
 				}
 				

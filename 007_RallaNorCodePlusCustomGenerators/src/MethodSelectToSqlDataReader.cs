@@ -99,10 +99,10 @@ namespace RallaNor.CodePlus.CustomGenerators
                     }
                 }
 
-                // Drops the trailing comma after the last MakeInParam entry; this runs even with
-                // no selected columns, in which case it removes the "{" instead and the emitted
-                // array literal is malformed.
-                code = code.Remove(code.Length - 1, 1);
+                // Drops the trailing comma after the last MakeInParam entry; with no selected
+                // columns there is none, and the "{" stays.
+                if (dbc.SelectedItems.Count > 0)
+                    code = code.Remove(code.Length - 1, 1);
 
                 code = code + "\n\t\t\t\t\t};\n";
 
@@ -182,7 +182,8 @@ namespace RallaNor.CodePlus.CustomGenerators
                         }
                     }
 
-                    code = code.Remove(code.Length - 1, 1);
+                    if (dbc.SelectedItems.Count > 0)
+                        code = code.Remove(code.Length - 1, 1);
 
                     code = code + "\n\t\t\t\t\t\t};";
 
@@ -211,7 +212,8 @@ namespace RallaNor.CodePlus.CustomGenerators
                         }
                     }
 
-                    code = code.Remove(code.Length - 1, 1);
+                    if (dbc.SelectedItems.Count > 0)
+                        code = code.Remove(code.Length - 1, 1);
 
                     code = code + "\n\t\t\t\t\t};";
                 }

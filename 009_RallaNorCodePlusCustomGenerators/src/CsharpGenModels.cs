@@ -60,7 +60,7 @@ namespace RallaNor.CodePlus.CustomGenerators
             strConent += "\n";
             strConent += strPw;
             CodeContent cc = new CodeContent ();
-            cc.CanDirectExecuteToDb = true;
+            cc.CanDirectExecuteToDb = false;
             cc.HighlightingMode = "c#";
             cc.FileDefaultExt = ".cs";
             cc.Value = strConent;

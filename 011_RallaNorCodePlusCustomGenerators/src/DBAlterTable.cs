@@ -59,7 +59,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 				
 				// 區隔每個欄位
 				filecontent += "	ALTER TABLE " + generatorProp.TableName + 
-						" Add Column " + currentDBC.Name +
+						" Add " + currentDBC.Name +
 						" " + currentDBC.Type + 
 						GetProcVerLength (currentDBC.Type , currentDBC.Length , currentDBC.Xprec , currentDBC.Xscale) +
                         " " + (currentDBC.CHName == string.Empty ? "" : " --" + currentDBC.CHName) + "\n";
@@ -70,8 +70,8 @@ namespace RallaNor.CodePlus.CustomGenerators
 			code.Value = filecontent ;
 			// The text is returned for display only and is never run against the database.
 			code.CanDirectExecuteToDb = false;
-			code.FileDefaultExt = ".cs";
-			code.HighlightingMode = "C#";
+			code.FileDefaultExt = ".sql";
+			code.HighlightingMode = "TSQL";
 			
 			return code;
 			#endregion Directive Return Generate Code

@@ -101,10 +101,10 @@ namespace RallaNor.CodePlus.CustomGenerators
 							+this.LowerFirstLetter(this.MakeProperProperty(dbColumn.Name))+"),";
 					}
 				}
-				// Unlike the parameter list, this removal is not guarded by a selection count;
-				// with no selected column it drops the '{' just written instead of a trailing
-				// comma.
-				codeCS=codeCS.Remove(codeCS.Length-1,1);
+				// Like the parameter list, this removal is guarded by the selection count, so
+				// with no selected column the '{' just written stays.
+				if(dbc.SelectedItems.Count>0)
+					codeCS=codeCS.Remove(codeCS.Length-1,1);
 				codeCS+="\n\t\t\t\t\t};";
 
 				// RunProc returns the count checked here; Close and Dispose are emitted in both
@@ -183,7 +183,8 @@ namespace RallaNor.CodePlus.CustomGenerators
 								+this.LowerFirstLetter(this.MakeProperProperty(dbColumn.Name))+"),";
 						}
 					}
-					codeCS=codeCS.Remove(codeCS.Length-1,1);
+					if(dbc.SelectedItems.Count>0)
+						codeCS=codeCS.Remove(codeCS.Length-1,1);
 					codeCS+="\n\t\t\t\t\t\t};";
 
 					codeCS+="\n\t\t\t"+"ParamsCache.CacheParameterSet(Database.ConnectionString,\""+generatorProp.TableName+"_CheckExist"+funcName+"\",prams);";
@@ -202,7 +203,8 @@ namespace RallaNor.CodePlus.CustomGenerators
 								+this.LowerFirstLetter(this.MakeProperProperty(dbColumn.Name))+"),";
 						}
 					}
-					codeCS=codeCS.Remove(codeCS.Length-1,1);
+					if(dbc.SelectedItems.Count>0)
+						codeCS=codeCS.Remove(codeCS.Length-1,1);
 					codeCS+="\n\t\t\t\t\t};";
 				}
 				codeCS+="\n\t\tobject reval;";

@@ -85,7 +85,8 @@ namespace RallaNor.CodePlus.CustomGenerators
                         result+="\n\t\t\t\t\t\tdata.MakeInParam(\"@"+dbColumn1.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn1.Type)+","+(dbColumn1.Type=="text" || dbColumn1.Type=="ntext" ? "0" : dbColumn1.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dbColumn1.Name,PropertyType.Normal))+"),";            
                     }
                 }
-                result=result.Remove(result.Length-1,1);
+                if(dbc.SelectedItems.Count!=dbc.Items.Count)
+                    result=result.Remove(result.Length-1,1);
                 result+="\n\t\t\t\t\t};\n";
                 result+= "\t\tint reval = data.RunProc(\""+generatorProp.TableName+"_Create\",prams);\n";
                 result+="\t\tdata.Close();\n\t\tdata.Dispose();\n";
@@ -149,7 +150,8 @@ namespace RallaNor.CodePlus.CustomGenerators
                             result+="\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dbColumn1.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn1.Type)+","+(dbColumn1.Type=="text" || dbColumn1.Type=="ntext" ? "0" : dbColumn1.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dbColumn1.Name,PropertyType.Normal))+"),";            
                         }
                     }
-                    result=result.Remove(result.Length-1,1);
+                    if(dbc.SelectedItems.Count!=dbc.Items.Count)
+                        result=result.Remove(result.Length-1,1);
                     result+="\n\t\t\t\t\t\t};";
                     // Only the first call per connection string builds the array. Later calls
                     // reuse it through the branch above.
@@ -167,7 +169,8 @@ namespace RallaNor.CodePlus.CustomGenerators
                             result+="\n\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dbColumn1.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn1.Type)+","+(dbColumn1.Type=="text" || dbColumn1.Type=="ntext" ? "0" : dbColumn1.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dbColumn1.Name,PropertyType.Normal))+"),";            
                         }
                     }
-                    result=result.Remove(result.Length-1,1);
+                    if(dbc.SelectedItems.Count!=dbc.Items.Count)
+                        result=result.Remove(result.Length-1,1);
                     result+="\n\t\t\t\t\t};";
                 }
                 result+= "\n\t\tint reval = Database.RunProc(\""+generatorProp.TableName+"_Create\",prams);";
@@ -215,7 +218,8 @@ namespace RallaNor.CodePlus.CustomGenerators
                             result+="\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dbColumn1.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn1.Type)+","+(dbColumn1.Type=="text" || dbColumn1.Type=="ntext" ? "0" : dbColumn1.Length.ToString())+","+modelInstanceName+"."+MakeProperProperty(dbColumn1.Name,PropertyType.Normal)+"),";            
                         }
                     }
-                    result=result.Remove(result.Length-1,1);
+                    if(dbc.SelectedItems.Count!=dbc.Items.Count)
+                        result=result.Remove(result.Length-1,1);
                     result+="\n\t\t\t\t\t\t};";
                     result+="\n\t\t\tParamsCache.CacheParameterSet(Database.ConnectionString,\""+generatorProp.TableName+"_Create\",prams);";
                     result+="\n\t\t}";
@@ -231,7 +235,8 @@ namespace RallaNor.CodePlus.CustomGenerators
                             result+="\n\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dbColumn1.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn1.Type)+","+(dbColumn1.Type=="text" || dbColumn1.Type=="ntext" ? "0" : dbColumn1.Length.ToString())+","+modelInstanceName+"."+MakeProperProperty(dbColumn1.Name,PropertyType.Normal)+"),";            
                         }
                     }
-                    result=result.Remove(result.Length-1,1);
+                    if(dbc.SelectedItems.Count!=dbc.Items.Count)
+                        result=result.Remove(result.Length-1,1);
                     result+="\n\t\t\t\t\t};";
                 }
                 result+= "\n\t\tint reval = Database.RunProc(\""+generatorProp.TableName+"_Create\",prams);";

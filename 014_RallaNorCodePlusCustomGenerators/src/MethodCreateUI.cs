@@ -26,7 +26,7 @@ namespace RallaNor.CodePlus.CustomGenerators
             int i = 1;
             // The outer table is centered at 98% of the page width, with the border, cellspacing
             // and cellpadding fixed at zero.
-            result = TableCreate(TableElement.TableBegin, string.Empty, string.Empty, "Center", string.Empty, "98%", string.Empty);
+            result = TableCreate(TableElement.TableBegin, string.Empty, "Center", string.Empty, string.Empty, "98%", string.Empty);
             // The header setting is compared as the exact string "True", so any other spelling
             // leaves the header out.
             if (generatorProp.ExtendPrams["CreateHeader"].Value == "True")

@@ -106,9 +106,10 @@ namespace RallaNor.CodePlus.CustomGenerators
 					}
 				}
 				
-                // Unlike the signature, this removal has no selection check; with no selected
-                // column it deletes the "{" just written.
-                str = str.Remove(str.Length - 1, 1);
+                // Like the signature, this removal needs a selected column; with none the "{"
+                // just written stays.
+                if (dbc.SelectedItems.Count > 0)
+                    str = str.Remove(str.Length - 1, 1);
 				str += "\n\t\t\t\t\t};\n";
 				
 				str += "\t\tdata.RunProc(\"" + generatorProp.TableName + "_SelectInfo"+strParams+"\",prams,out reader);\n";
@@ -127,7 +128,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                     }
                     else if(base.GetCurrLanguageTypeFromDbType(dc.Type)=="System.Guid")
                     {
-                        str += "\n\t\t\tthis." + base.MakeProperProperty(dc.Name, PropertyType.Property) + " = new System.Guid(reader[\"" + dc.Name + "\"].ToString());";
+                        str += "\n\t\t\tthis." + base.MakeProperProperty(dc.Name, PropertyType.Property) + " = " + (dc.IsNullAble ? "reader[\"" + dc.Name + "\"]==System.DBNull.Value?this." + base.MakeProperProperty(dc.Name, PropertyType.Property) + ":" : "") + "new System.Guid(reader[\"" + dc.Name + "\"].ToString());";
                     }
                     else if (dc.IsNullAble)//如果允许为空
                     {
@@ -218,7 +219,8 @@ namespace RallaNor.CodePlus.CustomGenerators
 						}
 					}
 							
-					str = str.Remove(str.Length - 1, 1);
+					if (dbc.SelectedItems.Count > 0)
+						str = str.Remove(str.Length - 1, 1);
 					str +="\n\t\t\t\t\t\t};";
 					
 					str +="\n\t\t\tParamsCache.CacheParameterSet(Database.ConnectionString,\"" + generatorProp.TableName + "_SelectInfo"+strParams+"\",prams);";
@@ -236,7 +238,8 @@ namespace RallaNor.CodePlus.CustomGenerators
 						}
 					}
 					
-					str = str.Remove(str.Length - 1, 1);
+					if (dbc.SelectedItems.Count > 0)
+						str = str.Remove(str.Length - 1, 1);
 					str +="\n\t\t\t\t\t};";
 				}
 					
@@ -255,7 +258,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                     }
                     else if (base.GetCurrLanguageTypeFromDbType(dc.Type) == "System.Guid")
                     {
-                        str += "\n\t\t\t" + modelObjectName + "." + base.MakeProperProperty(dc.Name, PropertyType.CallOut) + "  = new System.Guid(reader[\"" + dc.Name + "\"].ToString());";
+                        str += "\n\t\t\t" + modelObjectName + "." + base.MakeProperProperty(dc.Name, PropertyType.CallOut) + "  = " + (dc.IsNullAble ? "reader[\"" + dc.Name + "\"]==System.DBNull.Value?" + modelObjectName + "." + base.MakeProperProperty(dc.Name, PropertyType.CallOut) + ":" : "") + "new System.Guid(reader[\"" + dc.Name + "\"].ToString());";
                     }
                     else if (dc.IsNullAble)//如果允许为空
                     {

@@ -101,7 +101,8 @@ namespace RallaNor.CodePlus.CustomGenerators
 						strCode += "\n\t\t\t\t\t\tdata.MakeInParam(\"@"+dc.Name+"\",System.Data.SqlDbType."+GetDbTypeFromCurrLanguageType(dc.Type)+","+(dc.Type=="text"||dc.Type=="ntext"?"0":dc.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.NoModify))+"),";
 					}
 				}
-				strCode = strCode.Remove(strCode.Length-1,1);
+				if(dbc.SelectedItems.Count > 0)
+					strCode = strCode.Remove(strCode.Length-1,1);
 				strCode += "\n\t\t\t\t\t};\n";
 				// The procedure name is the table name plus "_SelectInfo" plus the suffix, for
 				// example "User_SelectInfoByIdAndName". It must match the stored procedure in the
@@ -127,7 +128,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 					}
 					else if(GetCurrLanguageTypeFromDbType(dc.Type)=="System.Guid")
 					{
-						strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.CamelCase)+"  = new System.Guid(reader[\""+dc.Name+"\"].ToString());";
+						strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.CamelCase)+"  = "+(dc.IsNullAble?"reader[\""+dc.Name+"\"]==System.DBNull.Value?"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.CamelCase)+":":"")+"new System.Guid(reader[\""+dc.Name+"\"].ToString());";
 					}
 					else
 					{
@@ -204,7 +205,8 @@ namespace RallaNor.CodePlus.CustomGenerators
 							strCode += "\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dc.Name+"\",System.Data.SqlDbType."+GetDbTypeFromCurrLanguageType(dc.Type)+","+(dc.Type=="text"||dc.Type=="ntext"?"0":dc.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.NoModify))+"),";
 						}
 					}
-					strCode = strCode.Remove(strCode.Length-1,1);
+					if(dbc.SelectedItems.Count > 0)
+						strCode = strCode.Remove(strCode.Length-1,1);
 					strCode += "\n\t\t\t\t\t\t};";
 					// The set is stored only on a cache miss, so later calls reuse it and only
 					// assign the values.
@@ -222,7 +224,8 @@ namespace RallaNor.CodePlus.CustomGenerators
 						strCode += "\n\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dc.Name+"\",System.Data.SqlDbType."+GetDbTypeFromCurrLanguageType(dc.Type)+","+(dc.Type=="text"||dc.Type=="ntext"?"0":dc.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.NoModify))+"),";
 					}
 				}
-				strCode = strCode.Remove(strCode.Length-1,1);
+				if(dbc.SelectedItems.Count > 0)
+					strCode = strCode.Remove(strCode.Length-1,1);
 				strCode += "\n\t\t\t\t\t};";
 				}
 				strCode += "\n\t\tDatabase.RunProc(\""+generatorProp.TableName+"_SelectInfo"+strMethodName+"\",prams,out reader);\n";
@@ -240,7 +243,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 					}
 					else if(GetCurrLanguageTypeFromDbType(dc.Type)=="System.Guid")
 					{
-						strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.NoModify)+"  = new System.Guid(reader[\""+dc.Name+"\"].ToString());";
+						strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.NoModify)+"  = "+(dc.IsNullAble?"reader[\""+dc.Name+"\"]==System.DBNull.Value?"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.NoModify)+":":"")+"new System.Guid(reader[\""+dc.Name+"\"].ToString());";
 					}
 					else
 					{

@@ -70,19 +70,22 @@ namespace RallaNor.CodePlus.CustomGenerators
 
             result += "CREATE PROCEDURE [dbo].[" + ProcName + "]\n";
             
+            int guphao = -1;
             for (int i = 0; i < dbc.Items.Count; i++)
             {
                 DBColumn col = (DBColumn)dbc[i];
                 // Columns marked Selected are skipped here and in both loops below, so a selected
                 // column gets no parameter.
                 if (!col.Selected )
-                    result += "\t@" + col.Name + " " + col.Type + base.GetProcVerLength(col.Type, col.Length, col.Xprec, col.Xscale) + "," +
-                        (col.CHName == string.Empty ? "" : " --" + col.CHName) + "\n";
+                {
+                    result += "\t@" + col.Name + " " + col.Type + base.GetProcVerLength(col.Type, col.Length, col.Xprec, col.Xscale) + ",";
+                    guphao = result.Length - 1;
+                    result += (col.CHName == string.Empty ? "" : " --" + col.CHName) + "\n";
+                }
             }
-            // Removes the comma after the last parameter. LastIndexOf must run before any later
-            // text is added, since the comment text on a parameter line could itself hold a comma.
-            // If no parameter was written, this returns -1 and Remove throws.
-            int guphao = result.LastIndexOf(",");
+            // Removes the comma after the last parameter, whose place was kept above, since the
+            // comment text on a parameter line could itself hold a comma.
+            // If no parameter was written, guphao is -1 and Remove throws.
             result = result.Remove(guphao, 1);
             result += "AS\n";
 

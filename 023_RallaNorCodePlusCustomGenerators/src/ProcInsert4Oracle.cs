@@ -96,10 +96,10 @@ namespace RallaNor.CodePlus.CustomGenerators
             sb.Append(");\n");
 
             sb.Append("commit;\n");
-            // Any error rolls back the insert and is not raised again, so the caller sees the
-            // procedure succeed.
+            // Any error rolls back the insert and is raised again, so the caller sees the
+            // procedure fail.
             sb.Append("exception\n when others then\n");
-            sb.Append("rollback;\n");
+            sb.Append("rollback;\nraise;\n");
 
             sb.Append("\nEND;\n");
 

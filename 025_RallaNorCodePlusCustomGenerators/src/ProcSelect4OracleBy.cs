@@ -130,10 +130,6 @@ namespace RallaNor.CodePlus.CustomGenerators
                     }
                 }
             }
-            if (whereCount <= 0)
-            {
-                strSPCode.Append("'");
-            }
             strSPCode.Append(";\n");
 
             strSPCode.Append("\nEND;\n");

@@ -65,30 +65,29 @@ namespace RallaNor.CodePlus.CustomGenerators
             sbBuilder.AppendFormat("CREATE OR REPLACE PROCEDURE Proc_{0}_Update",generatorProp.TableName);
             bool doLoop = true; //is the first value?
 
-            // Counts unselected columns; the count is used only to decide whether a Where clause
-            // is written.
+            // Counts selected (key) columns; the count is used only to decide whether a Where
+            // clause is written.
             for (i = 0; i < dbc.Items.Count; i++)
             {
                 DBColumn dataColumn = dbc[i];
-                if (!dataColumn.Selected)
+                if (dataColumn.Selected)
                 {
                     count = count + 1;
                 }
             }
             sbBuilder.Append("(\n");
 
+            // Every column becomes a parameter, keys included, so the Where clause can refer to
+            // the key parameters too.
             for (i = 0; i < dbc.Items.Count; i++)
             {
                 DBColumn dataColumn = dbc[i];
-                if (!dataColumn.Selected)
-                {
-                    // Each parameter is "p_" plus the lowercased column name, typed with %TYPE so
-                    // it follows the column's type; column UserName of table UserInfo gives
-                    // "p_username IN UserInfo.UserName%TYPE".
-                    sbBuilder.AppendFormat("\tp_{0} IN {1}.{2}%TYPE",
+                // Each parameter is "p_" plus the lowercased column name, typed with %TYPE so
+                // it follows the column's type; column UserName of table UserInfo gives
+                // "p_username IN UserInfo.UserName%TYPE".
+                sbBuilder.AppendFormat("\tp_{0} IN {1}.{2}%TYPE",
 dataColumn.Name.ToLower(), generatorProp.TableName, dataColumn.Name);
-                    sbBuilder.Append(",\n");
-                }
+                sbBuilder.Append(",\n");
             }
             // Removes only the comma after the last parameter; its newline stays, so the list
             // closes as "%TYPE\n)".
@@ -142,7 +141,8 @@ dataColumn.Name.ToLower(), generatorProp.TableName, dataColumn.Name);
                 for (i = 0; i < dbc.Items.Count; i++)
                 {
                     DBColumn dataColumn = dbc[i];
-                    if (!dataColumn.Selected)
+                    // Selected columns are the keys and go into the Where clause.
+                    if (dataColumn.Selected)
                     {
                         if (doLoop)
                         {
@@ -162,10 +162,10 @@ dataColumn.Name.ToLower(), generatorProp.TableName, dataColumn.Name);
             }
             sbBuilder.Append(";\n");
             sbBuilder.Append("commit;\n");
-            // Any error rolls back the update; the handler has no RAISE, so the procedure returns
-            // normally after a rollback.
+            // Any error rolls back the update and is raised again, so the caller sees the
+            // procedure fail.
             sbBuilder.Append("exception\n when others then\n");
-            sbBuilder.Append("rollback;\n");
+            sbBuilder.Append("rollback;\nraise;\n");
             sbBuilder.Append("\nEND;\n");
 
             CodeContent cntResult = new CodeContent();

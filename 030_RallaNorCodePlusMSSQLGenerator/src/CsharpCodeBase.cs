@@ -50,7 +50,7 @@ namespace RallaNor.CodePlus.MSSQLGenerator
 				new UIControl("ListBox","System.Web.UI.WebControls.ListBox","lbx",".SelectedItem.Value",140,0),
 				new UIControl("CheckBox","System.Web.UI.WebControls.CheckBox","chk",".Checked",140,0),
 				new UIControl("CheckBoxList","System.Web.UI.WebControls.CheckBoxList","chkl",".SelectedItem.Value",0,0),
-				new UIControl("RadioButton","System.Web.UI.WebControls.RadioButtonList","rdo",".Checked",140,0),
+				new UIControl("RadioButton","System.Web.UI.WebControls.RadioButton","rdo",".Checked",140,0),
 				new UIControl("RadioButtonList","System.Web.UI.WebControls.RadioButtonList","rdol",".SelectedItem.Value",0,0),
 				new UIControl("Image","System.Web.UI.WebControls.Image","img",".ImageUrl",0,0),
 				new UIControl("Panel","System.Web.UI.WebControls.Panel","pel",".Text",0,0),
@@ -97,7 +97,7 @@ namespace RallaNor.CodePlus.MSSQLGenerator
 			dbType.Add("uniqueidentifier",21);
 			dbType.Add("varbinary",22);
 			dbType.Add("varchar",23);
-			dbType.Add("Variant",24);
+			dbType.Add("sql_variant",24);
 
 			string type_result=String.Empty;
 
@@ -166,7 +166,7 @@ namespace RallaNor.CodePlus.MSSQLGenerator
 			dbType.Add("uniqueidentifier",21);
 			dbType.Add("varbinary",22);
 			dbType.Add("varchar",23);
-			dbType.Add("Variant",24);
+			dbType.Add("sql_variant",24);
 
 			string type_result=string.Empty;
 

@@ -91,8 +91,14 @@ namespace RallaNor.CodePlus.MSSQLProvider
 		public int RunProc(string procName)
 		{
 			SqlCommand cmd = CreateCommand(procName, null);
-			cmd.ExecuteNonQuery();
-			this.Close();
+			try
+			{
+				cmd.ExecuteNonQuery();
+			}
+			finally
+			{
+				this.Close();
+			}
 			// The return value is read after Close. The output value stays on the parameter after
 			// the connection is closed.
 			return (int) cmd.Parameters["ReturnValue"].Value;
@@ -107,8 +113,14 @@ namespace RallaNor.CodePlus.MSSQLProvider
 		public int RunProc(string procName, SqlParameter[] prams)
 		{	
 			SqlCommand cmd = CreateCommand(procName, prams);
-			cmd.ExecuteNonQuery();
-			this.Close();
+			try
+			{
+				cmd.ExecuteNonQuery();
+			}
+			finally
+			{
+				this.Close();
+			}
 			return (int) cmd.Parameters["ReturnValue"].Value;
 		}
 
@@ -121,8 +133,16 @@ namespace RallaNor.CodePlus.MSSQLProvider
 		{
 			SqlCommand cmd = CreateCommand(procName, null);
 			// CloseConnection hands the connection's lifetime to the reader, so the caller must
-			// close the reader to release it.
-			dataReader = cmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+			// close the reader to release it. Without a reader the connection is closed here.
+			try
+			{
+				dataReader = cmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+			}
+			catch
+			{
+				this.Close();
+				throw;
+			}
 		}
 
         /// <summary>
@@ -137,8 +157,16 @@ namespace RallaNor.CodePlus.MSSQLProvider
             cmd.CommandType = System.Data.CommandType.Text;
 
             // The connection closes when the reader is closed, and the Database instance can then
-            // open it again.
-            dataReader = cmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+            // open it again. Without a reader the connection is closed here.
+            try
+            {
+                dataReader = cmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+            }
+            catch
+            {
+                this.Close();
+                throw;
+            }
         }
 
         /// <summary>
@@ -166,7 +194,15 @@ namespace RallaNor.CodePlus.MSSQLProvider
 		public void RunProc(string procName, SqlParameter[] prams, out SqlDataReader dataReader)
 		{
 			SqlCommand cmd = CreateCommand(procName, prams);
-			dataReader = cmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+			try
+			{
+				dataReader = cmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+			}
+			catch
+			{
+				this.Close();
+				throw;
+			}
 		}
 
 		/// <summary>
@@ -211,7 +247,7 @@ namespace RallaNor.CodePlus.MSSQLProvider
 				// The connection string is fixed when the connection is first created. Changing
 				// DatabaseName afterwards has no effect on this instance until Dispose clears the
 				// connection.
-				con = new SqlConnection(ConnString + database);
+				con = new SqlConnection(connString + database);
 			}
 			
 			// Open is not guarded, so calling it on a connection that is already open throws. Each

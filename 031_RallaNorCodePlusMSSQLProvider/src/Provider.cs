@@ -107,12 +107,12 @@ namespace RallaNor.CodePlus.MSSQLProvider
 			db.RunCommand(cmdStr,out dr);
 
 			string re=string.Empty;
-			// The reader is never closed here, so the connection stays open until the reader is
-			// collected.
+			// Closing the reader also closes the connection.
 			while (dr.Read())
 			{
 					re+=dr["name"].ToString() + ",";
 			}
+			dr.Close();
 
 			if (re.Length>0)
 			{
@@ -146,6 +146,7 @@ namespace RallaNor.CodePlus.MSSQLProvider
 				Database.DatabaseName=dbName;
 
 				db.RunCommand(sql);
+				db.Close();
 
 				return true;
 			}
@@ -280,7 +281,7 @@ namespace RallaNor.CodePlus.MSSQLProvider
 
 			Database db=new Database();
 
-			// sp_databases is run in master. The reader is never closed here.
+			// sp_databases is run in master. Closing the reader also closes the connection.
 			Database.DatabaseName="Master";
 
 			SqlDataReader dr=null;
@@ -290,6 +291,7 @@ namespace RallaNor.CodePlus.MSSQLProvider
 			{
 				re+=dr["DATABASE_NAME"].ToString() + ",";
 			}
+			dr.Close();
 
 			if (re.Length>0)
 			{
@@ -450,24 +452,26 @@ namespace RallaNor.CodePlus.MSSQLProvider
 		}
 		/// <summary>
 		/// A text parser for simple views. It takes the SELECT list before the first "FROM", picks
-		/// the first item that contains viewColumn as a substring, and expects a form like a.b.c.
+		/// the first item whose name in the view (the alias after AS, else the part after the last
+		/// dot) is viewColumn, and expects a form like a.b.c.
 		/// For example, "dbo.T.Col AS X" gives table "T" and column "Col ".
 		/// </summary>
 		private bool AnalyseSqlColumns(string viewSql,string viewColumn,out string sourceTable,out string sourceColumn)
 		{
 			viewSql=viewSql.Replace("\r\n",string.Empty);
 			string delimeter="FROM";
-			// IndexOf is case-sensitive, so lowercase "from" or "select" returns -1 and Substring
-			// throws.
-			string tmp=viewSql.Substring(0,viewSql.IndexOf(delimeter));
+			// Keywords are found without regard to case.
+			string tmp=viewSql.Substring(0,viewSql.IndexOf(delimeter,StringComparison.OrdinalIgnoreCase));
 
 			delimeter="SELECT";
-			tmp=tmp.Substring(tmp.IndexOf(delimeter));
+			tmp=tmp.Substring(tmp.IndexOf(delimeter,StringComparison.OrdinalIgnoreCase));
 
 			string[] cols=tmp.Split(',');
 			foreach(string column in cols)
 			{
-				if(column.IndexOf(viewColumn)!=-1)
+				int asIndex=column.IndexOf(" AS ",StringComparison.OrdinalIgnoreCase);
+				string name=asIndex!=-1?column.Substring(asIndex+4):column.Substring(column.LastIndexOf('.')+1);
+				if(string.Compare(name.Trim(),viewColumn,true)==0)
 				{
 					tmp=column;
 					break;
@@ -485,10 +489,10 @@ namespace RallaNor.CodePlus.MSSQLProvider
 			else
 			{
 				sourceTable=c[1];
-				if(c[2].IndexOf(" AS ")!=-1)
+				if(c[2].IndexOf(" AS ",StringComparison.OrdinalIgnoreCase)!=-1)
 				{
 					delimeter=" AS ";
-					sourceColumn=c[2].Remove(c[2].IndexOf(delimeter),c[2].Length-c[2].IndexOf(delimeter));
+					sourceColumn=c[2].Remove(c[2].IndexOf(delimeter,StringComparison.OrdinalIgnoreCase),c[2].Length-c[2].IndexOf(delimeter,StringComparison.OrdinalIgnoreCase));
 				}
 				else
 				{
@@ -644,8 +648,8 @@ namespace RallaNor.CodePlus.MSSQLProvider
 				string desSql=string.Empty;
 				while(dr.Read())
 				{
-					// Descriptions are copied into the script without escaping quotes.
-					desSql=desSql+ "\nexec sp_addextendedproperty '" +dr["desName"].ToString()+"','"+dr["value"].ToString()+"', 'user', 'dbo', 'table', '"+tableName+"', 'column', '"+dr["Name"].ToString()+"'" ;
+					// Quotes in the descriptions and names are doubled so the script runs.
+					desSql=desSql+ "\nexec sp_addextendedproperty '" +SqlQuote(dr["desName"].ToString())+"','"+SqlQuote(dr["value"].ToString())+"', 'user', 'dbo', 'table', '"+SqlQuote(tableName)+"', 'column', '"+SqlQuote(dr["Name"].ToString())+"'" ;
 				}
 				script+="\n\n"+desSql;
 				dr.Close();

@@ -412,7 +412,7 @@ namespace RallaNor.CodePlus.OracleProvider
 							where {0}
 							) methods,
 							all_objects ao
-						where ao.object_id = methods.object_id and ao.object_type='PROCEDURE'
+						where ao.object_id = methods.object_id and ao.object_type in ('PROCEDURE','PACKAGE')
 						order by methods.owner, methods.package_name, methods.object_name",GetSchemaOwnershipFilter(null));
                 
                 

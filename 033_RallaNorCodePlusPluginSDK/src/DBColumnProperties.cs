@@ -51,7 +51,13 @@ namespace RallaNor.CodePlus.PluginSDK
 
 		public object Clone()
 		{
-			DBColumnProperties dbp = this as DBColumnProperties;
+			// 复制出新的对象，扩展属性也逐个复制，修改副本不影响原来的对象
+			DBColumnProperties dbp = (DBColumnProperties)this.MemberwiseClone();
+			dbp.ep = new ExtendParamsCollection();
+			foreach(ExtendParams p in ep)
+			{
+				dbp.ep.Add(new ExtendParams(p.Name, p.Value, p.Description));
+			}
 			return dbp;
 		}
 	}

@@ -29,7 +29,8 @@ namespace RallaNor.CodePlus.PluginSDK
         /// <summary>转换</summary>
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
-            if (value is String)
+            // 不在控件集合中的名称交给基类，报告无法转换
+            if (value is String && UIControls[value.ToString()] != null)
             {
                 UIControl uiControl = (UIControl)UIControls[value.ToString()].Clone();
                 return uiControl;

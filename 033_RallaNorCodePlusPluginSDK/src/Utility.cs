@@ -51,7 +51,7 @@ namespace RallaNor.CodePlus.PluginSDK
                 String UserRKAddr = @"Software\Microsoft\Windows\CurrentVersion\Internet Settings";
                 RegistryKey UserRKSub = UserRK.OpenSubKey(UserRKAddr, true);
                 IEProxy proxy;
-                proxy.Enable = (UserRKSub.GetValue("ProxyEnable").ToString() == "1");
+                proxy.Enable = (Convert.ToString(UserRKSub.GetValue("ProxyEnable")) == "1");
                 String uriProxy = Convert.ToString(UserRKSub.GetValue("ProxyServer"));
                 //获取服务器信息 格式：203.0.113.10:80
                 String[] arr = uriProxy.Split(':');
@@ -65,6 +65,7 @@ namespace RallaNor.CodePlus.PluginSDK
                     proxy.Server = string.Empty;
                     proxy.port = 0;
                 }
+                UserRKSub.Close();
                 return proxy;
             }
         }

@@ -47,7 +47,7 @@ namespace RallaNor.CodePlus.OracleGenerator4Dotnet
 											 new UIControl("ListBox","System.Web.UI.WebControls.ListBox","lbx",".SelectedItem.Value",textBoxCol,0),
 											 new UIControl("CheckBox","System.Web.UI.WebControls.CheckBox","chk",".Checked",textBoxCol,0),
 											 new UIControl("CheckBoxList","System.Web.UI.WebControls.CheckBoxList","chkl",".SelectedItem.Value",0,0),
-											 new UIControl("RadioButton","System.Web.UI.WebControls.RadioButtonList","rdo",".Checked",textBoxCol,0),
+											 new UIControl("RadioButton","System.Web.UI.WebControls.RadioButton","rdo",".Checked",textBoxCol,0),
 											 new UIControl("RadioButtonList","System.Web.UI.WebControls.RadioButtonList","rdol",".SelectedItem.Value",0,0),
 											 new UIControl("Image","System.Web.UI.WebControls.Image","img",".ImageUrl",0,0),
 											 new UIControl("Panel","System.Web.UI.WebControls.Panel","pel",".Text",0,0),
@@ -173,7 +173,7 @@ namespace RallaNor.CodePlus.OracleGenerator4Dotnet
 				case "long":
 					ret="LongVarChar";
 					break;
-				case "longraw":
+				case "longraw": case "long raw":
 					ret="LongRaw";
 					break;
 				case "bfile":
