@@ -142,18 +142,24 @@ namespace RallaNor.CodePlus.Tests
         public void ProxySettingWithoutProxyEnableIsOff()
         {
             // 注册表里只有代理服务器、没有 ProxyEnable 时读作未启用（测试后恢复原来的值）
-            using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Internet Settings"))
+            const string path = @"Software\Microsoft\Windows\CurrentVersion\Internet Settings";
+            object enable, server;
+            using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(path))
             {
-                object enable = k.GetValue("ProxyEnable"), server = k.GetValue("ProxyServer");
-                try
-                {
-                    k.DeleteValue("ProxyEnable", false);
-                    k.SetValue("ProxyServer", "127.0.0.1:8080");
-                    Utility.IEProxy proxy = Utility.IEProxySetting;
-                    Assert.False(proxy.Enable);
-                    Assert.Equal(8080, proxy.port);
-                }
-                finally
+                enable = k.GetValue("ProxyEnable");
+                server = k.GetValue("ProxyServer");
+                k.SetValue("ProxyServer", "127.0.0.1:8080");
+                k.DeleteValue("ProxyEnable", false);
+            }
+            try
+            {
+                Utility.IEProxy proxy = Utility.IEProxySetting;
+                Assert.False(proxy.Enable);
+                Assert.Equal(8080, proxy.port);
+            }
+            finally
+            {
+                using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(path))
                 {
                     if (enable != null) k.SetValue("ProxyEnable", enable);
                     if (server != null) k.SetValue("ProxyServer", server); else k.DeleteValue("ProxyServer", false);
