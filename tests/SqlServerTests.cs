@@ -158,21 +158,21 @@ namespace RallaNor.CodePlus.Tests
             try
             {
                 pm.DBProvider = p;
-                Set(form, "pluginManager", pm);
-                RallaNor.Windows.Forms.XmlTreeView generators = (RallaNor.Windows.Forms.XmlTreeView)Get(form, "xtvGenerators");
+                form.GetType().GetField("pluginManager", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, pm);
+                RallaNor.Windows.Forms.XmlTreeView generators = (RallaNor.Windows.Forms.XmlTreeView)DesignerTests.Field(form, "xtvGenerators");
                 generators.Load("columns-test.xml");
-                System.Windows.Forms.TreeView databases = (System.Windows.Forms.TreeView)Get(form, "rvDatabase");
+                System.Windows.Forms.TreeView databases = (System.Windows.Forms.TreeView)DesignerTests.Field(form, "rvDatabase");
                 System.Windows.Forms.TreeNode tables = databases.Nodes.Add("Microsoft SQL Servers").Nodes.Add("测试连接").Nodes.Add("Sample").Nodes.Add("表");
                 generators.SelectedNode = generators.Nodes[0].Nodes[0];
-                Call(form, "rvDatabase_AfterSelect", null, new System.Windows.Forms.TreeViewEventArgs(tables.Nodes.Add("Orders")));
-                Assert.Equal(5, ((DBColumnPropertiesCollection)Get(form, "dbColumnProps")).Count);
+                DesignerTests.Call(form, "rvDatabase_AfterSelect", null, new System.Windows.Forms.TreeViewEventArgs(tables.Nodes.Add("Orders")));
+                Assert.Equal(5, ((DBColumnPropertiesCollection)DesignerTests.Field(form, "dbColumnProps")).Count);
                 generators.SelectedNode = generators.Nodes[0];
-                Call(form, "rvDatabase_AfterSelect", null, new System.Windows.Forms.TreeViewEventArgs(tables.Nodes.Add("Customers")));
-                System.Windows.Forms.DataGrid grid = (System.Windows.Forms.DataGrid)Get(form, "dgColumnsInfo");
+                DesignerTests.Call(form, "rvDatabase_AfterSelect", null, new System.Windows.Forms.TreeViewEventArgs(tables.Nodes.Add("Customers")));
+                System.Windows.Forms.DataGrid grid = (System.Windows.Forms.DataGrid)DesignerTests.Field(form, "dgColumnsInfo");
                 Assert.NotEqual(IntPtr.Zero, grid.Handle);
                 grid.CurrentCell = new System.Windows.Forms.DataGridCell(1, 1);
-                Call(form, "dgColumnsInfo_CurrentCellChanged", null, EventArgs.Empty);
-                Assert.Null(((System.Windows.Forms.PropertyGrid)Get(form, "propGrid")).SelectedObject);
+                DesignerTests.Call(form, "dgColumnsInfo_CurrentCellChanged", null, EventArgs.Empty);
+                Assert.Null(((System.Windows.Forms.PropertyGrid)DesignerTests.Field(form, "propGrid")).SelectedObject);
             }
             finally
             {
@@ -181,11 +181,6 @@ namespace RallaNor.CodePlus.Tests
                 Environment.CurrentDirectory = cwd;
             }
         }
-
-        static System.Reflection.FieldInfo F(string name) { return typeof(frmMain).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance); }
-        static object Get(object o, string name) { return F(name).GetValue(o); }
-        static void Set(object o, string name, object v) { F(name).SetValue(o, v); }
-        static void Call(object o, string name, params object[] args) { typeof(frmMain).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(o, args); }
 
         [Fact]
         public void RunsGeneratedScriptsAndReportsErrors()
