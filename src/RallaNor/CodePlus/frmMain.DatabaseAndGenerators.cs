@@ -82,7 +82,7 @@ namespace RallaNor.CodePlus
 
 					// Only the entry marked Selected becomes the active provider at startup, and
 					// only its databases and generators are loaded. The other entries stay empty
-					// until they are refreshed through menuItem16.
+					// until they are refreshed through miDatabaseConnect.
 					if(iitem.Selected==true)
 					{
 						item.ConnectionString=iitem.ConnectionString;
@@ -228,7 +228,7 @@ namespace RallaNor.CodePlus
 		}
 
 		#region 树菜单处理
-		private void menuItem7_Click(object sender, System.EventArgs e)
+		private void miDatabaseRefresh_Click(object sender, System.EventArgs e)
 		{
 			// Tree depth is read from FullPath split on the separator: 1 is the database type, 2
 			// the connection entry, 3 the database, 4 the category (表/视图/…) and 5 the object.
@@ -270,7 +270,7 @@ namespace RallaNor.CodePlus
 				}
 			}
 		}
-		private void menuItem16_Click(object sender, System.EventArgs e)
+		private void miDatabaseConnect_Click(object sender, System.EventArgs e)
 		{
 			char sep=rvDatabase.PathSeparator[0];
 			TreeNode selNode=rvDatabase.SelectedNode;
@@ -424,42 +424,42 @@ namespace RallaNor.CodePlus
 			if(nCount==4||nCount==2)
 			{
 				// Item 5 is enabled only on category nodes (depth 4) and connection entries (depth
-				// 2), the two depths menuItem7 can refill.
-				cmRefresh.MenuItems[5].Enabled=true;
+				// 2), the two depths miDatabaseRefresh can refill.
+				cxMenuDatabase.MenuItems[5].Enabled=true;
 			}
 			else
 			{
-				cmRefresh.MenuItems[5].Enabled=false;
+				cxMenuDatabase.MenuItems[5].Enabled=false;
 			}
 			//新建数据库
 			if(nCount!=2||(nCount==2&&e.Node.Nodes.Count>0))
 			{
 				// Item 4 is enabled only on a connection entry that has no children yet, matching
-				// the condition in menuItem16.
-				cmRefresh.MenuItems[4].Enabled=false;
+				// the condition in miDatabaseConnect.
+				cxMenuDatabase.MenuItems[4].Enabled=false;
 			}
 			else
 			{
-				cmRefresh.MenuItems[4].Enabled=true;
+				cxMenuDatabase.MenuItems[4].Enabled=true;
 			}
 			//属性菜单
 			if(nCount==1)
 			{
-				this.cmRefresh.MenuItems[0].Enabled=true;
-				this.cmRefresh.MenuItems[1].Enabled=false;
-				this.cmRefresh.MenuItems[2].Enabled=false;
+				this.cxMenuDatabase.MenuItems[0].Enabled=true;
+				this.cxMenuDatabase.MenuItems[1].Enabled=false;
+				this.cxMenuDatabase.MenuItems[2].Enabled=false;
 			}
 			else if(nCount==2)
 			{
-				this.cmRefresh.MenuItems[0].Enabled=true;
-				this.cmRefresh.MenuItems[1].Enabled=true;
-				this.cmRefresh.MenuItems[2].Enabled=true;
+				this.cxMenuDatabase.MenuItems[0].Enabled=true;
+				this.cxMenuDatabase.MenuItems[1].Enabled=true;
+				this.cxMenuDatabase.MenuItems[2].Enabled=true;
 			}
 			else
 			{
-				this.cmRefresh.MenuItems[0].Enabled=false;
-				this.cmRefresh.MenuItems[1].Enabled=false;
-				this.cmRefresh.MenuItems[2].Enabled=false;
+				this.cxMenuDatabase.MenuItems[0].Enabled=false;
+				this.cxMenuDatabase.MenuItems[1].Enabled=false;
+				this.cxMenuDatabase.MenuItems[2].Enabled=false;
 			}
 			#endregion
 		}
@@ -481,13 +481,13 @@ namespace RallaNor.CodePlus
 			//自动选择菜单项
 			if(xtvGenerators.SelectedCatalogInfo.IsCatalog)
 			{
-				this.menuItem8.Enabled=false;
-				this.menuItem1.Enabled=true;
+				this.miCatalogDesign.Enabled=false;
+				this.miCatalogAddChild.Enabled=true;
 			}
 			else
 			{
-				this.menuItem8.Enabled=true;
-				this.menuItem1.Enabled=false;
+				this.miCatalogDesign.Enabled=true;
+				this.miCatalogAddChild.Enabled=false;
 			}
 		}
 
@@ -652,31 +652,31 @@ namespace RallaNor.CodePlus
 		}
 
 		#region 菜单事件
-		private void menuItem3_Click(object sender, System.EventArgs e)//新建分类
+		private void miCatalogAddRoot_Click(object sender, System.EventArgs e)//新建分类
 		{
 			this.xtvGenerators.AddCatalogRoot();
 		}
 
-		private void menuItem1_Click(object sender, System.EventArgs e)//新建次级分类
+		private void miCatalogAddChild_Click(object sender, System.EventArgs e)//新建次级分类
 		{
 			xtvGenerators.AddCatalogNode();
 		}
 
-		private void menuItem2_Click(object sender, System.EventArgs e)//新建文件分类
+		private void miCatalogAddGenerator_Click(object sender, System.EventArgs e)//新建文件分类
 		{
 			this.xtvGenerators.AddFileNode();
 		}
 
-		private void menuItem5_Click(object sender, System.EventArgs e)//编辑分类名称
+		private void miCatalogRename_Click(object sender, System.EventArgs e)//编辑分类名称
 		{
 			xtvGenerators.BeginEdit();
 		}
 
-		private void menuItem6_Click(object sender, System.EventArgs e)//删除分类
+		private void miCatalogDelete_Click(object sender, System.EventArgs e)//删除分类
 		{
 			this.xtvGenerators.DeleteNode();
 		}
-		private void menuItem8_Click(object sender, System.EventArgs e)//设计生成器
+		private void miCatalogDesign_Click(object sender, System.EventArgs e)//设计生成器
 		{
 			LoadGeneratorSourceForDesign();
 		}

@@ -34,8 +34,7 @@ namespace RallaNor.CodePlus
                             // Each element needs a type attribute naming an IDBProvider with a
                             // parameterless constructor; elements that fail are skipped silently.
                             System.Type type = Type.GetType(node.Attributes["type"].Value);
-                            object o = Activator.CreateInstance(type);
-                            IDBProvider provider = (IDBProvider)o;
+                            IDBProvider provider = (IDBProvider)Activator.CreateInstance(type);
                             providers.Add(provider);
                         }
                         catch

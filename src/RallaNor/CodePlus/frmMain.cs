@@ -102,13 +102,13 @@ namespace RallaNor.CodePlus
         private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _pelGenerators_Toolbars_Dock_Area_Top;
         private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _pelGenerators_Toolbars_Dock_Area_Bottom;
         private RallaNor.Windows.Forms.XmlTreeView xtvGenerators;
-        private System.Windows.Forms.ContextMenu xxtvGenMenu;
-        private System.Windows.Forms.MenuItem menuItem3;
-        private System.Windows.Forms.MenuItem menuItem1;
-        private System.Windows.Forms.MenuItem menuItem2;
+        private System.Windows.Forms.ContextMenu cxMenuGenerators;
+        private System.Windows.Forms.MenuItem miCatalogAddRoot;
+        private System.Windows.Forms.MenuItem miCatalogAddChild;
+        private System.Windows.Forms.MenuItem miCatalogAddGenerator;
         private System.Windows.Forms.MenuItem menuItem4;
-        private System.Windows.Forms.MenuItem menuItem5;
-        private System.Windows.Forms.MenuItem menuItem6;
+        private System.Windows.Forms.MenuItem miCatalogRename;
+        private System.Windows.Forms.MenuItem miCatalogDelete;
 		private Infragistics.Win.UltraWinTabControl.UltraTabSharedControlsPage ultraTabSharedControlsPage1;
 		private Infragistics.Win.UltraWinTabControl.UltraTabPageControl utcGeneratorCenter;
 		private System.Windows.Forms.Splitter splitter1;
@@ -146,9 +146,9 @@ namespace RallaNor.CodePlus
 		private System.Windows.Forms.Panel pelEditor;
 		private ICSharpCode.TextEditor.TextEditorControl txtSourceEditor;
 		private System.Windows.Forms.Timer tmWorker;
-		private System.Windows.Forms.ContextMenu cmRefresh;
-		private System.Windows.Forms.MenuItem menuItem7;
-        private System.Windows.Forms.MenuItem menuItem8;
+		private System.Windows.Forms.ContextMenu cxMenuDatabase;
+		private System.Windows.Forms.MenuItem miDatabaseRefresh;
+        private System.Windows.Forms.MenuItem miCatalogDesign;
         private System.Windows.Forms.MenuItem menuItem9;
         private System.Windows.Forms.ContextMenu cxMenuForEditor;
         private System.Windows.Forms.MenuItem miEditorSelectAll;
@@ -174,11 +174,11 @@ namespace RallaNor.CodePlus
         private System.Windows.Forms.MenuItem miColumnsSelectAll;
         private System.Windows.Forms.MenuItem miColumnsInverseSelect;
         private System.Windows.Forms.MenuItem miColumnsClearSelection;
-        private System.Windows.Forms.MenuItem menuItem10;
-        private System.Windows.Forms.MenuItem menuItem12;
-        private System.Windows.Forms.MenuItem menuItem13;
+        private System.Windows.Forms.MenuItem miDatabaseNewRegistration;
+        private System.Windows.Forms.MenuItem miDatabaseEditRegistration;
+        private System.Windows.Forms.MenuItem miDatabaseDeleteRegistration;
         private System.Windows.Forms.MenuItem menuItem15;
-        private System.Windows.Forms.MenuItem menuItem16;
+        private System.Windows.Forms.MenuItem miDatabaseConnect;
 		private System.ComponentModel.IContainer components;
 		#endregion
 		

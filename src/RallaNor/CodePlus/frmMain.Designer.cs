@@ -231,26 +231,26 @@ namespace RallaNor.CodePlus
             this._pelSourceEditor_Toolbars_Dock_Area_Bottom = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
             this.pelDatabase = new System.Windows.Forms.Panel();
             this.rvDatabase = new System.Windows.Forms.TreeView();
-            this.cmRefresh = new System.Windows.Forms.ContextMenu();
-            this.menuItem10 = new System.Windows.Forms.MenuItem();
-            this.menuItem12 = new System.Windows.Forms.MenuItem();
-            this.menuItem13 = new System.Windows.Forms.MenuItem();
+            this.cxMenuDatabase = new System.Windows.Forms.ContextMenu();
+            this.miDatabaseNewRegistration = new System.Windows.Forms.MenuItem();
+            this.miDatabaseEditRegistration = new System.Windows.Forms.MenuItem();
+            this.miDatabaseDeleteRegistration = new System.Windows.Forms.MenuItem();
             this.menuItem15 = new System.Windows.Forms.MenuItem();
-            this.menuItem16 = new System.Windows.Forms.MenuItem();
-            this.menuItem7 = new System.Windows.Forms.MenuItem();
+            this.miDatabaseConnect = new System.Windows.Forms.MenuItem();
+            this.miDatabaseRefresh = new System.Windows.Forms.MenuItem();
             this.imglDbUse = new System.Windows.Forms.ImageList(this.components);
             this.pelGenerators = new System.Windows.Forms.Panel();
             this.pelGenerators_Fill_Panel = new System.Windows.Forms.Panel();
             this.xtvGenerators = new RallaNor.Windows.Forms.XmlTreeView();
-            this.xxtvGenMenu = new System.Windows.Forms.ContextMenu();
-            this.menuItem3 = new System.Windows.Forms.MenuItem();
-            this.menuItem1 = new System.Windows.Forms.MenuItem();
-            this.menuItem2 = new System.Windows.Forms.MenuItem();
+            this.cxMenuGenerators = new System.Windows.Forms.ContextMenu();
+            this.miCatalogAddRoot = new System.Windows.Forms.MenuItem();
+            this.miCatalogAddChild = new System.Windows.Forms.MenuItem();
+            this.miCatalogAddGenerator = new System.Windows.Forms.MenuItem();
             this.menuItem9 = new System.Windows.Forms.MenuItem();
-            this.menuItem8 = new System.Windows.Forms.MenuItem();
+            this.miCatalogDesign = new System.Windows.Forms.MenuItem();
             this.menuItem4 = new System.Windows.Forms.MenuItem();
-            this.menuItem5 = new System.Windows.Forms.MenuItem();
-            this.menuItem6 = new System.Windows.Forms.MenuItem();
+            this.miCatalogRename = new System.Windows.Forms.MenuItem();
+            this.miCatalogDelete = new System.Windows.Forms.MenuItem();
             this.imgForGeneratorsTree = new System.Windows.Forms.ImageList(this.components);
             this._pelGenerators_Toolbars_Dock_Area_Left = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
             this.tbarGeneratorsBar = new Infragistics.Win.UltraWinToolbars.UltraToolbarsManager(this.components);
@@ -879,7 +879,7 @@ namespace RallaNor.CodePlus
             // 
             // rvDatabase
             // 
-            this.rvDatabase.ContextMenu = this.cmRefresh;
+            this.rvDatabase.ContextMenu = this.cxMenuDatabase;
             this.rvDatabase.Dock = System.Windows.Forms.DockStyle.Fill;
             this.rvDatabase.ImageList = this.imglDbUse;
             this.rvDatabase.Location = new System.Drawing.Point(0, 0);
@@ -888,47 +888,47 @@ namespace RallaNor.CodePlus
             this.rvDatabase.TabIndex = 0;
             this.rvDatabase.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.rvDatabase_AfterSelect);
             // 
-            // cmRefresh
+            // cxMenuDatabase
             // 
-            this.cmRefresh.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem10,
-            this.menuItem12,
-            this.menuItem13,
+            this.cxMenuDatabase.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.miDatabaseNewRegistration,
+            this.miDatabaseEditRegistration,
+            this.miDatabaseDeleteRegistration,
             this.menuItem15,
-            this.menuItem16,
-            this.menuItem7});
+            this.miDatabaseConnect,
+            this.miDatabaseRefresh});
             // 
-            // menuItem10
+            // miDatabaseNewRegistration
             // 
-            this.menuItem10.Index = 0;
-            this.menuItem10.Text = "新建 SQL Server 注册(&I)";
+            this.miDatabaseNewRegistration.Index = 0;
+            this.miDatabaseNewRegistration.Text = "新建 SQL Server 注册(&I)";
             // 
-            // menuItem12
+            // miDatabaseEditRegistration
             // 
-            this.menuItem12.Index = 1;
-            this.menuItem12.Text = "编辑 SQL Server 注册属性(&E)";
+            this.miDatabaseEditRegistration.Index = 1;
+            this.miDatabaseEditRegistration.Text = "编辑 SQL Server 注册属性(&E)";
             // 
-            // menuItem13
+            // miDatabaseDeleteRegistration
             // 
-            this.menuItem13.Index = 2;
-            this.menuItem13.Text = "删除 SQL Server 注册(&D)";
+            this.miDatabaseDeleteRegistration.Index = 2;
+            this.miDatabaseDeleteRegistration.Text = "删除 SQL Server 注册(&D)";
             // 
             // menuItem15
             // 
             this.menuItem15.Index = 3;
             this.menuItem15.Text = "-";
             // 
-            // menuItem16
+            // miDatabaseConnect
             // 
-            this.menuItem16.Index = 4;
-            this.menuItem16.Text = "连接(&C)";
-            this.menuItem16.Click += new System.EventHandler(this.menuItem16_Click);
+            this.miDatabaseConnect.Index = 4;
+            this.miDatabaseConnect.Text = "连接(&C)";
+            this.miDatabaseConnect.Click += new System.EventHandler(this.miDatabaseConnect_Click);
             // 
-            // menuItem7
+            // miDatabaseRefresh
             // 
-            this.menuItem7.Index = 5;
-            this.menuItem7.Text = "刷新(&R)";
-            this.menuItem7.Click += new System.EventHandler(this.menuItem7_Click);
+            this.miDatabaseRefresh.Index = 5;
+            this.miDatabaseRefresh.Text = "刷新(&R)";
+            this.miDatabaseRefresh.Click += new System.EventHandler(this.miDatabaseRefresh_Click);
             // 
             // imglDbUse
             // 
@@ -962,7 +962,7 @@ namespace RallaNor.CodePlus
             // xtvGenerators
             // 
             this.xtvGenerators.AllowDrop = true;
-            this.xtvGenerators.ContextMenu = this.xxtvGenMenu;
+            this.xtvGenerators.ContextMenu = this.cxMenuGenerators;
             this.xtvGenerators.DataSource = null;
             this.xtvGenerators.DefaultNewCatalogText = "新目录";
             this.xtvGenerators.DefaultNewFileText = "新生成器";
@@ -975,64 +975,64 @@ namespace RallaNor.CodePlus
             this.xtvGenerators.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.xtvGenerators_AfterSelect);
             this.xtvGenerators.DoubleClick += new System.EventHandler(this.xtvGenerators_DoubleClick);
             // 
-            // xxtvGenMenu
+            // cxMenuGenerators
             // 
-            this.xxtvGenMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem3,
-            this.menuItem1,
-            this.menuItem2,
+            this.cxMenuGenerators.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.miCatalogAddRoot,
+            this.miCatalogAddChild,
+            this.miCatalogAddGenerator,
             this.menuItem9,
-            this.menuItem8,
+            this.miCatalogDesign,
             this.menuItem4,
-            this.menuItem5,
-            this.menuItem6});
+            this.miCatalogRename,
+            this.miCatalogDelete});
             // 
-            // menuItem3
+            // miCatalogAddRoot
             // 
-            this.menuItem3.Index = 0;
-            this.menuItem3.Shortcut = System.Windows.Forms.Shortcut.CtrlR;
-            this.menuItem3.Text = "添加根目录";
-            this.menuItem3.Click += new System.EventHandler(this.menuItem3_Click);
+            this.miCatalogAddRoot.Index = 0;
+            this.miCatalogAddRoot.Shortcut = System.Windows.Forms.Shortcut.CtrlR;
+            this.miCatalogAddRoot.Text = "添加根目录";
+            this.miCatalogAddRoot.Click += new System.EventHandler(this.miCatalogAddRoot_Click);
             // 
-            // menuItem1
+            // miCatalogAddChild
             // 
-            this.menuItem1.Index = 1;
-            this.menuItem1.Text = "添加子目录";
-            this.menuItem1.Click += new System.EventHandler(this.menuItem1_Click);
+            this.miCatalogAddChild.Index = 1;
+            this.miCatalogAddChild.Text = "添加子目录";
+            this.miCatalogAddChild.Click += new System.EventHandler(this.miCatalogAddChild_Click);
             // 
-            // menuItem2
+            // miCatalogAddGenerator
             // 
-            this.menuItem2.Index = 2;
-            this.menuItem2.Text = "添加生成器模板";
-            this.menuItem2.Click += new System.EventHandler(this.menuItem2_Click);
+            this.miCatalogAddGenerator.Index = 2;
+            this.miCatalogAddGenerator.Text = "添加生成器模板";
+            this.miCatalogAddGenerator.Click += new System.EventHandler(this.miCatalogAddGenerator_Click);
             // 
             // menuItem9
             // 
             this.menuItem9.Index = 3;
             this.menuItem9.Text = "-";
             // 
-            // menuItem8
+            // miCatalogDesign
             // 
-            this.menuItem8.Index = 4;
-            this.menuItem8.Text = "设计";
-            this.menuItem8.Click += new System.EventHandler(this.menuItem8_Click);
+            this.miCatalogDesign.Index = 4;
+            this.miCatalogDesign.Text = "设计";
+            this.miCatalogDesign.Click += new System.EventHandler(this.miCatalogDesign_Click);
             // 
             // menuItem4
             // 
             this.menuItem4.Index = 5;
             this.menuItem4.Text = "-";
             // 
-            // menuItem5
+            // miCatalogRename
             // 
-            this.menuItem5.Index = 6;
-            this.menuItem5.Text = "重命名";
-            this.menuItem5.Click += new System.EventHandler(this.menuItem5_Click);
+            this.miCatalogRename.Index = 6;
+            this.miCatalogRename.Text = "重命名";
+            this.miCatalogRename.Click += new System.EventHandler(this.miCatalogRename_Click);
             // 
-            // menuItem6
+            // miCatalogDelete
             // 
-            this.menuItem6.Index = 7;
-            this.menuItem6.Text = "删除";
-            this.menuItem6.Click += new System.EventHandler(this.menuItem6_Click);
+            this.miCatalogDelete.Index = 7;
+            this.miCatalogDelete.Text = "删除";
+            this.miCatalogDelete.Click += new System.EventHandler(this.miCatalogDelete_Click);
             // 
             // imgForGeneratorsTree
             // 
