@@ -278,13 +278,13 @@ namespace RallaNor.Windows.Forms
 		private bool IsValidCatalogFile(string xmlfile)
 		{
 			//打开数据文件
-			StreamReader ss=null;
+			StreamReader reader=null;
 			try
 			{
 				// This reads this.xmlfile, not the parameter, and Load sets the two to the same
 				// value before calling.
-				ss=  new StreamReader(Application.StartupPath+"\\"+this.xmlfile,System.Text.Encoding.Default);	
-				StringReader sr=new StringReader(ss.ReadToEnd());
+				reader=  new StreamReader(Application.StartupPath+"\\"+this.xmlfile,System.Text.Encoding.Default);	
+				StringReader sr=new StringReader(reader.ReadToEnd());
 				DataSet ds= new DataSet();
 				ds.ReadXml(sr);
 				//如果所读入的文件不满足结构要求就返回false
@@ -294,22 +294,22 @@ namespace RallaNor.Windows.Forms
 					||ds.Tables[0].Columns[3].ColumnName!="IsCatalog"||ds.Tables[0].Columns[0].ColumnName!="Id")
 				{
 					sr.Close();
-					ss.Close();
+					reader.Close();
 					return false;
 				}
-				ss.Close();
+				reader.Close();
 				sr.Close();
 				return true;
 			}
 			catch(Exception e)
 			{
-				if(ss!=null) ss.Close();
+				if(reader!=null) reader.Close();
 				return false;
 			}
 			finally
 			{
 				//确保关闭可能已经打开的文件
-				if(ss!=null) ss.Close();
+				if(reader!=null) reader.Close();
 			}
 		}
 		#endregion
@@ -322,19 +322,19 @@ namespace RallaNor.Windows.Forms
 		private bool InitXmlDataSource()
 		{	
 			//打开数据文件
-			StreamReader ss=null;
+			StreamReader reader=null;
 			//声明一个数据集
 			ds=new DataSet("FavorCode");
 
 			//打开数据文件
-			ss=  new StreamReader(Application.StartupPath+"\\"+xmlfile,System.Text.Encoding.Default);
+			reader=  new StreamReader(Application.StartupPath+"\\"+xmlfile,System.Text.Encoding.Default);
 
 			//声明一个字符串化的数据流
-			StringReader sr=new StringReader(ss.ReadToEnd());
+			StringReader sr=new StringReader(reader.ReadToEnd());
 
 			//读取数据
 			ds.ReadXml(sr);
-			ss.Close();
+			reader.Close();
 
 			if(ds.Tables[0].Rows.Count==0)
 				return false;
@@ -1050,7 +1050,7 @@ namespace RallaNor.Windows.Forms
 					this.BeginEdit();
 					break;
 				//Ctrl+N
-				case 78:
+				case (int)Keys.N:
 					if(e.Modifiers==Keys.Control)
 					{
 						if(dataSource==null)
@@ -1060,13 +1060,13 @@ namespace RallaNor.Windows.Forms
 					}
 					break;
 					//"DEL"
-				case 46:
+				case (int)Keys.Delete:
 					if(dataSource==null||!dataSource.AllowDelete||this.SelectedNode==null)
 						break;
 					this.DeleteNode(this.SelectedNode.Tag.ToString());
 					break;
 				//Ctrl+M
-				case 77:
+				case (int)Keys.M:
 					if(e.Modifiers==Keys.Control)
 					{
 						if(dataSource==null)
