@@ -51,7 +51,6 @@ namespace RallaNor.CodePlus.OracleGenerator4Dotnet
 
 			RallaNor.CodePlus.PluginSDK.CodeContent code=new RallaNor.CodePlus.PluginSDK.CodeContent();
 			code.CanDirectExecuteToDb=false;
-			// Although this output is C#, it is still marked as executable against the database.
 			code.HighlightingMode="C#";
 			code.FileDefaultExt=".cs";
 
