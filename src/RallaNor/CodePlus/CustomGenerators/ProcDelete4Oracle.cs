@@ -32,7 +32,7 @@ namespace RallaNor.CodePlus.CustomGenerators
             int count = 0;
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat("CREATE OR REPLACE PROCEDURE Proc_{0}_Delete", generatorProp.TableName);
-            bool flag = true;//控制where条件的显示 true表示第一个条件
+            bool isFirstCondition = true;//控制where条件的显示 true表示第一个条件
             // Unselected columns become both the parameters and the WHERE conditions, so the count
             // decides whether "(...)" and a WHERE clause are emitted at all.
             for (i = 0; i < dbc.Items.Count; i++)
@@ -98,10 +98,10 @@ namespace RallaNor.CodePlus.CustomGenerators
                     {
                         // The first unselected column opens the clause with "Where" and each later
                         // one adds "And". For columns A and B this gives "Where A=p_a And B=p_b".
-                        if (flag)
+                        if (isFirstCondition)
                         {
                             sb.AppendFormat("Where {0}=p_{1} ",col.Name,col.Name.ToLower());
-                            flag = false;
+                            isFirstCondition = false;
                         }
                         else
                         {
