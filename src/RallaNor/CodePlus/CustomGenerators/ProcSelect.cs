@@ -42,16 +42,16 @@ namespace RallaNor.CodePlus.CustomGenerators
 			{
 				if (dbc[i].Selected)
 				{
-                    DBColumn f = dbc[i];
+                    DBColumn column = dbc[i];
 
                     //生成存储名称
                     if (selectedCount == 0)
                     {
-                        procName = procName + "By" + f.Name;
+                        procName = procName + "By" + column.Name;
                     }
                     if (selectedCount > 0)
                     {
-                        procName = procName + "And" + f.Name;
+                        procName = procName + "And" + column.Name;
                     }
                     selectedCount++;
 				}
@@ -93,10 +93,10 @@ namespace RallaNor.CodePlus.CustomGenerators
             {
                 if (dbc[i].Selected)
                 {
-                    DBColumn f = dbc[i];
+                    DBColumn column = dbc[i];
 
-                    code = code + "\t@" + f.Name + " " + f.Type +
-                    base.GetProcVerLength(f.Type, f.Length, f.Xprec, f.Xscale) + ",\n";
+                    code = code + "\t@" + column.Name + " " + column.Type +
+                    base.GetProcVerLength(column.Type, column.Length, column.Xprec, column.Xscale) + ",\n";
                 }
             }
             if (dbc.SelectedItems.Count > 0)
@@ -123,9 +123,9 @@ namespace RallaNor.CodePlus.CustomGenerators
             {
                 if (dbc[i].Selected)
                 {
-                    DBColumn f = dbc[i];
+                    DBColumn column = dbc[i];
 
-                    code = code + "\t[" + f.Name + "]=@" + f.Name + " \nAND\n ";
+                    code = code + "\t[" + column.Name + "]=@" + column.Name + " \nAND\n ";
                 }
             }
             if (dbc.SelectedItems.Count > 0)
