@@ -37,7 +37,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 		public CodeContent Generate(DBColumnCollection dbc, GeneratorProperties generatorProp, DBColumnPropertiesCollection dbColumnProps)
 		{
 			string str = string.Empty;
-			string addon = string.Empty;
+			string procNameSuffix = string.Empty;
 
 			// j counts selected columns so the first adds "By" and later ones "And", e.g. Id and
 			// Code give "ByIdAndCode".
@@ -46,14 +46,14 @@ namespace RallaNor.CodePlus.CustomGenerators
 			{
 				if(dbc[i].Selected)
 				{
-					DBColumn db = dbc[i];
+					DBColumn column = dbc[i];
 					if(j<1)
 					{
-						addon += "By"+db.Name;
+						procNameSuffix += "By"+column.Name;
 					}
 					if(j>=1)
 					{
-						addon += "And"+db.Name;
+						procNameSuffix += "And"+column.Name;
 					}
 					j++;
 				}
@@ -69,8 +69,8 @@ namespace RallaNor.CodePlus.CustomGenerators
 				{
 					if(dbc[i].Selected)
 					{
-						DBColumn db = dbc[i];
-						str+=base.GetCurrLanguageTypeFromDbType(db.Type)+" "+LowerFirstLetter(MakeProperProperty(db.Name,PropertyType.PropertyGet))+",";
+						DBColumn column = dbc[i];
+						str+=base.GetCurrLanguageTypeFromDbType(column.Type)+" "+LowerFirstLetter(MakeProperProperty(column.Name,PropertyType.PropertyGet))+",";
 					}
 				}
 				// Removes the comma after the last parameter; with no selection nothing was
@@ -88,10 +88,10 @@ namespace RallaNor.CodePlus.CustomGenerators
 				{
 					if(dbc[i].Selected)
 					{
-						DBColumn db = dbc[i];
+						DBColumn column = dbc[i];
 						// text and ntext columns get size 0 in MakeInParam; other types use the
 						// column length.
-						str+="\n\t\t\t\t\t\tdata.MakeInParam(\"@"+db.Name+"\",System.Data.SqlDbType."+base.GetDbTypeFromCurrLanguageType(db.Type)+","+(db.Type == "text" || db.Type == "ntext" ? "0" : db.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(db.Name,PropertyType.PropertyGet))+"),";
+						str+="\n\t\t\t\t\t\tdata.MakeInParam(\"@"+column.Name+"\",System.Data.SqlDbType."+base.GetDbTypeFromCurrLanguageType(column.Type)+","+(column.Type == "text" || column.Type == "ntext" ? "0" : column.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(column.Name,PropertyType.PropertyGet))+"),";
 					}
 				}
 				
@@ -101,7 +101,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 					str = str.Remove(str.Length-1,1);
 				str+="\n\t\t\t\t\t};";
 				
-				str+="\n\t\tint reval = data.RunProc(\""+generatorProp.TableName+"_Delete"+addon+"\",prams);";
+				str+="\n\t\tint reval = data.RunProc(\""+generatorProp.TableName+"_Delete"+procNameSuffix+"\",prams);";
 				str+="\n\t\tdata.Close();\n\t\tdata.Dispose();";
 				// Version 1.0 treats exactly one returned value as success, while 2.0 accepts
 				// anything but -1.
@@ -116,8 +116,8 @@ namespace RallaNor.CodePlus.CustomGenerators
 				{
 					if(dbc[i].Selected)
 					{
-						DBColumn db = dbc[i];
-						str+=base.GetCurrLanguageTypeFromDbType(db.Type)+" "+LowerFirstLetter(MakeProperProperty(db.Name,PropertyType.PropertyGet))+",";
+						DBColumn column = dbc[i];
+						str+=base.GetCurrLanguageTypeFromDbType(column.Type)+" "+LowerFirstLetter(MakeProperProperty(column.Name,PropertyType.PropertyGet))+",";
 					}
 				}
 				if(dbc.SelectedItems.Count>0)
@@ -133,8 +133,8 @@ namespace RallaNor.CodePlus.CustomGenerators
 					str+="\n\t\tSqlParameter[] prams = null;";
 
 					// The cache key is the connection string plus the procedure name, so the same
-					// name built from addon must be used here and when storing.
-					str+="\n\t\tif(ParamsCache.GetCachedParameterSet(Database.ConnectionString,\""+generatorProp.TableName+"_Delete"+addon+"\",out prams))";
+					// name built from procNameSuffix must be used here and when storing.
+					str+="\n\t\tif(ParamsCache.GetCachedParameterSet(Database.ConnectionString,\""+generatorProp.TableName+"_Delete"+procNameSuffix+"\",out prams))";
 					str+="\n\t\t{";
 					str+="\n\t\t\tDatabase.AssignParameterValues(prams";
 					int count = 0;
@@ -142,10 +142,10 @@ namespace RallaNor.CodePlus.CustomGenerators
 					{
 						if(dbc[i].Selected)
 						{
-							DBColumn db = dbc[i];
+							DBColumn column = dbc[i];
 							// Values are passed to AssignParameterValues in column order, the same
 							// order used to build the cached array.
-							str+=","+LowerFirstLetter(MakeProperProperty(db.Name,PropertyType.PropertyGet));
+							str+=","+LowerFirstLetter(MakeProperProperty(column.Name,PropertyType.PropertyGet));
 							count++;
 						}
 					}
@@ -160,8 +160,8 @@ namespace RallaNor.CodePlus.CustomGenerators
 					{
 						if(dbc[i].Selected)
 						{
-							DBColumn db = dbc[i];
-							str+="\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@"+db.Name+"\",System.Data.SqlDbType."+base.GetDbTypeFromCurrLanguageType(db.Type)+","+(db.Type == "text" || db.Type == "ntext" ? "0" : db.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(db.Name,PropertyType.PropertyGet))+"),";
+							DBColumn column = dbc[i];
+							str+="\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@"+column.Name+"\",System.Data.SqlDbType."+base.GetDbTypeFromCurrLanguageType(column.Type)+","+(column.Type == "text" || column.Type == "ntext" ? "0" : column.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(column.Name,PropertyType.PropertyGet))+"),";
 						}
 					}
 					
@@ -169,7 +169,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 						str = str.Remove(str.Length-1,1);
 					str+="\n\t\t\t\t\t\t};";
 					
-					str+="\n\t\t\tParamsCache.CacheParameterSet(Database.ConnectionString,\""+generatorProp.TableName+"_Delete"+addon+"\",prams);";
+					str+="\n\t\t\tParamsCache.CacheParameterSet(Database.ConnectionString,\""+generatorProp.TableName+"_Delete"+procNameSuffix+"\",prams);";
 					
 					str+="\n\t\t}";
 				}
@@ -181,8 +181,8 @@ namespace RallaNor.CodePlus.CustomGenerators
 					{
 						if(dbc[i].Selected)
 						{
-							DBColumn db = dbc[i];
-							str+="\n\t\t\t\t\t\tDatabase.MakeInParam(\"@"+db.Name+"\",System.Data.SqlDbType."+base.GetDbTypeFromCurrLanguageType(db.Type)+","+(db.Type == "text" || db.Type == "ntext" ? "0" : db.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(db.Name,PropertyType.PropertyGet))+"),";
+							DBColumn column = dbc[i];
+							str+="\n\t\t\t\t\t\tDatabase.MakeInParam(\"@"+column.Name+"\",System.Data.SqlDbType."+base.GetDbTypeFromCurrLanguageType(column.Type)+","+(column.Type == "text" || column.Type == "ntext" ? "0" : column.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(column.Name,PropertyType.PropertyGet))+"),";
 						}
 					}
 					
@@ -191,7 +191,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 					str+="\n\t\t\t\t\t};";
 				}
 				
-				str+="\n\t\tint reval = Database.RunProc(\""+generatorProp.TableName+"_Delete"+addon+"\",prams);";
+				str+="\n\t\tint reval = Database.RunProc(\""+generatorProp.TableName+"_Delete"+procNameSuffix+"\",prams);";
 				str+="\n\t\tif(reval != -1)\n\t\t{\n\t\t\treturn true;\n\t\t}\n\t\telse\n\t\t{\n\t\t\treturn false;\n\t\t}\n\t}";
 			}
 			CodeContent code = new CodeContent();
