@@ -33,7 +33,7 @@ namespace RallaNor.CodePlus.CustomGenerators
             string output = string.Empty;
 
             String procName = generatorProp.TableName + "_Delete";
-            int iCount = 0;
+            int selectedCount = 0;
             int i;
             DBColumn dc;
 
@@ -44,15 +44,15 @@ namespace RallaNor.CodePlus.CustomGenerators
                     dc = dbc[i];
                     // The first selected column adds "By" and later ones add "And". For example,
                     // table Orders with Id and Code selected gives Orders_DeleteByIdAndCode.
-                    if (iCount == 0)
+                    if (selectedCount == 0)
                     {
                         procName = procName + "By" + dc.Name;
                     }
-                    if (iCount > 0)
+                    if (selectedCount > 0)
                     {
                         procName = procName + "And" + dc.Name;
                     }
-                    iCount++;
+                    selectedCount++;
                 }
             }
             // The existing procedure is dropped first so the script can be rerun. GO ends the
@@ -101,8 +101,8 @@ namespace RallaNor.CodePlus.CustomGenerators
             {
                 if (dbc[i].Selected)
                 {
-                    DBColumn t = dbc[i];
-                    output = output + "\n\t[" + t.Name + "]=@" + t.Name + " \nAND ";
+                    dc = dbc[i];
+                    output = output + "\n\t[" + dc.Name + "]=@" + dc.Name + " \nAND ";
                 }
             }
             if (dbc.SelectedItems.Count > 0)
