@@ -34,36 +34,35 @@ namespace RallaNor.CodePlus.CustomGenerators
 
         public CodeContent Generate(DBColumnCollection dbc, GeneratorProperties generatorProp, DBColumnPropertiesCollection dbColumnProp)
         {
-            string strConent = string.Empty;
-            string strP, strM = string.Empty;
-            string strPro = string.Empty;
-            string strPw = string.Empty;
+            string strContent = string.Empty;
+            string strField, strFields = string.Empty;
+            string strProperties = string.Empty;
             foreach (DBColumn dbcol in dbc)
             {
-                strP = base.MakeProperProperty(dbcol.Name, PropertyType.Field);
+                strField = base.MakeProperProperty(dbcol.Name, PropertyType.Field);
                 // The field uses the PropertyType.Field name and the property uses
-                // PropertyType.Normal, so the getter and setter refer to the field by strP.
-                strM += "\n\tprivate " + base.GetCurrLanguageTypeFromDbType(dbcol.Type) + " " + strP + ";";
-                strM += dbcol.CHName == string.Empty ? string.Empty : "\t//" + dbcol.CHName;
+                // PropertyType.Normal, so the getter and setter refer to the field by strField.
+                strFields += "\n\tprivate " + base.GetCurrLanguageTypeFromDbType(dbcol.Type) + " " + strField + ";";
+                strFields += dbcol.CHName == string.Empty ? string.Empty : "\t//" + dbcol.CHName;
                 // Columns with an empty CHName get no trailing comment on the field and no summary
                 // block on the property.
                 if (dbcol.CHName != string.Empty)
                 {
-                    strPw += "\n\t///<summary>\n\t///" + dbcol.CHName + "\n\t///</summary>";
+                    strProperties += "\n\t///<summary>\n\t///" + dbcol.CHName + "\n\t///</summary>";
                 }
-                strPw += "\n\tpublic " + base.GetCurrLanguageTypeFromDbType(dbcol.Type) + " " + base.MakeProperProperty(dbcol.Name, PropertyType.Normal);
-                strPw += "\n\t{\n\t\tget { return " + strP + ";}\n\t\tset { " + strP + " = value;}\n\t}";
+                strProperties += "\n\tpublic " + base.GetCurrLanguageTypeFromDbType(dbcol.Type) + " " + base.MakeProperProperty(dbcol.Name, PropertyType.Normal);
+                strProperties += "\n\t{\n\t\tget { return " + strField + ";}\n\t\tset { " + strField + " = value;}\n\t}";
             }
             // All fields come first and all properties follow, separated by one newline; an empty
             // column collection yields just "\n".
-            strConent = strM;
-            strConent += "\n";
-            strConent += strPw;
+            strContent = strFields;
+            strContent += "\n";
+            strContent += strProperties;
             CodeContent cc = new CodeContent ();
             cc.CanDirectExecuteToDb = false;
             cc.HighlightingMode = "c#";
             cc.FileDefaultExt = ".cs";
-            cc.Value = strConent;
+            cc.Value = strContent;
             return cc;
         }
     }
