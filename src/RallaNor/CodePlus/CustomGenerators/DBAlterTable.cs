@@ -15,9 +15,9 @@ namespace RallaNor.CodePlus.CustomGenerators
 		/// <returns></returns>
 		public DBColumnProperties GetDBColumnProperties()
 		{
-			DBColumnProperties dbc = new DBColumnProperties();
+			DBColumnProperties dbcp = new DBColumnProperties();
 
-			return dbc;
+			return dbcp;
 		}
 
 		/// <summary>
@@ -51,18 +51,18 @@ namespace RallaNor.CodePlus.CustomGenerators
 			// output; if none is selected, the returned text is empty.
 			for (int i=0; i<dbc.Items.Count; i++)
 			{
-				DBColumn currentDBC = dbc[i];
+				DBColumn currentColumn = dbc[i];
 				// Each selected column becomes one tab-indented line ending in "\n"; a non-empty
 				// display name is appended after " --" so it stays a comment in the generated
 				// statement.
-				if (!currentDBC.Selected) { continue; }
+				if (!currentColumn.Selected) { continue; }
 				
 				// 區隔每個欄位
 				filecontent += "	ALTER TABLE " + generatorProp.TableName + 
-						" Add " + currentDBC.Name +
-						" " + currentDBC.Type + 
-						GetProcVerLength (currentDBC.Type , currentDBC.Length , currentDBC.Xprec , currentDBC.Xscale) +
-                        " " + (currentDBC.CHName == string.Empty ? "" : " --" + currentDBC.CHName) + "\n";
+						" Add " + currentColumn.Name +
+						" " + currentColumn.Type + 
+						GetProcVerLength (currentColumn.Type , currentColumn.Length , currentColumn.Xprec , currentColumn.Xscale) +
+                        " " + (currentColumn.CHName == string.Empty ? "" : " --" + currentColumn.CHName) + "\n";
 			}
 
 			#region Directive Return Generate Code
