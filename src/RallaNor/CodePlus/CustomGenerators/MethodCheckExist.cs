@@ -21,14 +21,14 @@ namespace RallaNor.CodePlus.CustomGenerators
 		/// <returns>生成器属性</returns>
 		public GeneratorProperties GetGeneratorProperties()
 		{
-			GeneratorProperties corP=new GeneratorProperties();
-			corP.UIControls=base.UIControls;
-			corP.DisplayControl=base.UIControls["Label"];
-			corP.EditControl=base.UIControls["TextBox"];
-			corP.ExtendPrams.AddRange(new ExtendParams[]{
+			GeneratorProperties genProp=new GeneratorProperties();
+			genProp.UIControls=base.UIControls;
+			genProp.DisplayControl=base.UIControls["Label"];
+			genProp.EditControl=base.UIControls["TextBox"];
+			genProp.ExtendPrams.AddRange(new ExtendParams[]{
 				new ExtendParams("DALVersion","2.0","采用的Database.cs版本，分1.0和2.0版"),
 				new ExtendParams("EnableCachePrams","false","是否参数缓存,仅Database.csV2.0适用")});
-			return corP;
+			return genProp;
 		}
 
 		/// <summary>
@@ -220,13 +220,13 @@ namespace RallaNor.CodePlus.CustomGenerators
 				codeCS+="\n\t"+"}";
 			}
 			
-			CodeContent corCT=new CodeContent();
+			CodeContent content=new CodeContent();
 			// The output is C# source, not SQL, so it must not be run against the database.
-			corCT.CanDirectExecuteToDb=false;
-			corCT.FileDefaultExt=".cs";
-			corCT.HighlightingMode="C#";
-			corCT.Value=codeCS;
-			return corCT;
+			content.CanDirectExecuteToDb=false;
+			content.FileDefaultExt=".cs";
+			content.HighlightingMode="C#";
+			content.Value=codeCS;
+			return content;
 		}
 	}
 }
