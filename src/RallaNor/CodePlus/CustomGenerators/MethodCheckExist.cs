@@ -156,14 +156,14 @@ namespace RallaNor.CodePlus.CustomGenerators
 					codeCS+="\n\t\t\t"+"Database.AssignParameterValues(prams";
 					// Counts selected columns to size the new parameter array in the cache-miss
 					// branch.
-					int n1=0;
+					int paramCount=0;
 					for(int n=0;n<dbc.Items.Count;n++)
 					{
 						if(dbc[n].Selected)
 						{
 							DBColumn dbColumn=dbc[n];
 							codeCS+=","+this.LowerFirstLetter(this.MakeProperProperty(dbColumn.Name));
-							n1++;
+							paramCount++;
 						}
 					}
 
@@ -171,7 +171,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 					codeCS+="\n\t\t}";
 					codeCS+="\n\t\t"+"else";
 					codeCS+="\n\t\t{";
-					codeCS+="\n\t\t\t"+"prams = new SqlParameter["+n1.ToString()+"]{";
+					codeCS+="\n\t\t\t"+"prams = new SqlParameter["+paramCount.ToString()+"]{";
 					
 					for(int n=0;n<dbc.Items.Count;n++)
 					{
