@@ -79,10 +79,10 @@ namespace RallaNor.CodePlus.CustomGenerators
                 {
                     if(!dbc[k].Selected)
                     {
-                        DBColumn dbColumn1=dbc[k];
+                        DBColumn dbColumn=dbc[k];
                         // text and ntext are given size 0 instead of the column Length. Every
                         // other type passes its Length, for example 50 for a 50-character column.
-                        result+="\n\t\t\t\t\t\tdata.MakeInParam(\"@"+dbColumn1.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn1.Type)+","+(dbColumn1.Type=="text" || dbColumn1.Type=="ntext" ? "0" : dbColumn1.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dbColumn1.Name,PropertyType.Normal))+"),";            
+                        result+="\n\t\t\t\t\t\tdata.MakeInParam(\"@"+dbColumn.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn.Type)+","+(dbColumn.Type=="text" || dbColumn.Type=="ntext" ? "0" : dbColumn.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dbColumn.Name,PropertyType.Normal))+"),";            
                     }
                 }
                 if(dbc.SelectedItems.Count!=dbc.Items.Count)
@@ -130,8 +130,8 @@ namespace RallaNor.CodePlus.CustomGenerators
                     {
                         if(!dbc[k].Selected)
                         {
-                            DBColumn dbColumn1=dbc[k];
-                            result+=","+LowerFirstLetter(MakeProperProperty(dbColumn1.Name,PropertyType.Normal));
+                            DBColumn dbColumn=dbc[k];
+                            result+=","+LowerFirstLetter(MakeProperProperty(dbColumn.Name,PropertyType.Normal));
                             sqlParamCount++;
                         }
                     }
@@ -146,8 +146,8 @@ namespace RallaNor.CodePlus.CustomGenerators
                     {
                         if(!dbc[k].Selected)
                         {
-                            DBColumn dbColumn1=dbc[k];
-                            result+="\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dbColumn1.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn1.Type)+","+(dbColumn1.Type=="text" || dbColumn1.Type=="ntext" ? "0" : dbColumn1.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dbColumn1.Name,PropertyType.Normal))+"),";            
+                            DBColumn dbColumn=dbc[k];
+                            result+="\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dbColumn.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn.Type)+","+(dbColumn.Type=="text" || dbColumn.Type=="ntext" ? "0" : dbColumn.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dbColumn.Name,PropertyType.Normal))+"),";            
                         }
                     }
                     if(dbc.SelectedItems.Count!=dbc.Items.Count)
@@ -165,8 +165,8 @@ namespace RallaNor.CodePlus.CustomGenerators
                     {
                         if(!dbc[k].Selected)
                         {
-                            DBColumn dbColumn1=dbc[k];
-                            result+="\n\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dbColumn1.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn1.Type)+","+(dbColumn1.Type=="text" || dbColumn1.Type=="ntext" ? "0" : dbColumn1.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dbColumn1.Name,PropertyType.Normal))+"),";            
+                            DBColumn dbColumn=dbc[k];
+                            result+="\n\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dbColumn.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn.Type)+","+(dbColumn.Type=="text" || dbColumn.Type=="ntext" ? "0" : dbColumn.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dbColumn.Name,PropertyType.Normal))+"),";            
                         }
                     }
                     if(dbc.SelectedItems.Count!=dbc.Items.Count)
@@ -198,10 +198,10 @@ namespace RallaNor.CodePlus.CustomGenerators
                     {
                         if(!dbc[k].Selected)
                         {
-                            DBColumn dbColumn1=dbc[k];
+                            DBColumn dbColumn=dbc[k];
                             // These must be passed in the same order as the scalar overload,
                             // because both overloads share the same cached parameter set.
-                            result+=","+modelInstanceName+"."+MakeProperProperty(dbColumn1.Name,PropertyType.Normal);
+                            result+=","+modelInstanceName+"."+MakeProperProperty(dbColumn.Name,PropertyType.Normal);
                             sqlParamCount++;
                         }
                     }
@@ -214,8 +214,8 @@ namespace RallaNor.CodePlus.CustomGenerators
                     {
                         if(!dbc[k].Selected)
                         {
-                            DBColumn dbColumn1=dbc[k];
-                            result+="\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dbColumn1.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn1.Type)+","+(dbColumn1.Type=="text" || dbColumn1.Type=="ntext" ? "0" : dbColumn1.Length.ToString())+","+modelInstanceName+"."+MakeProperProperty(dbColumn1.Name,PropertyType.Normal)+"),";            
+                            DBColumn dbColumn=dbc[k];
+                            result+="\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dbColumn.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn.Type)+","+(dbColumn.Type=="text" || dbColumn.Type=="ntext" ? "0" : dbColumn.Length.ToString())+","+modelInstanceName+"."+MakeProperProperty(dbColumn.Name,PropertyType.Normal)+"),";            
                         }
                     }
                     if(dbc.SelectedItems.Count!=dbc.Items.Count)
@@ -231,8 +231,8 @@ namespace RallaNor.CodePlus.CustomGenerators
                     {
                         if(!dbc[k].Selected)
                         {
-                            DBColumn dbColumn1=dbc[k];
-                            result+="\n\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dbColumn1.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn1.Type)+","+(dbColumn1.Type=="text" || dbColumn1.Type=="ntext" ? "0" : dbColumn1.Length.ToString())+","+modelInstanceName+"."+MakeProperProperty(dbColumn1.Name,PropertyType.Normal)+"),";            
+                            DBColumn dbColumn=dbc[k];
+                            result+="\n\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dbColumn.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn.Type)+","+(dbColumn.Type=="text" || dbColumn.Type=="ntext" ? "0" : dbColumn.Length.ToString())+","+modelInstanceName+"."+MakeProperProperty(dbColumn.Name,PropertyType.Normal)+"),";            
                         }
                     }
                     if(dbc.SelectedItems.Count!=dbc.Items.Count)
