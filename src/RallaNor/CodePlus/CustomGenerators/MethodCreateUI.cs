@@ -16,12 +16,12 @@ namespace RallaNor.CodePlus.CustomGenerators
             string result = string.Empty;
             // An empty "Columns" setting falls back to 2 columns; any other value must parse as an
             // integer or Convert.ToInt32 throws.
-            int intColsID = Convert.ToInt32(generatorProp.ExtendPrams["Columns"].Value == string.Empty ? "2" : generatorProp.ExtendPrams["Columns"].Value);
+            int columnCount = Convert.ToInt32(generatorProp.ExtendPrams["Columns"].Value == string.Empty ? "2" : generatorProp.ExtendPrams["Columns"].Value);
             // Integer division sets each cell's share of the row, so 3 columns give "33%" and 2
             // give "50%".
-            string strColWidth = Convert.ToInt32(100 / intColsID).ToString() + "%";
+            string strColWidth = (100 / columnCount).ToString() + "%";
 
-            // This is the 1-based position of the next cell within the current row; i % intColsID
+            // This is the 1-based position of the next cell within the current row; i % columnCount
             // == 0 marks the last cell of a row.
             int i = 1;
             // The outer table is centered at 98% of the page width, with the border, cellspacing
@@ -34,14 +34,14 @@ namespace RallaNor.CodePlus.CustomGenerators
                 result += TableCreate(TableElement.TrBegin);
                 // The title row is one cell spanning every column, 35 high, in the configured
                 // header color.
-                result += TableCreate(TableElement.TdBegin, generatorProp.ExtendPrams["HeaderBgColor"].Value, string.Empty, string.Empty, string.Empty, string.Empty, "35", intColsID.ToString());
+                result += TableCreate(TableElement.TdBegin, generatorProp.ExtendPrams["HeaderBgColor"].Value, string.Empty, string.Empty, string.Empty, string.Empty, "35", columnCount.ToString());
                 result += generatorProp.TableName + "的数据显示与处理片断";
                 result += TableCreate(TableElement.TdEnd);
                 result += TableCreate(TableElement.TrEnd);
                 result += TableCreate(TableElement.TrBegin);
                 // This thin separator row is 8 high and spans all columns. Its color is fixed and
                 // does not follow HeaderBgColor.
-                result += TableCreate(TableElement.TdBegin, "#517DBF", string.Empty, string.Empty, string.Empty, string.Empty, "8", intColsID.ToString());
+                result += TableCreate(TableElement.TdBegin, "#517DBF", string.Empty, string.Empty, string.Empty, string.Empty, "8", columnCount.ToString());
                 result += TableCreate(TableElement.TdEnd);
                 result += TableCreate(TableElement.TrEnd);
             }
@@ -52,7 +52,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                 // Only columns whose Selected flag is false produce cells.
                 if (!dbc[f].Selected)
                 {
-                    DBColumn Field = dbc[f];
+                    DBColumn column = dbc[f];
 
                     // Only the first row is opened here. Each later row is opened right after the
                     // previous row is closed.
@@ -64,15 +64,15 @@ namespace RallaNor.CodePlus.CustomGenerators
 
                     // This cell fills the last position of the row, so the row is closed and the
                     // next one opened after it.
-                    if (i % intColsID == 0)
+                    if (i % columnCount == 0)
                     {
                         //text类型字段换行
-                        if (Field.Type == "text")
+                        if (column.Type == "text")
                         {
                             // This pads the rest of the current row with empty cells so the text
-                            // field can start on a row of its own. The count is intColsID - (i -
-                            // 1) % intColsID; with 2 columns and i == 2, one empty cell is added.
-                            for (int j = 0; j < intColsID - (i - 1) % intColsID; j++)
+                            // field can start on a row of its own. The count is columnCount - (i -
+                            // 1) % columnCount; with 2 columns and i == 2, one empty cell is added.
+                            for (int j = 0; j < columnCount - (i - 1) % columnCount; j++)
                             {
                                 result += TableCreate(TableElement.TdBegin, generatorProp.ExtendPrams["BodyBgColor"].Value, string.Empty, string.Empty, string.Empty, strColWidth, string.Empty);
                                 result += TableCreate(TableElement.TdEnd);
@@ -83,36 +83,36 @@ namespace RallaNor.CodePlus.CustomGenerators
                             result += TableCreate(TableElement.TrBegin);
                             // A text column gets one cell spanning all columns, holding a
                             // fixed-size multi-line TextBox.
-                            result += TableCreate(TableElement.TdBegin, generatorProp.ExtendPrams["BodyBgColor"].Value, string.Empty, string.Empty, string.Empty, strColWidth, string.Empty, intColsID.ToString());
-                            result += (Field.CHName == string.Empty ? Field.Name : Field.CHName) + "：";
+                            result += TableCreate(TableElement.TdBegin, generatorProp.ExtendPrams["BodyBgColor"].Value, string.Empty, string.Empty, string.Empty, strColWidth, string.Empty, columnCount.ToString());
+                            result += (column.CHName == string.Empty ? column.Name : column.CHName) + "：";
                             result += "<br>";
-                            result += "<asp:TextBox ID=txt" + Field.Name + " TextMode=MultiLine runat=server Width=550px Height=192px></asp:TextBox>";
+                            result += "<asp:TextBox ID=txt" + column.Name + " TextMode=MultiLine runat=server Width=550px Height=192px></asp:TextBox>";
                             // The hidden Label sits next to the text box so the page can switch
                             // between editing and display. For text columns it is always added,
                             // whatever CreateLabel says.
-                            result += "<asp:Label ID=lbl" + Field.Name + " runat=server Visible=False></asp:Label>";
+                            result += "<asp:Label ID=lbl" + column.Name + " runat=server Visible=False></asp:Label>";
                             result += TableCreate(TableElement.TdEnd);
                             result += TableCreate(TableElement.TrEnd);
                             result += TableCreate(TableElement.TrBegin);
-                            // After the i++ below, i becomes intColsID + 1, so (i - 1) % intColsID
+                            // After the i++ below, i becomes columnCount + 1, so (i - 1) % columnCount
                             // is 0 and the next column is treated as the first cell of the already
                             // opened row.
-                            i = intColsID; //以便于循环继续正常进行，不会执行最后补足的代码
+                            i = columnCount; //以便于循环继续正常进行，不会执行最后补足的代码
                         }
                         else
                         {
                             result += TableCreate(TableElement.TdBegin, generatorProp.ExtendPrams["BodyBgColor"].Value, string.Empty, string.Empty, string.Empty, strColWidth, string.Empty);
-                            result += (Field.CHName == string.Empty ? Field.Name : Field.CHName) + "：";
+                            result += (column.CHName == string.Empty ? column.Name : column.CHName) + "：";
                             result += "<br>";
                             // The markup uses the control's type name and ID prefix from the
                             // designer. A width of 0 becomes "138px"; any other width is written
                             // as a bare number.
-                            result += "<asp:" + dbColumnProps[f].UIControlInfo.Name + " ID=" + dbColumnProps[f].UIControlInfo.Prefix + Field.Name + " runat=server width=" + (((dbColumnProps[f].UIControlInfo.Width) == 0) ? "138px" : (dbColumnProps[f].UIControlInfo.Width).ToString()) + "></asp:" + dbColumnProps[f].UIControlInfo.Name + ">";
+                            result += "<asp:" + dbColumnProps[f].UIControlInfo.Name + " ID=" + dbColumnProps[f].UIControlInfo.Prefix + column.Name + " runat=server width=" + (((dbColumnProps[f].UIControlInfo.Width) == 0) ? "138px" : (dbColumnProps[f].UIControlInfo.Width).ToString()) + "></asp:" + dbColumnProps[f].UIControlInfo.Name + ">";
                             // A hidden twin Label is added only when the control is not already a
                             // Label and CreateLabel is the exact string "True".
                             if (dbColumnProps[f].UIControlInfo.Name != "Label" && generatorProp.ExtendPrams["CreateLabel"].Value == "True")
                             {
-                                result += "<asp:Label id=lbl" + Field.Name + " runat=server Visible=False></asp:Label>";
+                                result += "<asp:Label id=lbl" + column.Name + " runat=server Visible=False></asp:Label>";
                             }
                             result += TableCreate(TableElement.TdEnd);
                             result += TableCreate(TableElement.TrEnd);
@@ -123,11 +123,11 @@ namespace RallaNor.CodePlus.CustomGenerators
                     }
                     else
                     {
-                        if (Field.Type == "text")
+                        if (column.Type == "text")
                         {
                             // This is the same padding as the last-cell branch. Here the row still
                             // has free positions, so more than one empty cell may be needed.
-                            for (int j = 0; j < intColsID - (i - 1) % intColsID; j++)
+                            for (int j = 0; j < columnCount - (i - 1) % columnCount; j++)
                             {
 
                                 result += TableCreate(TableElement.TdBegin, generatorProp.ExtendPrams["BodyBgColor"].Value, string.Empty, string.Empty, string.Empty, strColWidth, string.Empty);
@@ -137,44 +137,44 @@ namespace RallaNor.CodePlus.CustomGenerators
                             result += TableCreate(TableElement.TrEnd);
 
                             result += TableCreate(TableElement.TrBegin);
-                            result += TableCreate(TableElement.TdBegin, generatorProp.ExtendPrams["BodyBgColor"].Value, string.Empty, string.Empty, string.Empty, strColWidth, string.Empty, intColsID.ToString());
+                            result += TableCreate(TableElement.TdBegin, generatorProp.ExtendPrams["BodyBgColor"].Value, string.Empty, string.Empty, string.Empty, strColWidth, string.Empty, columnCount.ToString());
 
-                            result += (Field.CHName == string.Empty ? Field.Name : Field.CHName) + "：";
+                            result += (column.CHName == string.Empty ? column.Name : column.CHName) + "：";
                             result += "<br>";
 
-                            result += "<asp:TextBox id=txt" + Field.Name + " TextMode=MultiLine runat=server Width=550px Height=192px></asp:TextBox>";
-                            result += "<asp:Label id=lbl" + Field.Name + " runat=server Visible=False></asp:Label>";
+                            result += "<asp:TextBox id=txt" + column.Name + " TextMode=MultiLine runat=server Width=550px Height=192px></asp:TextBox>";
+                            result += "<asp:Label id=lbl" + column.Name + " runat=server Visible=False></asp:Label>";
                             result += TableCreate(TableElement.TdEnd);
                             result += TableCreate(TableElement.TrEnd);
                             result += TableCreate(TableElement.TrBegin);
                             // This resets the row position the same way as the text branch above,
                             // so the next column starts the row opened just before.
-                            i = intColsID; //以便于循环继续正常进行，不会执行最后补足的代码
+                            i = columnCount; //以便于循环继续正常进行，不会执行最后补足的代码
                         }
                         else
                         {
                             result += TableCreate(TableElement.TdBegin, generatorProp.ExtendPrams["BodyBgColor"].Value, string.Empty, string.Empty, string.Empty, strColWidth, string.Empty);
-                            result += (Field.CHName == string.Empty ? Field.Name : Field.CHName) + "：";
+                            result += (column.CHName == string.Empty ? column.Name : column.CHName) + "：";
                             result += "<br>";
-                            result += "<asp:" + dbColumnProps[f].UIControlInfo.Name + " ID=" + dbColumnProps[f].UIControlInfo.Prefix + Field.Name + " runat=server width=" + (((dbColumnProps[f].UIControlInfo.Width) == 0) ? "138px" : (dbColumnProps[f].UIControlInfo.Width).ToString()) + "></asp:" + dbColumnProps[f].UIControlInfo.Name + ">";
+                            result += "<asp:" + dbColumnProps[f].UIControlInfo.Name + " ID=" + dbColumnProps[f].UIControlInfo.Prefix + column.Name + " runat=server width=" + (((dbColumnProps[f].UIControlInfo.Width) == 0) ? "138px" : (dbColumnProps[f].UIControlInfo.Width).ToString()) + "></asp:" + dbColumnProps[f].UIControlInfo.Name + ">";
                             if (dbColumnProps[f].UIControlInfo.Name != "Label" && generatorProp.ExtendPrams["CreateLabel"].Value == "True")
                             {
-                                result += "<asp:Label id=lbl" + Field.Name + " runat=server Visible=False></asp:Label>";
+                                result += "<asp:Label id=lbl" + column.Name + " runat=server Visible=False></asp:Label>";
                             }
                             // This cell is not the last in its row, so the row stays open.
                             result += TableCreate(TableElement.TdEnd);
                         }
                     }
 
-                    // i never resets to 1 after the first row. Only i % intColsID decides where
+                    // i never resets to 1 after the first row. Only i % columnCount decides where
                     // rows break.
                     i++;
                 }
             }
 
-            // Empty cells fill out the final row so that it has intColsID cells before it is
+            // Empty cells fill out the final row so that it has columnCount cells before it is
             // closed.
-            for (int j = 0; j < intColsID - (i - 1) % intColsID; j++)
+            for (int j = 0; j < columnCount - (i - 1) % columnCount; j++)
             {
                 result += TableCreate(TableElement.TdBegin, generatorProp.ExtendPrams["BodyBgColor"].Value, string.Empty, string.Empty, string.Empty, strColWidth, string.Empty);
                 result += TableCreate(TableElement.TdEnd);
