@@ -23,14 +23,14 @@ public class MethodModelCollection :  RallaNor.CodePlus.MSSQLGenerator.CsharpCod
     /// <summary>
     /// 获取扩展属性
     /// </summary>
-    public new GeneratorProperties GetGeneratorProperties()
+    public GeneratorProperties GetGeneratorProperties()
     {
         GeneratorProperties result = new GeneratorProperties();
         result.UIControls = base.UIControls;
         // These casts assume base.UIControls holds "Label" and "TextBox" entries of type
         // UIControl. A missing key or another type makes this method fail.
-        result.DisplayControl = (UIControl)base.UIControls["Label"];
-        result.EditControl = (UIControl)base.UIControls["TextBox"]; 
+        result.DisplayControl = base.UIControls["Label"];
+        result.EditControl = base.UIControls["TextBox"]; 
       
         // The key "ModelName" must match the lookup in Generate, which reads it by that name.
         result.ExtendPrams.AddRange(new ExtendParams[]{            
