@@ -179,8 +179,8 @@ namespace RallaNor.CodePlus.CustomGenerators
 					strCode += "\n\t\tif(ParamsCache.GetCachedParameterSet(Database.ConnectionString,\""+generatorProp.TableName+"_SelectInfo"+strMethodName+"\",out prams))";
 					strCode += "\n\t\t{";
 					strCode += "\n\t\t\tDatabase.AssignParameterValues(prams";
-					// x counts the selected columns so the new array is sized exactly.
-					int x = 0;
+					// paramCount counts the selected columns so the new array is sized exactly.
+					int paramCount = 0;
 					// The AssignParameterValues arguments are listed in the same column order as
 					// the array built below. The cached array's order must match them.
 					for(int j=0;j<dbc.Items.Count;j++)
@@ -189,14 +189,14 @@ namespace RallaNor.CodePlus.CustomGenerators
 						{
 							RallaNor.CodePlus.PluginSDK.DBColumn dc = dbc[j];
 							strCode += ","+LowerFirstLetter(MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.NoModify))+"";
-							x++;
+							paramCount++;
 						}
 					}
 					strCode += ");";
 					strCode += "\n\t\t}";
 					strCode += "\n\t\telse";
 					strCode += "\n\t\t{";
-					strCode += "\n\t\t\tprams = new SqlParameter["+x.ToString()+"]{";
+					strCode += "\n\t\t\tprams = new SqlParameter["+paramCount.ToString()+"]{";
 					for(int j=0;j<dbc.Items.Count;j++)
 					{
 						if(dbc[j].Selected)
