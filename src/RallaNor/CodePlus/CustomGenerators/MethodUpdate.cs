@@ -80,13 +80,13 @@ namespace RallaNor.CodePlus.CustomGenerators
                     str = str + "\n\t\tif(ParamsCache.GetCachedParameterSet(Database.ConnectionString,\"" + generatorProp.TableName + "_Update\",out prams))";
                     str += "\n\t\t{";
                     str += "\n\t\t\tDatabase.AssignParameterValues(prams";
-                    int j = 0;
+                    int paramCount = 0;
                     for (int k = 0; k < dbc.Items.Count; k++)
                     {
-                        DBColumn newcolumns = dbc[k];
+                        DBColumn dbColumn = dbc[k];
                         str += ",";
-                        str = str + modelVarName + "." + this.MakeProperProperty(newcolumns.Name, PropertyType.CHANGED);
-                        j++;
+                        str = str + modelVarName + "." + this.MakeProperProperty(dbColumn.Name, PropertyType.CHANGED);
+                        paramCount++;
                     }
                     str += ");";
                     str += "\n\t\t}";
@@ -94,14 +94,14 @@ namespace RallaNor.CodePlus.CustomGenerators
                     str += "\n\t\t{";
                     // j counts the columns added in the cache-hit loop, so the array size equals
                     // the number of MakeInParam entries that follow.
-                    str = str + "\n\t\t\tprams = new SqlParameter[" + j + "]{";
+                    str = str + "\n\t\t\tprams = new SqlParameter[" + paramCount + "]{";
                     for (int k = 0; k < dbc.Items.Count; k++)
                     {
-                        DBColumn newcolumns = dbc[k];
+                        DBColumn dbColumn = dbc[k];
                         // The parameter order here must match the AssignParameterValues call
                         // above, because cached parameters are filled by position, not by name.
-                        str = str + "\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@" + newcolumns.Name + "\",System.Data.SqlDbType." + GetDbTypeFromCurrLanguageType(newcolumns.Type) + "," + ((newcolumns.Type == "text" || newcolumns.Type == "ntext") ? "0" : newcolumns.Length.ToString()) + ",";
-                        str = str + modelVarName + "." + this.MakeProperProperty(newcolumns.Name, PropertyType.CHANGED) + "),";
+                        str = str + "\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@" + dbColumn.Name + "\",System.Data.SqlDbType." + GetDbTypeFromCurrLanguageType(dbColumn.Type) + "," + ((dbColumn.Type == "text" || dbColumn.Type == "ntext") ? "0" : dbColumn.Length.ToString()) + ",";
+                        str = str + modelVarName + "." + this.MakeProperProperty(dbColumn.Name, PropertyType.CHANGED) + "),";
                     }
                     str = str.Remove(str.Length - 1, 1);
                     str += "\n\t\t\t\t\t\t};";
@@ -113,9 +113,9 @@ namespace RallaNor.CodePlus.CustomGenerators
                     str += "\n\t\tSqlParameter[] prams = {";
                     for (int k = 0; k < dbc.Items.Count; k++)
                     {
-                        DBColumn newcolumns = dbc[k];
-                        str = str + "\n\t\t\t\t\t\tDatabase.MakeInParam(\"@" + newcolumns.Name + "\",System.Data.SqlDbType." + GetDbTypeFromCurrLanguageType(newcolumns.Type) + "," + ((newcolumns.Type == "text" || newcolumns.Type == "ntext") ? "0" : newcolumns.Length.ToString()) + ",";
-                        str = str + modelVarName + "." + this.MakeProperProperty(newcolumns.Name, PropertyType.CHANGED) + "),";
+                        DBColumn dbColumn = dbc[k];
+                        str = str + "\n\t\t\t\t\t\tDatabase.MakeInParam(\"@" + dbColumn.Name + "\",System.Data.SqlDbType." + GetDbTypeFromCurrLanguageType(dbColumn.Type) + "," + ((dbColumn.Type == "text" || dbColumn.Type == "ntext") ? "0" : dbColumn.Length.ToString()) + ",";
+                        str = str + modelVarName + "." + this.MakeProperProperty(dbColumn.Name, PropertyType.CHANGED) + "),";
                     }
                     str = str.Remove(str.Length - 1, 1);
                     str += "\n\t\t\t\t\t};";
