@@ -92,7 +92,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                     str += "\n\t\t}";
                     str += "\n\t\telse";
                     str += "\n\t\t{";
-                    // j counts the columns added in the cache-hit loop, so the array size equals
+                    // paramCount counts the columns added in the cache-hit loop, so the array size equals
                     // the number of MakeInParam entries that follow.
                     str = str + "\n\t\t\tprams = new SqlParameter[" + paramCount + "]{";
                     for (int k = 0; k < dbc.Items.Count; k++)
