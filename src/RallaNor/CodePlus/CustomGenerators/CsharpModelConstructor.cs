@@ -19,13 +19,13 @@ namespace RallaNor.CodePlus.CustomGenerators
 
         public GeneratorProperties GetGeneratorProperties()
         {
-            GeneratorProperties arg = new GeneratorProperties();
-            arg.UIControls = this.UIControls;
-            arg.DisplayControl = base.UIControls["Label"];
-            arg.EditControl = base.UIControls["TextBox"];
-            arg.ExtendPrams.AddRange(new ExtendParams[] { new ExtendParams("ClassName", "", "Model类类名") });
+            GeneratorProperties genProp = new GeneratorProperties();
+            genProp.UIControls = this.UIControls;
+            genProp.DisplayControl = base.UIControls["Label"];
+            genProp.EditControl = base.UIControls["TextBox"];
+            genProp.ExtendPrams.AddRange(new ExtendParams[] { new ExtendParams("ClassName", "", "Model类类名") });
 
-            return arg;
+            return genProp;
         }
 
         /// <summary>
@@ -33,14 +33,14 @@ namespace RallaNor.CodePlus.CustomGenerators
         /// </summary>
         public CodeContent Generate(DBColumnCollection dbc, GeneratorProperties generatorProp, DBColumnPropertiesCollection dbColumnProps)
         {
-            string sTempCode = string.Empty;            
+            string code = string.Empty;            
 
             string className = string.Empty;
             // An empty ClassName falls back to the table name plus "Info"; for a table named Order
             // the constructor becomes "public OrderInfo(".
             className = ((generatorProp.ExtendPrams["ClassName"].Value == string.Empty) ? generatorProp.TableName + "Info" : generatorProp.ExtendPrams["ClassName"].Value);
 
-            sTempCode += "\n\tpublic "
+            code += "\n\tpublic "
                 + className + "(";
 
             for (int i = 0; i < dbc.Items.Count; i++)
@@ -49,7 +49,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                 if (dbc[i].Selected)
                 {
                     DBColumn dbcol = dbc[i];
-                    sTempCode += base.GetCurrLanguageTypeFromDbType(dbcol.Type)
+                    code += base.GetCurrLanguageTypeFromDbType(dbcol.Type)
                             + " " + this.LowerFirstLetter(this.MakeProperProperty(dbcol.Name, PropertyType.Property))
                             + ",";
                 }
@@ -59,29 +59,29 @@ namespace RallaNor.CodePlus.CustomGenerators
                 // Drops the comma after the last parameter. This relies on the loop above having
                 // appended one comma per selected column, so SelectedItems must agree with the
                 // Selected flags; with nothing selected, the empty list "()" is kept untouched.
-                sTempCode = sTempCode.Remove(sTempCode.Length - 1, 1);
+                code = code.Remove(code.Length - 1, 1);
             }
-            sTempCode += ")\n\t{";
+            code += ")\n\t{";
 
             for (int i = 0; i < dbc.Items.Count; i++)
             {
                 if (dbc[i].Selected)
                 {
-                    DBColumn dbc1 = dbc[i];
+                    DBColumn dbcol = dbc[i];
                     // Each selected column is assigned from the parameter of the same lower-cased
                     // property name, in the same column order as the parameter list, so both loops
                     // must keep the same Selected test.
-                    sTempCode += "\n\t\tthis."
-                                + this.MakeProperProperty(dbc1.Name, PropertyType.Field)
-                                + " = " + this.LowerFirstLetter(this.MakeProperProperty(dbc1.Name, PropertyType.Property))
+                    code += "\n\t\tthis."
+                                + this.MakeProperProperty(dbcol.Name, PropertyType.Field)
+                                + " = " + this.LowerFirstLetter(this.MakeProperProperty(dbcol.Name, PropertyType.Property))
                                 + ";";
                 }
             }
            
-            sTempCode += "\n\t}"; //结束函数
+            code += "\n\t}"; //结束函数
 
             CodeContent cc = new CodeContent();
-            cc.Value = sTempCode;
+            cc.Value = code;
             // The output is C# source, so it must not be run against the database.
             cc.CanDirectExecuteToDb = false;
             cc.FileDefaultExt = ".cs";
