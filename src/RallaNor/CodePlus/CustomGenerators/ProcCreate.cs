@@ -40,11 +40,11 @@ namespace RallaNor.CodePlus.CustomGenerators
            
             
             string result = string.Empty;
-            string ProcName = generatorProp.TableName + "_Create";
+            string procName = generatorProp.TableName + "_Create";
 
             // The drop and the GO batch separator must come before CREATE PROCEDURE, which has to
             // start its own batch.
-            result = "if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].[" + ProcName + "]') and OBJECTPROPERTY(id, N'IsProcedure') = 1) \ndrop procedure [dbo].[" + ProcName + "]\nGO\n";
+            result = "if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].[" + procName + "]') and OBJECTPROPERTY(id, N'IsProcedure') = 1) \ndrop procedure [dbo].[" + procName + "]\nGO\n";
             result += "\n------------------------------------\n";
             result += "--\n";
             result += "--项目名称：" + generatorProp.ExtendPrams["Project"].Value + "\n";
@@ -68,31 +68,31 @@ namespace RallaNor.CodePlus.CustomGenerators
             result += "--\n";
             result += "-------------------------------------\n";
 
-            result += "CREATE PROCEDURE [dbo].[" + ProcName + "]\n";
+            result += "CREATE PROCEDURE [dbo].[" + procName + "]\n";
             
-            int guphao = -1;
+            int lastCommaIndex = -1;
             for (int i = 0; i < dbc.Items.Count; i++)
             {
-                DBColumn col = (DBColumn)dbc[i];
+                DBColumn col = dbc[i];
                 // Columns marked Selected are skipped here and in both loops below, so a selected
                 // column gets no parameter.
                 if (!col.Selected )
                 {
                     result += "\t@" + col.Name + " " + col.Type + base.GetProcVerLength(col.Type, col.Length, col.Xprec, col.Xscale) + ",";
-                    guphao = result.Length - 1;
+                    lastCommaIndex = result.Length - 1;
                     result += (col.CHName == string.Empty ? "" : " --" + col.CHName) + "\n";
                 }
             }
             // Removes the comma after the last parameter, whose place was kept above, since the
             // comment text on a parameter line could itself hold a comma.
-            // If no parameter was written, guphao is -1 and Remove throws.
-            result = result.Remove(guphao, 1);
+            // If no parameter was written, lastCommaIndex is -1 and Remove throws.
+            result = result.Remove(lastCommaIndex, 1);
             result += "AS\n";
 
             result += "INSERT INTO "+generatorProp .TableName +" \n\t([";
             for (int i = 0; i < dbc.Items.Count; i++)
             {
-                DBColumn col = (DBColumn)dbc[i];
+                DBColumn col = dbc[i];
                 // Timestamp columns stay in the parameter list above but are left out of both the
                 // column list and the value list, and these two filters must stay identical so
                 // each column lines up with its value.
@@ -106,7 +106,7 @@ namespace RallaNor.CodePlus.CustomGenerators
             result += "VALUES\n\t(";
             for (int i = 0; i < dbc.Items.Count; i++)
             {
-                DBColumn col = (DBColumn)dbc[i];
+                DBColumn col = dbc[i];
                 if (!col.Selected && col.Type != "Timestamp")
                     result += "@" + col.Name + ",";
             }
