@@ -33,17 +33,17 @@ namespace RallaNor.CodePlus.CustomGenerators
             // Count selected columns so the first one is joined with "Of" and later ones with
             // "And". For example, table Users with Id and Name selected gives
             // Users_CheckExistOfIdAndName.
-            int j = 0;
+            int selectedCount = 0;
             for (int i = 0; i < dbc.Items.Count; i++)
             {
                 if (dbc[i].Selected)
                 {
                     DBColumn dbColumn = dbc[i];
-                    if (j == 0)
+                    if (selectedCount == 0)
                         procName += "Of" + dbColumn.Name;
-                    if (j > 0)
+                    if (selectedCount > 0)
                         procName += "And" + dbColumn.Name;
-                    j++;
+                    selectedCount++;
                 }
             }
             // Drop any existing procedure of this name so the script can be run again. "go" ends
