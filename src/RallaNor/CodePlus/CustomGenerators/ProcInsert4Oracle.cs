@@ -47,14 +47,14 @@ namespace RallaNor.CodePlus.CustomGenerators
             sb.Append("(\n");
             for (i = 0; i < dbc.Items.Count; i++)
             {
-                DBColumn _c = dbc[i];
+                DBColumn col = dbc[i];
                 // Columns with Selected set are left out of the parameter list, the column list
                 // and the values list alike, which keeps the three lists in the same order and
                 // count.
-                if (_c.Selected == true) continue;
+                if (col.Selected == true) continue;
                 // Each parameter is typed with %TYPE, so it follows the column's declared type;
                 // for a column ID on table T this gives "p_id IN T.ID%TYPE".
-                sb.AppendFormat("\tp_{0} IN {1}.{2}%TYPE", _c.Name.ToLower(), generatorProp.TableName, _c.Name);
+                sb.AppendFormat("\tp_{0} IN {1}.{2}%TYPE", col.Name.ToLower(), generatorProp.TableName, col.Name);
                 sb.Append(",\n");
             }
             // Drops only the final comma and keeps its newline; if every column is skipped there
@@ -78,18 +78,18 @@ namespace RallaNor.CodePlus.CustomGenerators
             sb.AppendFormat("Insert into {0}(", generatorProp.TableName);
             for (i = 0; i < dbc.Items.Count; i++)
             {
-                DBColumn _c = dbc[i];
-                if (_c.Selected == true) continue;
-                sb.AppendFormat("{0}", _c.Name);
+                DBColumn col = dbc[i];
+                if (col.Selected == true) continue;
+                sb.AppendFormat("{0}", col.Name);
                 sb.Append(",");
             }
             sb.Remove(sb.ToString().LastIndexOf(","), 1);
             sb.AppendFormat(") Values(");
             for (i = 0; i < dbc.Items.Count; i++)
             {
-                DBColumn _c = dbc[i];
-                if (_c.Selected == true) continue;
-                sb.AppendFormat("p_{0}", _c.Name.ToLower());
+                DBColumn col = dbc[i];
+                if (col.Selected == true) continue;
+                sb.AppendFormat("p_{0}", col.Name.ToLower());
                 sb.Append(",");
             }
             sb.Remove(sb.ToString().LastIndexOf(","), 1);
@@ -103,14 +103,14 @@ namespace RallaNor.CodePlus.CustomGenerators
 
             sb.Append("\nEND;\n");
 
-            CodeContent c = new CodeContent();
+            CodeContent content = new CodeContent();
             // Marks the script as runnable against the database as it stands.
-            c.CanDirectExecuteToDb = true;
-            c.HighlightingMode = "ORACLESQL";
-            c.FileDefaultExt = ".sql";
-            c.Value = sb.ToString();
+            content.CanDirectExecuteToDb = true;
+            content.HighlightingMode = "ORACLESQL";
+            content.FileDefaultExt = ".sql";
+            content.Value = sb.ToString();
 
-            return c;
+            return content;
         }
 
         #endregion
