@@ -74,14 +74,14 @@ namespace RallaNor.CodePlus.CustomGenerators
 
 			sb.Append("\nEND;\n");
 
-			CodeContent cr = new CodeContent();
+			CodeContent content = new CodeContent();
 			// Marks the script as runnable directly against the database.
-			cr.CanDirectExecuteToDb = true;
-			cr.HighlightingMode = "ORACLESQL";
-			cr.FileDefaultExt = ".sql";
-			cr.Value = sb.ToString();
+			content.CanDirectExecuteToDb = true;
+			content.HighlightingMode = "ORACLESQL";
+			content.FileDefaultExt = ".sql";
+			content.Value = sb.ToString();
 
-			return cr;
+			return content;
 		}
 
 		#endregion
