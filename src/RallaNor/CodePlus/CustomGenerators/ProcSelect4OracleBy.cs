@@ -135,13 +135,13 @@ namespace RallaNor.CodePlus.CustomGenerators
             strSPCode.Append("\nEND;\n");
             #endregion
 
-            CodeContent Content = new CodeContent();
+            CodeContent content = new CodeContent();
             // The result is a full CREATE statement, so the tool may run it directly.
-            Content.CanDirectExecuteToDb = true;
-            Content.HighlightingMode = "ORACLESQL";
-            Content.FileDefaultExt = ".sql";
-            Content.Value = strSPCode.ToString();
-            return Content;
+            content.CanDirectExecuteToDb = true;
+            content.HighlightingMode = "ORACLESQL";
+            content.FileDefaultExt = ".sql";
+            content.Value = strSPCode.ToString();
+            return content;
         }
 
         #endregion
