@@ -63,7 +63,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 			// 参数定义：列名1 列类型[包含类型长度，及四舍五入精确位数]...
 			// 输出：表信息列表
 
-			String sqlPorcContent = String.Empty;
+			String sqlProcContent = String.Empty;
 			//存储过程名称
 			String procName = generatorProp.TableName + "_SelectXMLInfo";
 			// Counts selected columns in list order, which fixes both the name suffix and the
@@ -78,18 +78,18 @@ namespace RallaNor.CodePlus.CustomGenerators
 			{
 				if( dbc[ i ].Selected )
 				{
-					DBColumn tmpColumn = dbc[ i ];
+					DBColumn column = dbc[ i ];
 
 					// The first selected column adds "By", each later one adds "And", so a table
 					// Orders with Id and Name selected gives Orders_SelectXMLInfoByIdAndName.
 					if( selectedItemCount == 0 )
 					{
-						procName += "By" + tmpColumn.Name;
+						procName += "By" + column.Name;
 					}
 
 					if( selectedItemCount > 0 )
 					{
-						procName += "And" + tmpColumn.Name;
+						procName += "And" + column.Name;
 					}
 
 					selectedItemCount++;
@@ -101,32 +101,32 @@ namespace RallaNor.CodePlus.CustomGenerators
 			//go
 			//CREATE PROCEDURE dbo.procName
 			//begin
-			sqlPorcContent = "if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].["
+			sqlProcContent = "if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].["
 				+ procName + "]') and OBJECTPROPERTY(id, N'IsProcedure') = 1) "
 				+ "\ndrop procedure [dbo].[" + procName + "]\nGO\n";//存储过程名称
 			//注释
-			sqlPorcContent += "------------------------------------\n";
-			sqlPorcContent += "--\n";
-			sqlPorcContent += "--项目名称：" + generatorProp.ExtendPrams[ "Project" ].Value + "\n";
-			sqlPorcContent += "--说明：" + generatorProp.Comment + "\n";
+			sqlProcContent += "------------------------------------\n";
+			sqlProcContent += "--\n";
+			sqlProcContent += "--项目名称：" + generatorProp.ExtendPrams[ "Project" ].Value + "\n";
+			sqlProcContent += "--说明：" + generatorProp.Comment + "\n";
 			// An empty or null creator falls back to the current Windows user name.
-			sqlPorcContent += "--创建者：" + ( generatorProp.Creator == string.Empty || generatorProp.Creator == null ? Environment.UserName : generatorProp.Creator ) + "\n";
+			sqlProcContent += "--创建者：" + ( generatorProp.Creator == string.Empty || generatorProp.Creator == null ? Environment.UserName : generatorProp.Creator ) + "\n";
 			try
 			{
 				// The "D" format gives the long date pattern of the current culture.
-				sqlPorcContent += "--时间：" + System.DateTime.Today.ToString( "D" ) + "\n";
+				sqlProcContent += "--时间：" + System.DateTime.Today.ToString( "D" ) + "\n";
 			}
 			catch( Exception )
 			{
 			}
 			finally
 			{
-				sqlPorcContent += "--\n";
+				sqlProcContent += "--\n";
 			}
 
-			sqlPorcContent += "--\n";
-			sqlPorcContent += "-------------------------------------\n";
-			sqlPorcContent += "CREATE PROCEDURE dbo." + procName + "\n";
+			sqlProcContent += "--\n";
+			sqlProcContent += "-------------------------------------\n";
+			sqlProcContent += "CREATE PROCEDURE dbo." + procName + "\n";
 
 			String typeWithLength;
 
@@ -135,14 +135,14 @@ namespace RallaNor.CodePlus.CustomGenerators
 			{
 				if( dbc[ i ].Selected )
 				{
-					DBColumn tmpColumn = dbc[ i ];
+					DBColumn column = dbc[ i ];
 
 					// 需要根据数据库相关数据类型的长度定义合法客户端变量类型的长度
-					typeWithLength = GetProcVerLength( tmpColumn.Type, tmpColumn.Length, tmpColumn.Xprec, tmpColumn.Xscale );
+					typeWithLength = GetProcVerLength( column.Type, column.Length, column.Xprec, column.Xscale );
 
 					// The column type is followed by the length, precision or scale suffix worked
 					// out from the database column.
-					sqlPorcContent += "@" + tmpColumn.Name + " " + tmpColumn.Type + typeWithLength + ",\n";
+					sqlProcContent += "@" + column.Name + " " + column.Type + typeWithLength + ",\n";
 				}
 			}
 
@@ -150,25 +150,25 @@ namespace RallaNor.CodePlus.CustomGenerators
 			{
 				// Every parameter line ends with ",\n". Removing the single character at Length-2
 				// drops only the last comma and keeps the newline before AS.
-				sqlPorcContent = sqlPorcContent.Remove( sqlPorcContent.Length - 2, 1 );
+				sqlProcContent = sqlProcContent.Remove( sqlProcContent.Length - 2, 1 );
 			}
 
-			sqlPorcContent += "AS\n";
+			sqlProcContent += "AS\n";
 
 			//生成xml
-			sqlPorcContent += "SELECT " + "\n\t[";
+			sqlProcContent += "SELECT " + "\n\t[";
 			for( Int32 i = 0; i < dbc.Items.Count; i++ )
 			{
-				DBColumn tmpColumn = dbc[ i ];
-				sqlPorcContent += tmpColumn.Name + "],\n\t[";
+				DBColumn column = dbc[ i ];
+				sqlProcContent += column.Name + "],\n\t[";
 			}
 
 			//去掉多余的字符
 
-			sqlPorcContent = sqlPorcContent.Remove( sqlPorcContent.Length - 4, 4 );
+			sqlProcContent = sqlProcContent.Remove( sqlProcContent.Length - 4, 4 );
 			// The select loop ends each column with "],\n\t[". Trimming the last four characters
 			// (",\n\t[") leaves the final "]".
-			sqlPorcContent += " " + "\nFROM " + generatorProp.TableName + " " + "\nWHERE ";
+			sqlProcContent += " " + "\nFROM " + generatorProp.TableName + " " + "\nWHERE ";
 
 			//根据选择条件存储
 			//1.参数为空的话，查询表中所有记录
@@ -177,24 +177,24 @@ namespace RallaNor.CodePlus.CustomGenerators
 			{
 				if( dbc[ i ].Selected )
 				{
-					DBColumn tmpColumn = dbc[ i ];
-					sqlPorcContent += "\n\t[" + tmpColumn.Name + "]=@" + tmpColumn.Name + " \nAND ";
+					DBColumn column = dbc[ i ];
+					sqlProcContent += "\n\t[" + column.Name + "]=@" + column.Name + " \nAND ";
 				}
 			}
 			if( dbc.SelectedItems.Count > 0 )
 			{
 				// Each condition ends with " \nAND ". Removing six characters leaves the last
 				// "@column" as the end of the WHERE clause.
-				sqlPorcContent = sqlPorcContent.Remove( sqlPorcContent.Length - 6, 6 );
+				sqlProcContent = sqlProcContent.Remove( sqlProcContent.Length - 6, 6 );
 			}
 			else
 			{
 				// With no column selected the text ends in " \nWHERE ", which is eight characters.
 				// Removing them leaves an unfiltered "FROM table".
-				sqlPorcContent = sqlPorcContent.Remove( sqlPorcContent.Length - 8, 8 );
+				sqlProcContent = sqlProcContent.Remove( sqlProcContent.Length - 8, 8 );
 			}
 
-			sqlPorcContent += " " + "\nFOR XML AUTO";
+			sqlProcContent += " " + "\nFOR XML AUTO";
 
 			CodeContent codeContent = new CodeContent( );
 
@@ -202,7 +202,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 			codeContent.CanDirectExecuteToDb = true;
 			codeContent.FileDefaultExt = ".sql";
 			codeContent.HighlightingMode = "TSQL";
-			codeContent.Value = sqlPorcContent;
+			codeContent.Value = sqlProcContent;
 
 			return codeContent;
 		}
