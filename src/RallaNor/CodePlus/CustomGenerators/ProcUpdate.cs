@@ -53,17 +53,15 @@ namespace RallaNor.CodePlus.CustomGenerators
         public CodeContent Generate(DBColumnCollection dbc, GeneratorProperties generatorProp, DBColumnPropertiesCollection dbColumnProps)
         {
 
-            string mClassName = string.Empty; 
-
             // The procedure name is the table name plus a suffix; for example, table Orders gives
             // Orders_Update.
-            mClassName = generatorProp.TableName + "_Update";
+            string procName = generatorProp.TableName + "_Update";
             StringBuilder builder = new StringBuilder();
 
 
             // Drop any existing procedure first, then end the batch with GO, because SQL Server
             // requires CREATE PROCEDURE to be the first statement in its batch.
-            builder.Append("if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].[" + mClassName + "]') and OBJECTPROPERTY(id, N'IsProcedure') = 1) \ndrop procedure [dbo].[" + mClassName + "]\nGO\n");
+            builder.Append("if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].[" + procName + "]') and OBJECTPROPERTY(id, N'IsProcedure') = 1) \ndrop procedure [dbo].[" + procName + "]\nGO\n");
             builder.Append("------------------------------------\n");
             builder.Append("--\n");
             builder.Append("--项目名称：" + generatorProp.ExtendPrams["Project"].Value + "\n");
@@ -87,22 +85,19 @@ namespace RallaNor.CodePlus.CustomGenerators
             builder.Append("-------------------------------------\n");
             // Every column becomes a parameter, keys included, so the WHERE clause can refer to
             // the key parameters too.
-            builder.Append("CREATE PROCEDURE dbo." + mClassName + "\n");
+            builder.Append("CREATE PROCEDURE dbo." + procName + "\n");
             //生成列
             for (int i = 0; i < dbc.Items.Count; i++)
             {
-                string text = builder.ToString();
-                text += "\t@" + dbc[i].Name + " " + dbc[i].Type +
-                     this.GetProcVerLength(dbc[i].Type, dbc[i].Length, dbc[i].Xprec, dbc[i].Xscale) + ",\n";
-                builder = new StringBuilder();
-                builder.Append(text);
+                builder.Append("\t@" + dbc[i].Name + " " + dbc[i].Type +
+                     this.GetProcVerLength(dbc[i].Type, dbc[i].Length, dbc[i].Xprec, dbc[i].Xscale) + ",\n");
 
             }
             if (dbc.Items.Count > 0)
             {
                 // Length-2 is the comma of the last parameter, just before its "\n", so the
                 // newline is kept.
-                builder = builder.Remove(builder.Length - 2, 1);
+                builder.Remove(builder.Length - 2, 1);
             }
 
 
@@ -117,15 +112,12 @@ namespace RallaNor.CodePlus.CustomGenerators
                 if (!dbc[i].Selected && ((dbc[i].Type != "Timestamp")))
                 {
                     //判断是否选中的列
-                    string text = builder.ToString();
-                    text += "\t[" + dbc[i].Name + "]=@" + dbc[i].Name + ",\n";
-                    builder = new StringBuilder();
-                    builder.Append(text);
+                    builder.Append("\t[" + dbc[i].Name + "]=@" + dbc[i].Name + ",\n");
                 }
             }
             if (dbc.Items.Count > 0)
             {
-                builder = builder.Remove(builder.Length - 2, 1);
+                builder.Remove(builder.Length - 2, 1);
             } 
             builder.Append(" WHERE ");
             for (int i = 0; i < dbc.Items.Count; i++)
@@ -133,24 +125,21 @@ namespace RallaNor.CodePlus.CustomGenerators
                 if (dbc[i].Selected)
                 {
                     //判断是否选中的列
-                    string text = builder.ToString();
                     // Each key condition ends with " \nAND ", six characters, which are cut off
                     // after the loop.
-                    text += "\n\t[" + dbc[i].Name + "]=@" + dbc[i].Name + " \nAND ";
-                    builder = new StringBuilder();
-                    builder.Append(text);
+                    builder.Append("\n\t[" + dbc[i].Name + "]=@" + dbc[i].Name + " \nAND ");
                 }
             }
             if (dbc.SelectedItems.Count > 0)
             {
                 // This removes the trailing " \nAND " from the last key condition.
-                builder = builder.Remove(builder.Length - 6, 6);
+                builder.Remove(builder.Length - 6, 6);
             }
             else
             {
                 // With no keys selected, this removes the seven characters of " WHERE ", so the
                 // update has no condition.
-                builder = builder.Remove(builder.Length - 7, 7);
+                builder.Remove(builder.Length - 7, 7);
             }
             builder.Append("\n");
             CodeContent rtnCode = new CodeContent();
