@@ -58,12 +58,12 @@ namespace RallaNor.CodePlus.CustomGenerators
         public CodeContent Generate(DBColumnCollection dbc, GeneratorProperties generatorProp, DBColumnPropertiesCollection dbColumnProp)
         {
             int i;
-            int count = 0;
+            int selectedCount = 0;
 
             StringBuilder sbBuilder = new StringBuilder();
 
             sbBuilder.AppendFormat("CREATE OR REPLACE PROCEDURE Proc_{0}_Update",generatorProp.TableName);
-            bool doLoop = true; //is the first value?
+            bool isFirstItem = true; //is the first value?
 
             // Counts selected (key) columns; the count is used only to decide whether a Where
             // clause is written.
@@ -72,7 +72,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                 DBColumn dataColumn = dbc[i];
                 if (dataColumn.Selected)
                 {
-                    count = count + 1;
+                    selectedCount = selectedCount + 1;
                 }
             }
             sbBuilder.Append("(\n");
@@ -86,7 +86,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                 // it follows the column's type; column UserName of table UserInfo gives
                 // "p_username IN UserInfo.UserName%TYPE".
                 sbBuilder.AppendFormat("\tp_{0} IN {1}.{2}%TYPE",
-dataColumn.Name.ToLower(), generatorProp.TableName, dataColumn.Name);
+                    dataColumn.Name.ToLower(), generatorProp.TableName, dataColumn.Name);
                 sbBuilder.Append(",\n");
             }
             // Removes only the comma after the last parameter; its newline stays, so the list
@@ -113,18 +113,18 @@ dataColumn.Name.ToLower(), generatorProp.TableName, dataColumn.Name);
             sbBuilder.Append("BEGIN\n\t");
             sbBuilder.AppendFormat("Update {0} set ", generatorProp.TableName);
 
-            doLoop = true; //is the first value?
+            isFirstItem = true; //is the first value?
             for (i = 0; i < dbc.Items.Count; i++)
             {
                 DBColumn dataColumn = dbc[i];
                 if (!dataColumn.Selected)
                 {
-                    // doLoop marks the first assignment so commas are placed only between pairs,
+                    // isFirstItem marks the first assignment so commas are placed only between pairs,
                     // as in "A=p_a,B=p_b".
-                    if (doLoop)
+                    if (isFirstItem)
                     {
                         sbBuilder.AppendFormat("{0}=p_{1}", dataColumn.Name, dataColumn.Name.ToLower());
-                        doLoop = false;
+                        isFirstItem = false;
                     }
                     else
                     {
@@ -135,8 +135,8 @@ dataColumn.Name.ToLower(), generatorProp.TableName, dataColumn.Name);
             }
             // Resets the first-item flag so the Where clause gets its own "Where" then "And"
             // sequence.
-            doLoop = true;
-            if (count > 0)
+            isFirstItem = true;
+            if (selectedCount > 0)
             {
                 for (i = 0; i < dbc.Items.Count; i++)
                 {
@@ -144,13 +144,13 @@ dataColumn.Name.ToLower(), generatorProp.TableName, dataColumn.Name);
                     // Selected columns are the keys and go into the Where clause.
                     if (dataColumn.Selected)
                     {
-                        if (doLoop)
+                        if (isFirstItem)
                         {
                             // The first condition starts "Where" on a new line; later ones begin
                             // with "And", and each ends with a space so they stay separated.
                             sbBuilder.AppendFormat(" \nWhere {0}=p_{1} ",
                                 dataColumn.Name, dataColumn.Name.ToLower());
-                            doLoop = false;
+                            isFirstItem = false;
                         }
                         else
                         {
