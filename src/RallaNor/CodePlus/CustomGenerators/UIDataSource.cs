@@ -10,21 +10,21 @@ namespace RallaNor.CodePlus.CustomGenerators
 
 		public DBColumnProperties GetDBColumnProperties( )
 		{
-			DBColumnProperties t_DBColumnProperties=new DBColumnProperties();
-			return t_DBColumnProperties;
+			DBColumnProperties dbColumnProp=new DBColumnProperties();
+			return dbColumnProp;
 		}
 
 		public GeneratorProperties GetGeneratorProperties( )
 		{
-			GeneratorProperties t_GeneratorProperties = new GeneratorProperties();
-			t_GeneratorProperties.UIControls = this.UIControls;
+			GeneratorProperties genProp = new GeneratorProperties();
+			genProp.UIControls = this.UIControls;
 			// Columns default to Label for display and TextBox for editing.
-			t_GeneratorProperties.DisplayControl = this.UIControls["Label"];
-			t_GeneratorProperties.EditControl = this.UIControls["TextBox"];
-			t_GeneratorProperties.ExtendPrams.AddRange(new ExtendParams[]{					
+			genProp.DisplayControl = this.UIControls["Label"];
+			genProp.EditControl = this.UIControls["TextBox"];
+			genProp.ExtendPrams.AddRange(new ExtendParams[]{					
 															  new ExtendParams("ModelClassName","","采用传入Model方式添加数据，Model名,默认是表名加Info")
 														  });
-			return t_GeneratorProperties;
+			return genProp;
 		}
 		#endregion
 
@@ -32,7 +32,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 
 		public CodeContent Generate(DBColumnCollection dbc, GeneratorProperties generatorProp, DBColumnPropertiesCollection dbColumnProps)
 		{
-			string hret=string.Empty;	
+			string code=string.Empty;	
 			// An empty ModelClassName falls back to the table name plus "Info", so "Orders" gives
 			// "OrdersInfo".
 			string className =(generatorProp.ExtendPrams["ModelClassName"].Value=="")?generatorProp.TableName+"Info":generatorProp.ExtendPrams["ModelClassName"].Value;	
@@ -41,14 +41,14 @@ namespace RallaNor.CodePlus.CustomGenerators
 			// "UserInfo" gives "userInfo", "userInfo" gives "_userInfo".
 			string varName=((FirstLetterIsUpper(this.GetDirectClassName(className)))?"":"_")+LowerFirstLetter(this.GetDirectClassName(className));
 
-			hret+="\n\tpublic "; 
-			hret+=className;
-			hret+=" DataSource";
-			hret+="\n\t{";
-			hret+="\n\t\tget";
-			hret+="\n\t\t{";
+			code+="\n\tpublic "; 
+			code+=className;
+			code+=" DataSource";
+			code+="\n\t{";
+			code+="\n\t\tget";
+			code+="\n\t\t{";
 
-			hret+="\n\t\t\t"+className+" "+varName+" = new "+className+"();";
+			code+="\n\t\t\t"+className+" "+varName+" = new "+className+"();";
 
 			for (int i = 0; i < dbc.Items.Count; i++)
 			{
@@ -59,22 +59,22 @@ namespace RallaNor.CodePlus.CustomGenerators
 				
 				if(this.GetCurrLanguageTypeFromDbType(item.Type) == "String")
 				{
-					hret += "\n\t\t\t" + varName+"." + MakeProperProperty(item.Name,PropertyType.Public)+" = this."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+dbColumnProps[item.Name].UIControlInfo.Suffix+";";
+					code += "\n\t\t\t" + varName+"." + MakeProperProperty(item.Name,PropertyType.Public)+" = this."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+dbColumnProps[item.Name].UIControlInfo.Suffix+";";
 				}
 				else
 				{	
 					// Non-string columns go through the type's Parse in the generated page, so
 					// empty or malformed control text throws there at runtime.
-					hret += "\n\t\t\t" + varName+"." + MakeProperProperty(item.Name,PropertyType.Public)+" = "+this.GetCurrLanguageTypeFromDbType(item.Type)+".Parse(this."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+dbColumnProps[item.Name].UIControlInfo.Suffix+");";
+					code += "\n\t\t\t" + varName+"." + MakeProperProperty(item.Name,PropertyType.Public)+" = "+this.GetCurrLanguageTypeFromDbType(item.Type)+".Parse(this."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+dbColumnProps[item.Name].UIControlInfo.Suffix+");";
 				}
 			}
             
-			hret += "\n\t\t\treturn "+varName+";";
+			code += "\n\t\t\treturn "+varName+";";
 
-			hret += "\n\t\t}";
+			code += "\n\t\t}";
 
-			hret += "\n\t\tset";
-			hret += "\n\t\t{";
+			code += "\n\t\tset";
+			code += "\n\t\t{";
 			for (int i = 0; i < dbc.Items.Count; i++)
 			{
 				
@@ -89,14 +89,14 @@ namespace RallaNor.CodePlus.CustomGenerators
 						// ClearSelection runs first so that only the matched item ends up
 						// selected. List controls are addressed without Suffix because the item is
 						// chosen by value.
-						hret+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+".ClearSelection();";
+						code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+".ClearSelection();";
 						// The generated setter expects the model value to exist among the list
 						// items, because FindByValue gives null when nothing matches.
-						hret+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+".Items.FindByValue(value."+MakeProperProperty(item.Name,PropertyType.Public)+").Selected = true;";
+						code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+".Items.FindByValue(value."+MakeProperProperty(item.Name,PropertyType.Public)+").Selected = true;";
 					}
 					else
 					{
-						hret+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+dbColumnProps[item.Name].UIControlInfo.Suffix+" = value."+MakeProperProperty(item.Name,PropertyType.Public)+";";
+						code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+dbColumnProps[item.Name].UIControlInfo.Suffix+" = value."+MakeProperProperty(item.Name,PropertyType.Public)+";";
 					}
 				}
 					
@@ -104,25 +104,25 @@ namespace RallaNor.CodePlus.CustomGenerators
 				{					
 					// Date columns are written as a short date with format "d", and list controls
 					// are not handled for them.
-					hret+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+dbColumnProps[item.Name].UIControlInfo.Suffix+" = value."+MakeProperProperty(item.Name,PropertyType.Public)+".ToString(\"d\");";
+					code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+dbColumnProps[item.Name].UIControlInfo.Suffix+" = value."+MakeProperProperty(item.Name,PropertyType.Public)+".ToString(\"d\");";
 				}
 				else
 				{
 					if(dbColumnProps[item.Name].UIControlInfo.Name=="RadioButtonList"||dbColumnProps[item.Name].UIControlInfo.Name=="DropDownList")
 					{
-						hret+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+".ClearSelection();";
-						hret+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+".Items.FindByValue(value."+MakeProperProperty(item.Name,PropertyType.Public)+".ToString()).Selected = true;";
+						code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+".ClearSelection();";
+						code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+".Items.FindByValue(value."+MakeProperProperty(item.Name,PropertyType.Public)+".ToString()).Selected = true;";
 					}
 					else
 					{
-						hret+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+dbColumnProps[item.Name].UIControlInfo.Suffix+" = value."+MakeProperProperty(item.Name,PropertyType.Public)+".ToString();";
+						code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+dbColumnProps[item.Name].UIControlInfo.Suffix+" = value."+MakeProperProperty(item.Name,PropertyType.Public)+".ToString();";
 					}
 				}
 			}
-			hret+="\n";
-			hret += "\n\t\t}";
+			code+="\n";
+			code += "\n\t\t}";
 
-			hret += "\n\t}";
+			code += "\n\t}";
 
 			
 
@@ -133,7 +133,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 
 			content.FileDefaultExt = ".aspx.cs";
 			content.HighlightingMode = "C#";
-			content.Value = hret;
+			content.Value = code;
 
 			return content;
 
