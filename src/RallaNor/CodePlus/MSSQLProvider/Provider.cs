@@ -51,25 +51,25 @@ namespace RallaNor.CodePlus.MSSQLProvider
 
 		public string GetSourceCode(string dbName,string objName,DBObjectType type)
 		{
-			string Source=string.Empty;
+			string source=string.Empty;
 
 			switch(type)
 			{
 				case DBObjectType.View:
 				case DBObjectType.StoreProcedure:
 				case DBObjectType.Function:
-					Source=GetOtherSource(dbName,objName);
+					source=GetOtherSource(dbName,objName);
 					break;
 
 				case DBObjectType.Table:
-					Source=GetTableSource(dbName,objName);
+					source=GetTableSource(dbName,objName);
 					break;
 				default:
-					Source=string.Empty;
+					source=string.Empty;
 					break;
 			}
 
-			return Source;
+			return source;
 		}
 
 		public string[] GetDBObjectList(string dbName,DBObjectType type)
@@ -312,7 +312,7 @@ namespace RallaNor.CodePlus.MSSQLProvider
 
 		private bool hasAddTheColumn(string allcolumns,string current)
 		{
-			bool flag=false;
+			bool found=false;
 			//到目前为至已经添加的列
 			string[] columns=allcolumns.Split('.');
 			foreach(string column in columns)
@@ -321,11 +321,11 @@ namespace RallaNor.CodePlus.MSSQLProvider
 				// empty entry from the split never matches a non-empty name.
 				if(column.ToLower().Trim()==current.ToLower().Trim())
 				{
-					flag=true;
+					found=true;
 					break;
 				}
 			}
-			return flag;
+			return found;
 		}
 
 		private bool IsView( string dbName,string tbName)
@@ -509,7 +509,7 @@ namespace RallaNor.CodePlus.MSSQLProvider
 
 			string colString,indexString,lengthString,identityString,allowNullString,ruleString,defaultString,collate;
 			string indexDefinition="";
-			int num=1;
+			int rowNumber=1;
 			System.Data.DataTable columns;//用来存储sql结果的数据集
 
 			// The N'[...]' quoting escapes single quotes, but a ']' in the table name is left as
@@ -551,8 +551,8 @@ namespace RallaNor.CodePlus.MSSQLProvider
 					lengthString=dc["col_len"].ToString()==typeLengths.Rows[0][0].ToString()||(dc["col_prec"].ToString()!=string.Empty)?"":("("+dc["col_len"].ToString()+") ");//列的详细长度信息
 					indexString=dc["col_prec"].ToString()==string.Empty?"":("("+dc["col_prec"]+"," + dc["col_scale"].ToString()+") ");//精确信息
 					colString="\t["+dc["col_name"]+"] ["+dc["col_typename"]+"] "+lengthString+indexString+identityString+collate+allowNullString+ruleString+defaultString;//拼接为完整的sql语句
-					// num counts rows from 1, so only the last column gets no trailing comma.
-					if(num!=columns.Rows.Count)
+					// rowNumber counts rows from 1, so only the last column gets no trailing comma.
+					if(rowNumber!=columns.Rows.Count)
 					{
 						colString+=",\n";
 					}
@@ -562,11 +562,11 @@ namespace RallaNor.CodePlus.MSSQLProvider
 					}
 					
 					script+=colString;//将该列信息添加到整体信息中
-					num++;
+					rowNumber++;
 
 				}
 				//重置列为0；
-				num=1;
+				rowNumber=1;
 
 				db.RunCommand(indexSql,out dr);
 				columns=DataReaderToDataSet(dr,tableName).Tables[0];
@@ -628,7 +628,7 @@ namespace RallaNor.CodePlus.MSSQLProvider
 						indexDefinition=indexDefinition+"\n\t)"+"REFERENCES "+"["+table3.Rows[0][1]+"]"+"(\n\t\t"+"[" + table3.Rows[0][0]+"]" + "\n\t)";
 					}
 			
-					if(num!=columns.Rows.Count)
+					if(rowNumber!=columns.Rows.Count)
 					{
 						// Each constraint but the last is appended here and indexDefinition starts
 						// again; the last one is appended after the loop.
@@ -639,7 +639,7 @@ namespace RallaNor.CodePlus.MSSQLProvider
 					{
 						indexDefinition+="\n";
 					}
-					num++;
+					rowNumber++;
 				}
 				script+=indexDefinition+"\n)ON [PRIMARY]";//拼接上主键信息。
 
