@@ -311,25 +311,25 @@ namespace RallaNor.CodePlus.OracleProvider
 		{
 			// Listed types pass DATA_LENGTH through unchanged; any other type, such as NUMBER or
 			// DATE, gets 0.
-			Hashtable htSqlServerTypeLengthInfo=new Hashtable(22,0.5f);
+			Hashtable htOracleTypeLengthInfo=new Hashtable(22,0.5f);
 
-			htSqlServerTypeLengthInfo.Add("VARCHAR2",0);
-			htSqlServerTypeLengthInfo.Add("NVARCHAR2",1);
-			htSqlServerTypeLengthInfo.Add("VARCHAR",2);
-			htSqlServerTypeLengthInfo.Add("CHAR",3);
-			htSqlServerTypeLengthInfo.Add("LONG",4);
-			htSqlServerTypeLengthInfo.Add("RAW",5);
-			htSqlServerTypeLengthInfo.Add("LONG RAW",6);
-			htSqlServerTypeLengthInfo.Add("CLOB",7);
-			htSqlServerTypeLengthInfo.Add("NCLOB",8);
-			htSqlServerTypeLengthInfo.Add("BLOB",9);
+			htOracleTypeLengthInfo.Add("VARCHAR2",0);
+			htOracleTypeLengthInfo.Add("NVARCHAR2",1);
+			htOracleTypeLengthInfo.Add("VARCHAR",2);
+			htOracleTypeLengthInfo.Add("CHAR",3);
+			htOracleTypeLengthInfo.Add("LONG",4);
+			htOracleTypeLengthInfo.Add("RAW",5);
+			htOracleTypeLengthInfo.Add("LONG RAW",6);
+			htOracleTypeLengthInfo.Add("CLOB",7);
+			htOracleTypeLengthInfo.Add("NCLOB",8);
+			htOracleTypeLengthInfo.Add("BLOB",9);
 
 			// Hashtable lookup is case-sensitive, so the type name must be uppercase as the
 			// dictionary views report it.
-			if (dataTypeName == null || htSqlServerTypeLengthInfo[dataTypeName] == null)
+			if (dataTypeName == null || htOracleTypeLengthInfo[dataTypeName] == null)
 				return 0;
 
-			switch((int)htSqlServerTypeLengthInfo[dataTypeName])
+			switch((int)htOracleTypeLengthInfo[dataTypeName])
 			{
 				case 0:
 				case 1: 
@@ -349,7 +349,7 @@ namespace RallaNor.CodePlus.OracleProvider
 		}
 		private int GetDBTypeLength(OracleDataReader reader)
 		{
-			string s = (string) reader["DATA_TYPE"];
+			string dataType = (string) reader["DATA_TYPE"];
 			int length = 0;
 			// A missing or unconvertible DATA_LENGTH leaves the length at 0 instead of failing the
 			// column read.
@@ -359,7 +359,7 @@ namespace RallaNor.CodePlus.OracleProvider
 			} 
 			catch (Exception) 
 			{ }
-			return GetDBTypeLength(s, length);
+			return GetDBTypeLength(dataType, length);
 		}
         private string GetSchemaOwnershipFilter()
         {
@@ -429,17 +429,17 @@ namespace RallaNor.CodePlus.OracleProvider
                             if(rdr[2].ToString().Length>0)
                                 iOverload=int.Parse(rdr[2].ToString());
 
-                            string f = null;
+                            string methodName = null;
                             // Package members are qualified with the package name; standalone
                             // procedures use the bare name.
                             if( "PACKAGE" == rdr.GetString(3))
-                                f = string.Format("{0}.{1}", rdr.GetString(0), rdr.GetString(1));
+                                methodName = string.Format("{0}.{1}", rdr.GetString(0), rdr.GetString(1));
                             else
-                                f = rdr.GetString(1);
+                                methodName = rdr.GetString(1);
 		
                             if(iOverload>=0)
-                                f = f + "[" + iOverload.ToString() + "]";
-                            rs.Add(f);
+                                methodName = methodName + "[" + iOverload.ToString() + "]";
+                            rs.Add(methodName);
                         }
                     }
                 }
