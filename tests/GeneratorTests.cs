@@ -87,8 +87,8 @@ namespace RallaNor.CodePlus.Tests
             Assert.Equal("CustomerName", ms.MakeProperProperty("customer_name", PropertyType.Properties));
             Assert.Equal("CustomerName", ms.MakeProperProperty("customer_name"));
             Assert.Equal("m_customerName", ms.MakeProperProperty("customer_name", PropertyType.Fields));
-            Assert.Equal("CustomerName", ora.MakeProperProperty("customer_name", PropertyType.PascalCasing));
-            Assert.Equal("m_customerName", ora.MakeProperProperty("customer_name", PropertyType.Field));
+            Assert.Equal("CustomerName", ora.MakeProperProperty("customer_name", PropertyType.Properties));
+            Assert.Equal("m_customerName", ora.MakeProperProperty("customer_name", PropertyType.Fields));
 
             // 模型类：字段与属性不同名；构造函数把参数赋给同一个字段
             string model = GenerateWith("CsharpGenModels");

@@ -26,7 +26,7 @@ namespace RallaNor.CodePlus.Tests
             Assert.Equal(new[] { "CODEPLUS" }, p.GetAllDataBase());
             Assert.Equal(new[] { "CUSTOMERS", "ORDERS" }, p.GetDBObjectList("CODEPLUS", DBObjectType.Table));
             Assert.Equal(new[] { "V_CUSTOMER_ORDERS" }, p.GetDBObjectList("CODEPLUS", DBObjectType.View));
-            Assert.Contains("ADD_CUSTOMER", p.GetDBObjectList("CODEPLUS", DBObjectType.StoreProgram));
+            Assert.Contains("ADD_CUSTOMER", p.GetDBObjectList("CODEPLUS", DBObjectType.Procedure));
         }
 
         [Fact]
@@ -53,7 +53,7 @@ namespace RallaNor.CodePlus.Tests
             Assert.Contains("\"CUSTOMER_NAME\" VARCHAR2(50) NOT NULL ENABLE", table);
             Assert.Contains("PRIMARY KEY (CUSTOMER_ID)", table);
             Assert.Contains("FROM customers c", p.GetSourceCode("CODEPLUS", "V_CUSTOMER_ORDERS", DBObjectType.View));
-            Assert.Contains("add_customer", p.GetSourceCode("CODEPLUS", "ADD_CUSTOMER", DBObjectType.StoreProgram));
+            Assert.Contains("add_customer", p.GetSourceCode("CODEPLUS", "ADD_CUSTOMER", DBObjectType.Procedure));
         }
 
         [Fact]

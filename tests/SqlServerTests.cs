@@ -52,16 +52,16 @@ namespace RallaNor.CodePlus.Tests
         {
             Assert.Contains("master", p.GetAllDataBase());
             Assert.Contains("Sample", p.GetAllDataBase());
-            Assert.Equal(new[] { "Customers", "Orders" }, p.GetDBObjectList("Sample", DBObjectType.表));
-            Assert.Equal(new[] { "vCustomerOrders" }, p.GetDBObjectList("Sample", DBObjectType.视图));
-            Assert.Contains("Customers_SelectAll", p.GetDBObjectList("Sample", DBObjectType.存储过程));
-            Assert.Equal(new[] { "fn_OrderTotal" }, p.GetDBObjectList("Sample", DBObjectType.用户函数));
+            Assert.Equal(new[] { "Customers", "Orders" }, p.GetDBObjectList("Sample", DBObjectType.Table));
+            Assert.Equal(new[] { "vCustomerOrders" }, p.GetDBObjectList("Sample", DBObjectType.View));
+            Assert.Contains("Customers_SelectAll", p.GetDBObjectList("Sample", DBObjectType.Procedure));
+            Assert.Equal(new[] { "fn_OrderTotal" }, p.GetDBObjectList("Sample", DBObjectType.UserFunction));
         }
 
         [Fact]
         public void ReadsColumnsOfTablesAndViews()
         {
-            DBColumnCollection cols = p.GetColumns("Sample", "Orders", DBObjectType.表);
+            DBColumnCollection cols = p.GetColumns("Sample", "Orders", DBObjectType.Table);
             Assert.Equal(new[] { "OrderID", "CustomerID", "OrderDate", "Amount", "Remark" }, cols.Cast<DBColumn>().Select(c => c.Name));
             DBColumn amount = cols[3];
             Assert.Equal("decimal", amount.Type);
@@ -74,7 +74,7 @@ namespace RallaNor.CodePlus.Tests
             Assert.Equal(200, cols[4].Length);
 
             // 视图的列说明取自它的基表；别名列也按 AS 之前的列找
-            DBColumnCollection view = p.GetColumns("Sample", "vCustomerOrders", DBObjectType.视图);
+            DBColumnCollection view = p.GetColumns("Sample", "vCustomerOrders", DBObjectType.View);
             Assert.Equal(new[] { "CustomerName", "OrderID", "OrderAmount" }, view.Cast<DBColumn>().Select(c => c.Name));
             Assert.Equal("客户名称", view[0].CHName);
             Assert.Equal("订单金额", view[2].CHName);
@@ -82,8 +82,8 @@ namespace RallaNor.CodePlus.Tests
 
             // 小写关键字的视图；列 Name 是 City 的别名，不是名字里含有 Name 的 CustomerName
             Assert.True(p.RunSQL("create view dbo.vNames as select dbo.Customers.CustomerName as FullName, dbo.Customers.City as Name from dbo.Customers", "Sample"));
-            Assert.True(p.UpdateCHName("Sample", "Customers", "City", "城市", DBObjectType.表));
-            DBColumnCollection names = p.GetColumns("Sample", "vNames", DBObjectType.视图);
+            Assert.True(p.UpdateCHName("Sample", "Customers", "City", "城市", DBObjectType.Table));
+            DBColumnCollection names = p.GetColumns("Sample", "vNames", DBObjectType.View);
             Assert.Equal("客户名称", names[0].CHName);
             Assert.Equal("城市", names[1].CHName);
         }
@@ -94,18 +94,18 @@ namespace RallaNor.CodePlus.Tests
             // 每次调用都把连接还回连接池（池里最多 100 个），失败的调用也一样
             for (int i = 0; i < 120; i++)
             {
-                Assert.Contains("Orders", p.GetDBObjectList("Sample", DBObjectType.表));
+                Assert.Contains("Orders", p.GetDBObjectList("Sample", DBObjectType.Table));
                 Assert.Contains("Sample", p.GetAllDataBase());
                 Assert.True(p.RunSQL("SET NOCOUNT ON", "Sample"));
-                Assert.Throws<System.Data.SqlClient.SqlException>(() => p.GetSourceCode("Sample", "NoSuchProc", DBObjectType.存储过程));
+                Assert.Throws<System.Data.SqlClient.SqlException>(() => p.GetSourceCode("Sample", "NoSuchProc", DBObjectType.Procedure));
             }
         }
 
         [Fact]
         public void TableScriptHasColumnAndKeyLinesAndRunsAgain()
         {
-            Assert.True(p.UpdateCHName("Sample", "Orders", "Remark", "客户's 备注", DBObjectType.表));   // 说明里有单引号
-            string script = p.GetSourceCode("Sample", "Orders", DBObjectType.表);
+            Assert.True(p.UpdateCHName("Sample", "Orders", "Remark", "客户's 备注", DBObjectType.Table));   // 说明里有单引号
+            string script = p.GetSourceCode("Sample", "Orders", DBObjectType.Table);
             Assert.Contains("[OrderID] [int] IDENTITY (1,1) NOT NULL", script);
             Assert.Contains("[Amount] [decimal] (12,2) NOT NULL", script);
             Assert.Contains("[Remark] [varchar] (200) NULL ,", script);
@@ -120,29 +120,29 @@ namespace RallaNor.CodePlus.Tests
             Assert.True(p.RunSQL("CREATE TABLE [Customers] ([CustomerID] [int] NOT NULL, CONSTRAINT [PK_Customers] PRIMARY KEY ([CustomerID]))", "ScriptCopy"));
             foreach (string batch in script.Split(new[] { "\n\n\n" }, StringSplitOptions.RemoveEmptyEntries))
                 Assert.True(p.RunSQL(batch, "ScriptCopy"));
-            DBColumnCollection copy = p.GetColumns("ScriptCopy", "Orders", DBObjectType.表);
-            Assert.Equal(p.GetColumns("Sample", "Orders", DBObjectType.表).Cast<DBColumn>().Select(c => c.Name + c.Type + c.Length + c.CHName),
+            DBColumnCollection copy = p.GetColumns("ScriptCopy", "Orders", DBObjectType.Table);
+            Assert.Equal(p.GetColumns("Sample", "Orders", DBObjectType.Table).Cast<DBColumn>().Select(c => c.Name + c.Type + c.Length + c.CHName),
                 copy.Cast<DBColumn>().Select(c => c.Name + c.Type + c.Length + c.CHName));
         }
 
         [Fact]
         public void ShowsTextOfViewsProceduresAndFunctions()
         {
-            Assert.StartsWith("CREATE VIEW dbo.vCustomerOrders\nAS\nSELECT", p.GetSourceCode("Sample", "vCustomerOrders", DBObjectType.视图));
-            Assert.Contains("FROM Customers", p.GetSourceCode("Sample", "Customers_SelectAll", DBObjectType.存储过程));
-            Assert.EndsWith("END", p.GetSourceCode("Sample", "fn_OrderTotal", DBObjectType.用户函数).Trim());
+            Assert.StartsWith("CREATE VIEW dbo.vCustomerOrders\nAS\nSELECT", p.GetSourceCode("Sample", "vCustomerOrders", DBObjectType.View));
+            Assert.Contains("FROM Customers", p.GetSourceCode("Sample", "Customers_SelectAll", DBObjectType.Procedure));
+            Assert.EndsWith("END", p.GetSourceCode("Sample", "fn_OrderTotal", DBObjectType.UserFunction).Trim());
         }
 
         [Fact]
         public void ColumnDescriptionIsWrittenAndReadBack()
         {
-            Assert.True(p.UpdateCHName("Sample", "Customers", "City", "城市", DBObjectType.表));      // 新增
-            Assert.True(p.UpdateCHName("Sample", "Customers", "City", "所在城市", DBObjectType.表));  // 修改
-            Assert.Equal("所在城市", p.GetColumns("Sample", "Customers", DBObjectType.表)[2].CHName);
+            Assert.True(p.UpdateCHName("Sample", "Customers", "City", "城市", DBObjectType.Table));      // 新增
+            Assert.True(p.UpdateCHName("Sample", "Customers", "City", "所在城市", DBObjectType.Table));  // 修改
+            Assert.Equal("所在城市", p.GetColumns("Sample", "Customers", DBObjectType.Table)[2].CHName);
             // 通过视图修改的是基表的列
-            Assert.True(p.UpdateCHName("Sample", "vCustomerOrders", "OrderID", "订单号", DBObjectType.视图));
-            Assert.Equal("订单号", p.GetColumns("Sample", "Orders", DBObjectType.表)[0].CHName);
-            Assert.Equal("订单号", p.GetColumns("Sample", "vCustomerOrders", DBObjectType.视图)[1].CHName);
+            Assert.True(p.UpdateCHName("Sample", "vCustomerOrders", "OrderID", "订单号", DBObjectType.View));
+            Assert.Equal("订单号", p.GetColumns("Sample", "Orders", DBObjectType.Table)[0].CHName);
+            Assert.Equal("订单号", p.GetColumns("Sample", "vCustomerOrders", DBObjectType.View)[1].CHName);
         }
 
         [Fact]
@@ -187,12 +187,12 @@ namespace RallaNor.CodePlus.Tests
         {
             // 生成的存储过程脚本按 GO 分批执行两次（第二次先删掉旧的），存储过程出现在列表中
             string script = GeneratorTests.Run(new GeneratorFactory().Create(GeneratorTests.BinDir + "RallaNor.CodePlus.CustomGenerators.dll",
-                "RallaNor.CodePlus.CustomGenerators.ProcCreate", null), p.GetColumns("Sample", "Customers", DBObjectType.表), "Customers").Value;
+                "RallaNor.CodePlus.CustomGenerators.ProcCreate", null), p.GetColumns("Sample", "Customers", DBObjectType.Table), "Customers").Value;
             for (int i = 0; i < 2; i++)
                 foreach (string batch in script.Replace("GO\n", "д").Split('д'))
                     Assert.True(p.RunSQL(batch, "Sample"));
-            Assert.Contains("Customers_Create", p.GetDBObjectList("Sample", DBObjectType.存储过程));
-            Assert.Contains("INSERT INTO Customers", p.GetSourceCode("Sample", "Customers_Create", DBObjectType.存储过程));
+            Assert.Contains("Customers_Create", p.GetDBObjectList("Sample", DBObjectType.Procedure));
+            Assert.Contains("INSERT INTO Customers", p.GetSourceCode("Sample", "Customers_Create", DBObjectType.Procedure));
 
             DataSet ds;
             p.RunSQL("SELECT name FROM sysobjects where xtype='u' and name<>'dtproperties' order by name", "Sample", out ds);

@@ -11,10 +11,7 @@ namespace RallaNor.CodePlus.PluginSDK
         /// <summary>存储过程</summary>
         Procedure = 2,
         /// <summary>函数</summary>
-        UserFunction = 3,
-        // 各处使用的其他名称
-        表 = Table, 视图 = View, 存储过程 = Procedure, 用户函数 = UserFunction,
-        StoreProcedure = Procedure, StoreProgram = Procedure, Function = UserFunction
+        UserFunction = 3
     }
     #endregion
 
@@ -25,11 +22,7 @@ namespace RallaNor.CodePlus.PluginSDK
         /// <summary>属性</summary>
         Properties = 0,
         /// <summary>字段</summary>
-        Fields = 1,
-        // 生成器中使用的其他名称：属性名（帕斯卡命名）与字段名（m_前缀）
-        PascalCasing = Properties, PropertyGet = Properties, Default = Properties, Property = Properties,
-        Normal = Properties, CallOut = Properties, NoModify = Properties, CamelCase = Properties,
-        Standand = Properties, CHANGED = Properties, Public = Properties, Field = Fields
+        Fields = 1
     }
     #endregion
 

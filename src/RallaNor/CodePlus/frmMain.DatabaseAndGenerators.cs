@@ -118,7 +118,7 @@ namespace RallaNor.CodePlus
 				TNtables.Text="表";
 				TNtables.ImageIndex=2;
 				TNtables.SelectedImageIndex=2;
-				FillDatabaseItems(ip,dbname,DBObjectType.表,TNtables);
+				FillDatabaseItems(ip,dbname,DBObjectType.Table,TNtables);
 				// A category node is attached only when it holds at least one object, so an empty
 				// category never shows up under a database.
 				if(TNtables.Nodes.Count>0)
@@ -130,7 +130,7 @@ namespace RallaNor.CodePlus
 				TNviews.Text="视图";
 				TNviews.ImageIndex=3;
 				TNviews.SelectedImageIndex=3;
-				FillDatabaseItems(ip,dbname,DBObjectType.视图,TNviews);
+				FillDatabaseItems(ip,dbname,DBObjectType.View,TNviews);
 				if(TNviews.Nodes.Count>0)
 				{
 					TNdbname.Nodes.Add(TNviews);
@@ -140,7 +140,7 @@ namespace RallaNor.CodePlus
 				TNsps.Text="存储过程";
 				TNsps.ImageIndex=4;
 				TNsps.SelectedImageIndex=4;
-				FillDatabaseItems(ip,dbname,DBObjectType.存储过程,TNsps);
+				FillDatabaseItems(ip,dbname,DBObjectType.Procedure,TNsps);
 				if(TNsps.Nodes.Count>0)
 				{
 					TNdbname.Nodes.Add(TNsps);
@@ -150,7 +150,7 @@ namespace RallaNor.CodePlus
 				TNufs.Text="用户函数";
 				TNufs.ImageIndex=6;
 				TNufs.SelectedImageIndex=6;
-				FillDatabaseItems(ip,dbname,DBObjectType.用户函数,TNufs);
+				FillDatabaseItems(ip,dbname,DBObjectType.UserFunction,TNufs);
 				if(TNufs.Nodes.Count>0)
 				{
 					TNdbname.Nodes.Add(TNufs);
@@ -174,19 +174,19 @@ namespace RallaNor.CodePlus
 				tn.Text=item;
 				switch(type)
 				{
-					case DBObjectType.表:
+					case DBObjectType.Table:
 						tn.ImageIndex=2;
 						tn.SelectedImageIndex=2;
 						break;
-					case DBObjectType.视图:
+					case DBObjectType.View:
 						tn.ImageIndex=3;
 						tn.SelectedImageIndex=3;
 						break;
-					case DBObjectType.存储过程:
+					case DBObjectType.Procedure:
 						tn.ImageIndex=4;
 						tn.SelectedImageIndex=4;
 						break;
-					case DBObjectType.用户函数:
+					case DBObjectType.UserFunction:
 						tn.ImageIndex=6;
 						tn.SelectedImageIndex=6;
 						break;
@@ -243,20 +243,20 @@ namespace RallaNor.CodePlus
 				// passed to FillDatabaseItems, and a text that matches no case falls back to 表.
 				if(nCount==4)
 				{
-					DBObjectType type=DBObjectType.表;
+					DBObjectType type=DBObjectType.Table;
 					switch(selNode.Text)
 					{
 						case "表":
-							type=DBObjectType.表;
+							type=DBObjectType.Table;
 							break;
 						case "视图":
-							type=DBObjectType.视图;
+							type=DBObjectType.View;
 							break;
 						case "存储过程":
-							type=DBObjectType.存储过程;
+							type=DBObjectType.Procedure;
 							break;
 						case "用户函数":
-							type=DBObjectType.用户函数;
+							type=DBObjectType.UserFunction;
 							break;
 					}
 					selNode.Nodes.Clear();
@@ -351,16 +351,16 @@ namespace RallaNor.CodePlus
 				switch(e.Node.Parent.Text)//取类型
 				{
 					case "表":
-						dbobjType=DBObjectType.表;
+						dbobjType=DBObjectType.Table;
 						break;
 					case "视图":
-						dbobjType=DBObjectType.视图;
+						dbobjType=DBObjectType.View;
 						break;
 					case "存储过程":
-						dbobjType=DBObjectType.存储过程;
+						dbobjType=DBObjectType.Procedure;
 						break;
 					case "用户函数":
-						dbobjType=DBObjectType.用户函数;
+						dbobjType=DBObjectType.UserFunction;
 						break;
 				}
 

@@ -39,9 +39,9 @@ namespace RallaNor.CodePlus.CustomGenerators
             string strProperties = string.Empty;
             foreach (DBColumn dbcol in dbc)
             {
-                strField = base.MakeProperProperty(dbcol.Name, PropertyType.Field);
-                // The field uses the PropertyType.Field name and the property uses
-                // PropertyType.Normal, so the getter and setter refer to the field by strField.
+                strField = base.MakeProperProperty(dbcol.Name, PropertyType.Fields);
+                // The field uses the PropertyType.Fields name and the property uses
+                // PropertyType.Properties, so the getter and setter refer to the field by strField.
                 strFields += "\n\tprivate " + base.GetCurrLanguageTypeFromDbType(dbcol.Type) + " " + strField + ";";
                 strFields += dbcol.CHName == string.Empty ? string.Empty : "\t//" + dbcol.CHName;
                 // Columns with an empty CHName get no trailing comment on the field and no summary
@@ -50,7 +50,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                 {
                     strProperties += "\n\t///<summary>\n\t///" + dbcol.CHName + "\n\t///</summary>";
                 }
-                strProperties += "\n\tpublic " + base.GetCurrLanguageTypeFromDbType(dbcol.Type) + " " + base.MakeProperProperty(dbcol.Name, PropertyType.Normal);
+                strProperties += "\n\tpublic " + base.GetCurrLanguageTypeFromDbType(dbcol.Type) + " " + base.MakeProperProperty(dbcol.Name, PropertyType.Properties);
                 strProperties += "\n\t{\n\t\tget { return " + strField + ";}\n\t\tset { " + strField + " = value;}\n\t}";
             }
             // All fields come first and all properties follow, separated by one newline; an empty

@@ -50,7 +50,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                 {
                     DBColumn dbcol = dbc[i];
                     code += base.GetCurrLanguageTypeFromDbType(dbcol.Type)
-                            + " " + this.LowerFirstLetter(this.MakeProperProperty(dbcol.Name, PropertyType.Property))
+                            + " " + this.LowerFirstLetter(this.MakeProperProperty(dbcol.Name, PropertyType.Properties))
                             + ",";
                 }
             }
@@ -72,8 +72,8 @@ namespace RallaNor.CodePlus.CustomGenerators
                     // property name, in the same column order as the parameter list, so both loops
                     // must keep the same Selected test.
                     code += "\n\t\tthis."
-                                + this.MakeProperProperty(dbcol.Name, PropertyType.Field)
-                                + " = " + this.LowerFirstLetter(this.MakeProperProperty(dbcol.Name, PropertyType.Property))
+                                + this.MakeProperProperty(dbcol.Name, PropertyType.Fields)
+                                + " = " + this.LowerFirstLetter(this.MakeProperProperty(dbcol.Name, PropertyType.Properties))
                                 + ";";
                 }
             }

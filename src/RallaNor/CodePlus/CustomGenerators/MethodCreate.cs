@@ -61,7 +61,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                     if(!dbc[i].Selected)
                     {
                         DBColumn dbColumn=dbc[i];
-                        result+=GetCurrLanguageTypeFromDbType(dbColumn.Type)+" "+LowerFirstLetter(MakeProperProperty(dbColumn.Name,PropertyType.Normal))+",";       
+                        result+=GetCurrLanguageTypeFromDbType(dbColumn.Type)+" "+LowerFirstLetter(MakeProperProperty(dbColumn.Name,PropertyType.Properties))+",";       
                     }
                 }
                 // When every column is Selected, no comma was appended, so there is nothing to
@@ -82,7 +82,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                         DBColumn dbColumn=dbc[k];
                         // text and ntext are given size 0 instead of the column Length. Every
                         // other type passes its Length, for example 50 for a 50-character column.
-                        result+="\n\t\t\t\t\t\tdata.MakeInParam(\"@"+dbColumn.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn.Type)+","+(dbColumn.Type=="text" || dbColumn.Type=="ntext" ? "0" : dbColumn.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dbColumn.Name,PropertyType.Normal))+"),";            
+                        result+="\n\t\t\t\t\t\tdata.MakeInParam(\"@"+dbColumn.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn.Type)+","+(dbColumn.Type=="text" || dbColumn.Type=="ntext" ? "0" : dbColumn.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dbColumn.Name,PropertyType.Properties))+"),";            
                     }
                 }
                 if(dbc.SelectedItems.Count!=dbc.Items.Count)
@@ -104,7 +104,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                     if(!dbc[i].Selected)
                     {
                         DBColumn dbColumn=dbc[i];
-                        result+=GetCurrLanguageTypeFromDbType(dbColumn.Type)+" "+LowerFirstLetter(MakeProperProperty(dbColumn.Name,PropertyType.Normal))+",";       
+                        result+=GetCurrLanguageTypeFromDbType(dbColumn.Type)+" "+LowerFirstLetter(MakeProperProperty(dbColumn.Name,PropertyType.Properties))+",";       
                     }
                 }
                 if(dbc.SelectedItems.Count!=dbc.Items.Count)
@@ -131,7 +131,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                         if(!dbc[k].Selected)
                         {
                             DBColumn dbColumn=dbc[k];
-                            result+=","+LowerFirstLetter(MakeProperProperty(dbColumn.Name,PropertyType.Normal));
+                            result+=","+LowerFirstLetter(MakeProperProperty(dbColumn.Name,PropertyType.Properties));
                             sqlParamCount++;
                         }
                     }
@@ -147,7 +147,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                         if(!dbc[k].Selected)
                         {
                             DBColumn dbColumn=dbc[k];
-                            result+="\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dbColumn.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn.Type)+","+(dbColumn.Type=="text" || dbColumn.Type=="ntext" ? "0" : dbColumn.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dbColumn.Name,PropertyType.Normal))+"),";            
+                            result+="\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dbColumn.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn.Type)+","+(dbColumn.Type=="text" || dbColumn.Type=="ntext" ? "0" : dbColumn.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dbColumn.Name,PropertyType.Properties))+"),";            
                         }
                     }
                     if(dbc.SelectedItems.Count!=dbc.Items.Count)
@@ -166,7 +166,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                         if(!dbc[k].Selected)
                         {
                             DBColumn dbColumn=dbc[k];
-                            result+="\n\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dbColumn.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn.Type)+","+(dbColumn.Type=="text" || dbColumn.Type=="ntext" ? "0" : dbColumn.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dbColumn.Name,PropertyType.Normal))+"),";            
+                            result+="\n\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dbColumn.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn.Type)+","+(dbColumn.Type=="text" || dbColumn.Type=="ntext" ? "0" : dbColumn.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dbColumn.Name,PropertyType.Properties))+"),";            
                         }
                     }
                     if(dbc.SelectedItems.Count!=dbc.Items.Count)
@@ -201,7 +201,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                             DBColumn dbColumn=dbc[k];
                             // These must be passed in the same order as the scalar overload,
                             // because both overloads share the same cached parameter set.
-                            result+=","+modelInstanceName+"."+MakeProperProperty(dbColumn.Name,PropertyType.Normal);
+                            result+=","+modelInstanceName+"."+MakeProperProperty(dbColumn.Name,PropertyType.Properties);
                             sqlParamCount++;
                         }
                     }
@@ -215,7 +215,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                         if(!dbc[k].Selected)
                         {
                             DBColumn dbColumn=dbc[k];
-                            result+="\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dbColumn.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn.Type)+","+(dbColumn.Type=="text" || dbColumn.Type=="ntext" ? "0" : dbColumn.Length.ToString())+","+modelInstanceName+"."+MakeProperProperty(dbColumn.Name,PropertyType.Normal)+"),";            
+                            result+="\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dbColumn.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn.Type)+","+(dbColumn.Type=="text" || dbColumn.Type=="ntext" ? "0" : dbColumn.Length.ToString())+","+modelInstanceName+"."+MakeProperProperty(dbColumn.Name,PropertyType.Properties)+"),";            
                         }
                     }
                     if(dbc.SelectedItems.Count!=dbc.Items.Count)
@@ -232,7 +232,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                         if(!dbc[k].Selected)
                         {
                             DBColumn dbColumn=dbc[k];
-                            result+="\n\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dbColumn.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn.Type)+","+(dbColumn.Type=="text" || dbColumn.Type=="ntext" ? "0" : dbColumn.Length.ToString())+","+modelInstanceName+"."+MakeProperProperty(dbColumn.Name,PropertyType.Normal)+"),";            
+                            result+="\n\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dbColumn.Name+"\",System.Data.SqlDbType."+this.GetDbTypeFromCurrLanguageType(dbColumn.Type)+","+(dbColumn.Type=="text" || dbColumn.Type=="ntext" ? "0" : dbColumn.Length.ToString())+","+modelInstanceName+"."+MakeProperProperty(dbColumn.Name,PropertyType.Properties)+"),";            
                         }
                     }
                     if(dbc.SelectedItems.Count!=dbc.Items.Count)

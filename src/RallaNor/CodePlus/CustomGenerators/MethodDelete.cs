@@ -70,7 +70,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 					if(dbc[i].Selected)
 					{
 						DBColumn column = dbc[i];
-						str+=base.GetCurrLanguageTypeFromDbType(column.Type)+" "+LowerFirstLetter(MakeProperProperty(column.Name,PropertyType.PropertyGet))+",";
+						str+=base.GetCurrLanguageTypeFromDbType(column.Type)+" "+LowerFirstLetter(MakeProperProperty(column.Name,PropertyType.Properties))+",";
 					}
 				}
 				// Removes the comma after the last parameter; with no selection nothing was
@@ -91,7 +91,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 						DBColumn column = dbc[i];
 						// text and ntext columns get size 0 in MakeInParam; other types use the
 						// column length.
-						str+="\n\t\t\t\t\t\tdata.MakeInParam(\"@"+column.Name+"\",System.Data.SqlDbType."+base.GetDbTypeFromCurrLanguageType(column.Type)+","+(column.Type == "text" || column.Type == "ntext" ? "0" : column.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(column.Name,PropertyType.PropertyGet))+"),";
+						str+="\n\t\t\t\t\t\tdata.MakeInParam(\"@"+column.Name+"\",System.Data.SqlDbType."+base.GetDbTypeFromCurrLanguageType(column.Type)+","+(column.Type == "text" || column.Type == "ntext" ? "0" : column.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(column.Name,PropertyType.Properties))+"),";
 					}
 				}
 				
@@ -117,7 +117,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 					if(dbc[i].Selected)
 					{
 						DBColumn column = dbc[i];
-						str+=base.GetCurrLanguageTypeFromDbType(column.Type)+" "+LowerFirstLetter(MakeProperProperty(column.Name,PropertyType.PropertyGet))+",";
+						str+=base.GetCurrLanguageTypeFromDbType(column.Type)+" "+LowerFirstLetter(MakeProperProperty(column.Name,PropertyType.Properties))+",";
 					}
 				}
 				if(dbc.SelectedItems.Count>0)
@@ -145,7 +145,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 							DBColumn column = dbc[i];
 							// Values are passed to AssignParameterValues in column order, the same
 							// order used to build the cached array.
-							str+=","+LowerFirstLetter(MakeProperProperty(column.Name,PropertyType.PropertyGet));
+							str+=","+LowerFirstLetter(MakeProperProperty(column.Name,PropertyType.Properties));
 							count++;
 						}
 					}
@@ -161,7 +161,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 						if(dbc[i].Selected)
 						{
 							DBColumn column = dbc[i];
-							str+="\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@"+column.Name+"\",System.Data.SqlDbType."+base.GetDbTypeFromCurrLanguageType(column.Type)+","+(column.Type == "text" || column.Type == "ntext" ? "0" : column.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(column.Name,PropertyType.PropertyGet))+"),";
+							str+="\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@"+column.Name+"\",System.Data.SqlDbType."+base.GetDbTypeFromCurrLanguageType(column.Type)+","+(column.Type == "text" || column.Type == "ntext" ? "0" : column.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(column.Name,PropertyType.Properties))+"),";
 						}
 					}
 					
@@ -182,7 +182,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 						if(dbc[i].Selected)
 						{
 							DBColumn column = dbc[i];
-							str+="\n\t\t\t\t\t\tDatabase.MakeInParam(\"@"+column.Name+"\",System.Data.SqlDbType."+base.GetDbTypeFromCurrLanguageType(column.Type)+","+(column.Type == "text" || column.Type == "ntext" ? "0" : column.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(column.Name,PropertyType.PropertyGet))+"),";
+							str+="\n\t\t\t\t\t\tDatabase.MakeInParam(\"@"+column.Name+"\",System.Data.SqlDbType."+base.GetDbTypeFromCurrLanguageType(column.Type)+","+(column.Type == "text" || column.Type == "ntext" ? "0" : column.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(column.Name,PropertyType.Properties))+"),";
 						}
 					}
 					

@@ -82,7 +82,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 					if(dbc[i].Selected)
 					{
 						DBColumn dc = dbc[i];
-                        str += base.GetCurrLanguageTypeFromDbType(dc.Type) + " " + base.LowerFirstLetter(base.MakeProperProperty(dc.Name,PropertyType.CallOut)) + ",";
+                        str += base.GetCurrLanguageTypeFromDbType(dc.Type) + " " + base.LowerFirstLetter(base.MakeProperProperty(dc.Name,PropertyType.Properties)) + ",";
 					}
 				}
                 // Drops the trailing comma after the last parameter, but only when a column is
@@ -102,7 +102,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 						DBColumn dc = dbc[i];						
                         // text and ntext columns are passed with size 0; every other type uses the
                         // column's declared length.
-                        str +="\n\t\t\t\t\t\tdata.MakeInParam(\"@"+dc.Name + "\",System.Data.SqlDbType." + base.GetDbTypeFromCurrLanguageType(dc.Type) + "," + (dc.Type=="text" || dc.Type== "ntext"?"0":dc.Length.ToString()) + "," + base.LowerFirstLetter(base.MakeProperProperty(dc.Name,PropertyType.CallOut)) + "),";
+                        str +="\n\t\t\t\t\t\tdata.MakeInParam(\"@"+dc.Name + "\",System.Data.SqlDbType." + base.GetDbTypeFromCurrLanguageType(dc.Type) + "," + (dc.Type=="text" || dc.Type== "ntext"?"0":dc.Length.ToString()) + "," + base.LowerFirstLetter(base.MakeProperProperty(dc.Name,PropertyType.Properties)) + "),";
 					}
 				}
 				
@@ -124,21 +124,21 @@ namespace RallaNor.CodePlus.CustomGenerators
                     // on the text form of the value.
                     if (base.GetCurrLanguageTypeFromDbType(dc.Type) == "String")
                     {
-                        str += "\n\t\t\tthis." + base.MakeProperProperty(dc.Name, PropertyType.Property) + " = reader[\"" + dc.Name + "\"].ToString();";
+                        str += "\n\t\t\tthis." + base.MakeProperProperty(dc.Name, PropertyType.Properties) + " = reader[\"" + dc.Name + "\"].ToString();";
                     }
                     else if(base.GetCurrLanguageTypeFromDbType(dc.Type)=="System.Guid")
                     {
-                        str += "\n\t\t\tthis." + base.MakeProperProperty(dc.Name, PropertyType.Property) + " = " + (dc.IsNullAble ? "reader[\"" + dc.Name + "\"]==System.DBNull.Value?this." + base.MakeProperProperty(dc.Name, PropertyType.Property) + ":" : "") + "new System.Guid(reader[\"" + dc.Name + "\"].ToString());";
+                        str += "\n\t\t\tthis." + base.MakeProperProperty(dc.Name, PropertyType.Properties) + " = " + (dc.IsNullAble ? "reader[\"" + dc.Name + "\"]==System.DBNull.Value?this." + base.MakeProperProperty(dc.Name, PropertyType.Properties) + ":" : "") + "new System.Guid(reader[\"" + dc.Name + "\"].ToString());";
                     }
                     else if (dc.IsNullAble)//如果允许为空
                     {
                         // For nullable columns a DBNull leaves the property at its current value
                         // instead of parsing.
-                        str += "\n\t\t\tthis." + base.MakeProperProperty(dc.Name, PropertyType.Property) + " = reader[\"" + dc.Name + "\"]==System.DBNull.Value?this." + base.MakeProperProperty(dc.Name, PropertyType.Property) + ":" + base.GetCurrLanguageTypeFromDbType(dc.Type) + ".Parse(reader[\"" + dc.Name + "\"].ToString());";
+                        str += "\n\t\t\tthis." + base.MakeProperProperty(dc.Name, PropertyType.Properties) + " = reader[\"" + dc.Name + "\"]==System.DBNull.Value?this." + base.MakeProperProperty(dc.Name, PropertyType.Properties) + ":" + base.GetCurrLanguageTypeFromDbType(dc.Type) + ".Parse(reader[\"" + dc.Name + "\"].ToString());";
                     }
                     else
                     {
-                        str += "\n\t\t\tthis." + base.MakeProperProperty(dc.Name, PropertyType.Property) + " = " + base.GetCurrLanguageTypeFromDbType(dc.Type) + ".Parse(reader[\"" + dc.Name + "\"].ToString());";
+                        str += "\n\t\t\tthis." + base.MakeProperProperty(dc.Name, PropertyType.Properties) + " = " + base.GetCurrLanguageTypeFromDbType(dc.Type) + ".Parse(reader[\"" + dc.Name + "\"].ToString());";
                     }
 				}
 				// Reader and connection are closed on both branches, each separately, because the
@@ -164,7 +164,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 					if(dbc[i].Selected)
 					{
 						DBColumn dc = dbc[i];
-                        str += base.GetCurrLanguageTypeFromDbType(dc.Type) + " " + base.LowerFirstLetter(base.MakeProperProperty(dc.Name, PropertyType.CallOut)) + ",";
+                        str += base.GetCurrLanguageTypeFromDbType(dc.Type) + " " + base.LowerFirstLetter(base.MakeProperProperty(dc.Name, PropertyType.Properties)) + ",";
 						
 					}
 				}
@@ -195,7 +195,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 						{
 							DBColumn dc = dbc[i];								
 							
-                            str += "," + base.LowerFirstLetter(base.MakeProperProperty(dc.Name,PropertyType.CallOut)) +"";
+                            str += "," + base.LowerFirstLetter(base.MakeProperProperty(dc.Name,PropertyType.Properties)) +"";
 							
 							countPram++;
 						}
@@ -214,7 +214,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 						{
 							DBColumn dc = dbc[i];						
 									
-							str +="\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dc.Name + "\",System.Data.SqlDbType." + base.GetDbTypeFromCurrLanguageType(dc.Type) + "," + (dc.Type=="text" || dc.Type== "ntext"?"0":dc.Length.ToString()) + "," + base.LowerFirstLetter(base.MakeProperProperty(dc.Name,PropertyType.CallOut)) + "),";
+							str +="\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dc.Name + "\",System.Data.SqlDbType." + base.GetDbTypeFromCurrLanguageType(dc.Type) + "," + (dc.Type=="text" || dc.Type== "ntext"?"0":dc.Length.ToString()) + "," + base.LowerFirstLetter(base.MakeProperProperty(dc.Name,PropertyType.Properties)) + "),";
 									
 						}
 					}
@@ -234,7 +234,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 						if(dbc[i].Selected)
 						{
 							DBColumn dc = dbc[i];						
-							str +="\n\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dc.Name + "\",System.Data.SqlDbType." + base.GetDbTypeFromCurrLanguageType(dc.Type) + "," + (dc.Type=="text" || dc.Type== "ntext"?"0":dc.Length.ToString()) + "," + base.LowerFirstLetter(base.MakeProperProperty(dc.Name,PropertyType.CallOut)) + "),";
+							str +="\n\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dc.Name + "\",System.Data.SqlDbType." + base.GetDbTypeFromCurrLanguageType(dc.Type) + "," + (dc.Type=="text" || dc.Type== "ntext"?"0":dc.Length.ToString()) + "," + base.LowerFirstLetter(base.MakeProperProperty(dc.Name,PropertyType.Properties)) + "),";
 						}
 					}
 					
@@ -254,19 +254,19 @@ namespace RallaNor.CodePlus.CustomGenerators
 					DBColumn dc = dbc[i];					
                     if (base.GetCurrLanguageTypeFromDbType(dc.Type) == "String")
                     {
-                        str += "\n\t\t\t" + modelObjectName + "." + base.MakeProperProperty(dc.Name, PropertyType.CallOut) + " = reader[\"" + dc.Name + "\"].ToString();";
+                        str += "\n\t\t\t" + modelObjectName + "." + base.MakeProperProperty(dc.Name, PropertyType.Properties) + " = reader[\"" + dc.Name + "\"].ToString();";
                     }
                     else if (base.GetCurrLanguageTypeFromDbType(dc.Type) == "System.Guid")
                     {
-                        str += "\n\t\t\t" + modelObjectName + "." + base.MakeProperProperty(dc.Name, PropertyType.CallOut) + "  = " + (dc.IsNullAble ? "reader[\"" + dc.Name + "\"]==System.DBNull.Value?" + modelObjectName + "." + base.MakeProperProperty(dc.Name, PropertyType.CallOut) + ":" : "") + "new System.Guid(reader[\"" + dc.Name + "\"].ToString());";
+                        str += "\n\t\t\t" + modelObjectName + "." + base.MakeProperProperty(dc.Name, PropertyType.Properties) + "  = " + (dc.IsNullAble ? "reader[\"" + dc.Name + "\"]==System.DBNull.Value?" + modelObjectName + "." + base.MakeProperProperty(dc.Name, PropertyType.Properties) + ":" : "") + "new System.Guid(reader[\"" + dc.Name + "\"].ToString());";
                     }
                     else if (dc.IsNullAble)//如果允许为空
                     {
-                        str += "\n\t\t\t" + modelObjectName + "." + base.MakeProperProperty(dc.Name, PropertyType.CallOut) + " = reader[\"" + dc.Name + "\"]==System.DBNull.Value?" + modelObjectName + "." + base.MakeProperProperty(dc.Name, PropertyType.CallOut) + ":" + base.GetCurrLanguageTypeFromDbType(dc.Type) + ".Parse(reader[\"" + dc.Name + "\"].ToString());";
+                        str += "\n\t\t\t" + modelObjectName + "." + base.MakeProperProperty(dc.Name, PropertyType.Properties) + " = reader[\"" + dc.Name + "\"]==System.DBNull.Value?" + modelObjectName + "." + base.MakeProperProperty(dc.Name, PropertyType.Properties) + ":" + base.GetCurrLanguageTypeFromDbType(dc.Type) + ".Parse(reader[\"" + dc.Name + "\"].ToString());";
                     }
                     else
                     {
-                        str += "\n\t\t\t" + modelObjectName + "." + base.MakeProperProperty(dc.Name, PropertyType.CallOut) + " = " + base.GetCurrLanguageTypeFromDbType(dc.Type) + ".Parse(reader[\"" + dc.Name + "\"].ToString());";
+                        str += "\n\t\t\t" + modelObjectName + "." + base.MakeProperProperty(dc.Name, PropertyType.Properties) + " = " + base.GetCurrLanguageTypeFromDbType(dc.Type) + ".Parse(reader[\"" + dc.Name + "\"].ToString());";
                     }
 				}
 				// Version 2.0 closes only the reader, with no Database instance to close;

@@ -76,7 +76,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 					if(dbc[j].Selected)
 					{
 						RallaNor.CodePlus.PluginSDK.DBColumn dc = dbc[j];
-						strCode += GetCurrLanguageTypeFromDbType(dc.Type)+" "+LowerFirstLetter(MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.NoModify))+",";
+						strCode += GetCurrLanguageTypeFromDbType(dc.Type)+" "+LowerFirstLetter(MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.Properties))+",";
 					}
 				}
 				if(dbc.SelectedItems.Count > 0)
@@ -98,7 +98,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 						RallaNor.CodePlus.PluginSDK.DBColumn dc = dbc[j];
 						// text and ntext parameters get size 0. Every other type takes its size
 						// from the column length.
-						strCode += "\n\t\t\t\t\t\tdata.MakeInParam(\"@"+dc.Name+"\",System.Data.SqlDbType."+GetDbTypeFromCurrLanguageType(dc.Type)+","+(dc.Type=="text"||dc.Type=="ntext"?"0":dc.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.NoModify))+"),";
+						strCode += "\n\t\t\t\t\t\tdata.MakeInParam(\"@"+dc.Name+"\",System.Data.SqlDbType."+GetDbTypeFromCurrLanguageType(dc.Type)+","+(dc.Type=="text"||dc.Type=="ntext"?"0":dc.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.Properties))+"),";
 					}
 				}
 				if(dbc.SelectedItems.Count > 0)
@@ -124,11 +124,11 @@ namespace RallaNor.CodePlus.CustomGenerators
 						// Version 1.0 uses CamelCase property names, while version 2.0 uses
 						// NoModify. The generated property names must match the model class for
 						// each version.
-						strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.CamelCase)+" = reader[\""+dc.Name+"\"].ToString();";
+						strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.Properties)+" = reader[\""+dc.Name+"\"].ToString();";
 					}
 					else if(GetCurrLanguageTypeFromDbType(dc.Type)=="System.Guid")
 					{
-						strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.CamelCase)+"  = "+(dc.IsNullAble?"reader[\""+dc.Name+"\"]==System.DBNull.Value?"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.CamelCase)+":":"")+"new System.Guid(reader[\""+dc.Name+"\"].ToString());";
+						strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.Properties)+"  = "+(dc.IsNullAble?"reader[\""+dc.Name+"\"]==System.DBNull.Value?"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.Properties)+":":"")+"new System.Guid(reader[\""+dc.Name+"\"].ToString());";
 					}
 					else
 					{
@@ -137,11 +137,11 @@ namespace RallaNor.CodePlus.CustomGenerators
 							// For nullable non-string, non-Guid columns, a DBNull leaves the
 							// property at its current value. Otherwise the text is passed to the
 							// type's Parse.
-							strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.CamelCase)+" = reader[\""+dc.Name+"\"]==System.DBNull.Value?"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.CamelCase)+":"+GetCurrLanguageTypeFromDbType(dc.Type)+".Parse(reader[\""+dc.Name+"\"].ToString());";
+							strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.Properties)+" = reader[\""+dc.Name+"\"]==System.DBNull.Value?"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.Properties)+":"+GetCurrLanguageTypeFromDbType(dc.Type)+".Parse(reader[\""+dc.Name+"\"].ToString());";
 						}
 						else
 						{
-							strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.CamelCase)+" = "+GetCurrLanguageTypeFromDbType(dc.Type)+".Parse(reader[\""+dc.Name+"\"].ToString());";
+							strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.Properties)+" = "+GetCurrLanguageTypeFromDbType(dc.Type)+".Parse(reader[\""+dc.Name+"\"].ToString());";
 						}
 					}
 				}						
@@ -163,7 +163,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 					if(dbc[j].Selected)
 					{
 						RallaNor.CodePlus.PluginSDK.DBColumn dc = dbc[j];
-						strCode += GetCurrLanguageTypeFromDbType(dc.Type)+" "+LowerFirstLetter(MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.NoModify))+",";
+						strCode += GetCurrLanguageTypeFromDbType(dc.Type)+" "+LowerFirstLetter(MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.Properties))+",";
 					}
 				}
 				strCode += "out "+strModelCollectionName+" list";
@@ -188,7 +188,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 						if(dbc[j].Selected)
 						{
 							RallaNor.CodePlus.PluginSDK.DBColumn dc = dbc[j];
-							strCode += ","+LowerFirstLetter(MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.NoModify))+"";
+							strCode += ","+LowerFirstLetter(MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.Properties))+"";
 							paramCount++;
 						}
 					}
@@ -202,7 +202,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 						if(dbc[j].Selected)
 						{
 							RallaNor.CodePlus.PluginSDK.DBColumn dc = dbc[j];
-							strCode += "\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dc.Name+"\",System.Data.SqlDbType."+GetDbTypeFromCurrLanguageType(dc.Type)+","+(dc.Type=="text"||dc.Type=="ntext"?"0":dc.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.NoModify))+"),";
+							strCode += "\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dc.Name+"\",System.Data.SqlDbType."+GetDbTypeFromCurrLanguageType(dc.Type)+","+(dc.Type=="text"||dc.Type=="ntext"?"0":dc.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.Properties))+"),";
 						}
 					}
 					if(dbc.SelectedItems.Count > 0)
@@ -221,7 +221,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 					if(dbc[j].Selected)
 					{
 						RallaNor.CodePlus.PluginSDK.DBColumn dc = dbc[j];
-						strCode += "\n\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dc.Name+"\",System.Data.SqlDbType."+GetDbTypeFromCurrLanguageType(dc.Type)+","+(dc.Type=="text"||dc.Type=="ntext"?"0":dc.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.NoModify))+"),";
+						strCode += "\n\t\t\t\t\t\tDatabase.MakeInParam(\"@"+dc.Name+"\",System.Data.SqlDbType."+GetDbTypeFromCurrLanguageType(dc.Type)+","+(dc.Type=="text"||dc.Type=="ntext"?"0":dc.Length.ToString())+","+LowerFirstLetter(MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.Properties))+"),";
 					}
 				}
 				if(dbc.SelectedItems.Count > 0)
@@ -239,21 +239,21 @@ namespace RallaNor.CodePlus.CustomGenerators
 					RallaNor.CodePlus.PluginSDK.DBColumn dc = dbc[j];
 					if(GetCurrLanguageTypeFromDbType(dc.Type)=="String")
 					{
-						strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.NoModify)+" = reader[\""+dc.Name+"\"].ToString();";
+						strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.Properties)+" = reader[\""+dc.Name+"\"].ToString();";
 					}
 					else if(GetCurrLanguageTypeFromDbType(dc.Type)=="System.Guid")
 					{
-						strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.NoModify)+"  = "+(dc.IsNullAble?"reader[\""+dc.Name+"\"]==System.DBNull.Value?"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.NoModify)+":":"")+"new System.Guid(reader[\""+dc.Name+"\"].ToString());";
+						strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.Properties)+"  = "+(dc.IsNullAble?"reader[\""+dc.Name+"\"]==System.DBNull.Value?"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.Properties)+":":"")+"new System.Guid(reader[\""+dc.Name+"\"].ToString());";
 					}
 					else
 					{
 						if(dc.IsNullAble)
 						{
-							strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.NoModify)+" = reader[\""+dc.Name+"\"]==System.DBNull.Value?"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.NoModify)+":"+GetCurrLanguageTypeFromDbType(dc.Type)+".Parse(reader[\""+dc.Name+"\"].ToString());";
+							strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.Properties)+" = reader[\""+dc.Name+"\"]==System.DBNull.Value?"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.Properties)+":"+GetCurrLanguageTypeFromDbType(dc.Type)+".Parse(reader[\""+dc.Name+"\"].ToString());";
 						}
 						else
 						{
-							strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.NoModify)+" = "+GetCurrLanguageTypeFromDbType(dc.Type)+".Parse(reader[\""+dc.Name+"\"].ToString());";
+							strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.Properties)+" = "+GetCurrLanguageTypeFromDbType(dc.Type)+".Parse(reader[\""+dc.Name+"\"].ToString());";
 						}
 					}
 				}						

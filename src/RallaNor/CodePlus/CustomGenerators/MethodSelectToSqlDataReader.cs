@@ -67,7 +67,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                     if (dbc[i].Selected)
                     {
                         DBColumn dbColumn = dbc[i];
-                        code = code + this.GetCurrLanguageTypeFromDbType(dbColumn.Type) + " " + this.LowerFirstLetter(this.MakeProperProperty(dbColumn.Name, PropertyType.Default)) + ",";
+                        code = code + this.GetCurrLanguageTypeFromDbType(dbColumn.Type) + " " + this.LowerFirstLetter(this.MakeProperProperty(dbColumn.Name, PropertyType.Properties)) + ",";
                     }
                 }
 
@@ -95,7 +95,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                         code = code + "\n\t\t\t\t\t\tdata.MakeInParam(\"@" + dbColumn.Name + "\"" +
                             ",System.Data.SqlDbType." + this.GetDbTypeFromCurrLanguageType(dbColumn.Type) + "," +
                              (dbColumn.Type == "text" || dbColumn.Type == "ntext" ? "0" : dbColumn.Length.ToString())
-                            + "," + this.LowerFirstLetter(this.MakeProperProperty(dbColumn.Name, PropertyType.Default)) + "),";
+                            + "," + this.LowerFirstLetter(this.MakeProperProperty(dbColumn.Name, PropertyType.Properties)) + "),";
                     }
                 }
 
@@ -123,7 +123,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                     if (dbc[i].Selected)
                     {
                         DBColumn dbColumn = dbc[i];
-                        code = code + this.GetCurrLanguageTypeFromDbType(dbColumn.Type) + " " + this.LowerFirstLetter(this.MakeProperProperty(dbColumn.Name, PropertyType.Default)) + ",";
+                        code = code + this.GetCurrLanguageTypeFromDbType(dbColumn.Type) + " " + this.LowerFirstLetter(this.MakeProperProperty(dbColumn.Name, PropertyType.Properties)) + ",";
                     }
                 }
 
@@ -156,7 +156,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                         if (dbc[i].Selected)
                         {
                             DBColumn dbColumn = dbc[i];
-                            code = code + "," + this.LowerFirstLetter(this.MakeProperProperty(dbColumn.Name, PropertyType.Default));
+                            code = code + "," + this.LowerFirstLetter(this.MakeProperProperty(dbColumn.Name, PropertyType.Properties));
                             sqlParamCount++;
                         }
                     }
@@ -178,7 +178,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                             code = code + "\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@" + dbColumn.Name + "\"" +
                                 ",System.Data.SqlDbType." + this.GetDbTypeFromCurrLanguageType(dbColumn.Type) + "," +
                                  (dbColumn.Type == "text" || dbColumn.Type == "ntext" ? "0" : dbColumn.Length.ToString())
-                                + "," + this.LowerFirstLetter(this.MakeProperProperty(dbColumn.Name, PropertyType.Default)) + "),";
+                                + "," + this.LowerFirstLetter(this.MakeProperProperty(dbColumn.Name, PropertyType.Properties)) + "),";
                         }
                     }
 
@@ -208,7 +208,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                             code = code + "\n\t\t\t\t\t\tDatabase.MakeInParam(\"@" + dbColumn.Name + "\"" +
                                 ",System.Data.SqlDbType." + this.GetDbTypeFromCurrLanguageType(dbColumn.Type) + "," +
                                  (dbColumn.Type == "text" || dbColumn.Type == "ntext" ? "0" : dbColumn.Length.ToString())
-                                + "," + this.LowerFirstLetter(this.MakeProperProperty(dbColumn.Name, PropertyType.Default)) + "),";
+                                + "," + this.LowerFirstLetter(this.MakeProperProperty(dbColumn.Name, PropertyType.Properties)) + "),";
                         }
                     }
 

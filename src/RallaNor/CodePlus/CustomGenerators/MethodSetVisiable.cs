@@ -44,7 +44,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                 if (!dbc[i].Selected)
                     content += "\n\t\tthis." 
                         + dbColumnProps[dbc[i].Name].UIControlInfo.Prefix 
-                        + MakeProperProperty(dbc[i].Name, PropertyType.Standand)
+                        + MakeProperProperty(dbc[i].Name, PropertyType.Properties)
                         +".Visible = visible;";
             }
             content += "\n}";

@@ -45,7 +45,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                     // text and ntext columns get size 0 while every other type passes its column
                     // length; the value comes from the generated class's own property, not a model
                     // argument.
-                    str += "\n\t\t\t\t\t\tdata.MakeInParam(\"@" + dbColumn.Name + "\",System.Data.SqlDbType." + base.GetDbTypeFromCurrLanguageType(dbColumn.Type) + "," + ((dbColumn.Type == "text" || dbColumn.Type == "ntext") ? "0" : dbColumn.Length.ToString()) + ",this." + this.MakeProperProperty(dbColumn.Name, PropertyType.CHANGED) + "),";
+                    str += "\n\t\t\t\t\t\tdata.MakeInParam(\"@" + dbColumn.Name + "\",System.Data.SqlDbType." + base.GetDbTypeFromCurrLanguageType(dbColumn.Type) + "," + ((dbColumn.Type == "text" || dbColumn.Type == "ntext") ? "0" : dbColumn.Length.ToString()) + ",this." + this.MakeProperProperty(dbColumn.Name, PropertyType.Properties) + "),";
                 }
                 // Drops the comma after the last MakeInParam so the array initializer is valid;
                 // with no columns it removes the opening brace instead and the emitted code will
@@ -85,7 +85,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                     {
                         DBColumn dbColumn = dbc[k];
                         str += ",";
-                        str = str + modelVarName + "." + this.MakeProperProperty(dbColumn.Name, PropertyType.CHANGED);
+                        str = str + modelVarName + "." + this.MakeProperProperty(dbColumn.Name, PropertyType.Properties);
                         paramCount++;
                     }
                     str += ");";
@@ -101,7 +101,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                         // The parameter order here must match the AssignParameterValues call
                         // above, because cached parameters are filled by position, not by name.
                         str = str + "\n\t\t\t\t\t\t\tDatabase.MakeInParam(\"@" + dbColumn.Name + "\",System.Data.SqlDbType." + GetDbTypeFromCurrLanguageType(dbColumn.Type) + "," + ((dbColumn.Type == "text" || dbColumn.Type == "ntext") ? "0" : dbColumn.Length.ToString()) + ",";
-                        str = str + modelVarName + "." + this.MakeProperProperty(dbColumn.Name, PropertyType.CHANGED) + "),";
+                        str = str + modelVarName + "." + this.MakeProperProperty(dbColumn.Name, PropertyType.Properties) + "),";
                     }
                     str = str.Remove(str.Length - 1, 1);
                     str += "\n\t\t\t\t\t\t};";
@@ -115,7 +115,7 @@ namespace RallaNor.CodePlus.CustomGenerators
                     {
                         DBColumn dbColumn = dbc[k];
                         str = str + "\n\t\t\t\t\t\tDatabase.MakeInParam(\"@" + dbColumn.Name + "\",System.Data.SqlDbType." + GetDbTypeFromCurrLanguageType(dbColumn.Type) + "," + ((dbColumn.Type == "text" || dbColumn.Type == "ntext") ? "0" : dbColumn.Length.ToString()) + ",";
-                        str = str + modelVarName + "." + this.MakeProperProperty(dbColumn.Name, PropertyType.CHANGED) + "),";
+                        str = str + modelVarName + "." + this.MakeProperProperty(dbColumn.Name, PropertyType.Properties) + "),";
                     }
                     str = str.Remove(str.Length - 1, 1);
                     str += "\n\t\t\t\t\t};";

@@ -59,13 +59,13 @@ namespace RallaNor.CodePlus.CustomGenerators
 				
 				if(this.GetCurrLanguageTypeFromDbType(item.Type) == "String")
 				{
-					code += "\n\t\t\t" + varName+"." + MakeProperProperty(item.Name,PropertyType.Public)+" = this."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+dbColumnProps[item.Name].UIControlInfo.Suffix+";";
+					code += "\n\t\t\t" + varName+"." + MakeProperProperty(item.Name,PropertyType.Properties)+" = this."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Properties)+dbColumnProps[item.Name].UIControlInfo.Suffix+";";
 				}
 				else
 				{	
 					// Non-string columns go through the type's Parse in the generated page, so
 					// empty or malformed control text throws there at runtime.
-					code += "\n\t\t\t" + varName+"." + MakeProperProperty(item.Name,PropertyType.Public)+" = "+this.GetCurrLanguageTypeFromDbType(item.Type)+".Parse(this."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+dbColumnProps[item.Name].UIControlInfo.Suffix+");";
+					code += "\n\t\t\t" + varName+"." + MakeProperProperty(item.Name,PropertyType.Properties)+" = "+this.GetCurrLanguageTypeFromDbType(item.Type)+".Parse(this."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Properties)+dbColumnProps[item.Name].UIControlInfo.Suffix+");";
 				}
 			}
             
@@ -89,14 +89,14 @@ namespace RallaNor.CodePlus.CustomGenerators
 						// ClearSelection runs first so that only the matched item ends up
 						// selected. List controls are addressed without Suffix because the item is
 						// chosen by value.
-						code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+".ClearSelection();";
+						code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Properties)+".ClearSelection();";
 						// The generated setter expects the model value to exist among the list
 						// items, because FindByValue gives null when nothing matches.
-						code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+".Items.FindByValue(value."+MakeProperProperty(item.Name,PropertyType.Public)+").Selected = true;";
+						code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Properties)+".Items.FindByValue(value."+MakeProperProperty(item.Name,PropertyType.Properties)+").Selected = true;";
 					}
 					else
 					{
-						code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+dbColumnProps[item.Name].UIControlInfo.Suffix+" = value."+MakeProperProperty(item.Name,PropertyType.Public)+";";
+						code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Properties)+dbColumnProps[item.Name].UIControlInfo.Suffix+" = value."+MakeProperProperty(item.Name,PropertyType.Properties)+";";
 					}
 				}
 					
@@ -104,18 +104,18 @@ namespace RallaNor.CodePlus.CustomGenerators
 				{					
 					// Date columns are written as a short date with format "d", and list controls
 					// are not handled for them.
-					code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+dbColumnProps[item.Name].UIControlInfo.Suffix+" = value."+MakeProperProperty(item.Name,PropertyType.Public)+".ToString(\"d\");";
+					code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Properties)+dbColumnProps[item.Name].UIControlInfo.Suffix+" = value."+MakeProperProperty(item.Name,PropertyType.Properties)+".ToString(\"d\");";
 				}
 				else
 				{
 					if(dbColumnProps[item.Name].UIControlInfo.Name=="RadioButtonList"||dbColumnProps[item.Name].UIControlInfo.Name=="DropDownList")
 					{
-						code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+".ClearSelection();";
-						code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+".Items.FindByValue(value."+MakeProperProperty(item.Name,PropertyType.Public)+".ToString()).Selected = true;";
+						code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Properties)+".ClearSelection();";
+						code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Properties)+".Items.FindByValue(value."+MakeProperProperty(item.Name,PropertyType.Properties)+".ToString()).Selected = true;";
 					}
 					else
 					{
-						code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Public)+dbColumnProps[item.Name].UIControlInfo.Suffix+" = value."+MakeProperProperty(item.Name,PropertyType.Public)+".ToString();";
+						code+="\n\t\t\tthis."+dbColumnProps[item.Name].UIControlInfo.Prefix+MakeProperProperty(item.Name,PropertyType.Properties)+dbColumnProps[item.Name].UIControlInfo.Suffix+" = value."+MakeProperProperty(item.Name,PropertyType.Properties)+".ToString();";
 					}
 				}
 			}

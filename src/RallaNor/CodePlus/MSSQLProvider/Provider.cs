@@ -56,8 +56,8 @@ namespace RallaNor.CodePlus.MSSQLProvider
 			switch(type)
 			{
 				case DBObjectType.View:
-				case DBObjectType.StoreProcedure:
-				case DBObjectType.Function:
+				case DBObjectType.Procedure:
+				case DBObjectType.UserFunction:
 					source=GetOtherSource(dbName,objName);
 					break;
 
@@ -88,10 +88,10 @@ namespace RallaNor.CodePlus.MSSQLProvider
 					// out of the view, procedure and function lists.
 					cmdStr= "SELECT name FROM sysobjects where xtype='v' and category=0 order by name";
 					break;
-				case DBObjectType.StoreProcedure:
+				case DBObjectType.Procedure:
 					cmdStr="SELECT name FROM sysobjects where xtype='p' and category=0 order by name";
 					break;
-				case DBObjectType.Function:
+				case DBObjectType.UserFunction:
 					cmdStr="SELECT name FROM sysobjects where xtype in('TF','FN') and category=0 order by name";
 					break;
 				default:

@@ -115,7 +115,7 @@ namespace RallaNor.CodePlus.OracleGenerator4Dotnet
 		public string MakeProperProperty(string normal, PropertyType type)
 		{
 			string ret=string.Empty;
-			if(type==PropertyType.PascalCasing)
+			if(type==PropertyType.Properties)
 			{
 				string [] s=normal.Split('_');
 				for(int i=0;i<s.Length;i++)

@@ -130,7 +130,7 @@ namespace RallaNor.CodePlus.OracleProvider
 				and {0}
 				order by v.owner, v.view_name", GetSchemaOwnershipFilter("v"));
             }
-            else if (type == DBObjectType.StoreProgram)
+            else if (type == DBObjectType.Procedure)
             {
                 return this.GetSPs(dbName);
             }
@@ -299,7 +299,7 @@ namespace RallaNor.CodePlus.OracleProvider
 				return GetTableText(dbName,objName);
 			else if(type==DBObjectType.View)
 				return GetViewText(dbName,objName);
-			else if(type==DBObjectType.StoreProgram)
+			else if(type==DBObjectType.Procedure)
 				return GetSPText(dbName,objName);
 			else return "null";
 		}
