@@ -51,10 +51,10 @@ namespace RallaNor.CodePlus.PluginSDK
         {
             get
             {
-                for (Int32 num = 0; num < List.Count; num++)
+                for (Int32 i = 0; i < List.Count; i++)
                 {
-                    if (((UIControl)List[num]).Name == uiControlName)
-                        return (UIControl)List[num];
+                    if (((UIControl)List[i]).Name == uiControlName)
+                        return (UIControl)List[i];
 
                 }
                 return null;
@@ -77,9 +77,9 @@ namespace RallaNor.CodePlus.PluginSDK
         /// <param name="value">UI控件数组</param>
         public void AddRange(UIControl[] value)
         {
-            for (Int32 num = 0; num < value.Length; num++)
+            for (Int32 i = 0; i < value.Length; i++)
             {
-                Add(value[num]);
+                Add(value[i]);
             }
         }
 
@@ -89,9 +89,9 @@ namespace RallaNor.CodePlus.PluginSDK
         /// <param name="value">UI控件集合</param>
         public void AddRange(UIControlCollection value)
         {
-            for (Int32 num = 0; num < value.Count; num++)
+            for (Int32 i = 0; i < value.Count; i++)
             {
-                Add((UIControl)value.List[num]);
+                Add((UIControl)value.List[i]);
             }
         }
 

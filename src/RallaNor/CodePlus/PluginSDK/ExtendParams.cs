@@ -16,13 +16,13 @@ namespace RallaNor.CodePlus.PluginSDK
 		/// display name.
 		/// </summary>
 		private string name;
-		private string v;
-		private string des;
+		private string paramValue;
+		private string description;
 		public ExtendParams(string pramsName, string pramsDefaultValue, string pramsDescription)
 		{
 			this.name = pramsName;
-			this.v = pramsDefaultValue;
-			this.des = pramsDescription;
+			this.paramValue = pramsDefaultValue;
+			this.description = pramsDescription;
 		}
 
 		/// <summary>
@@ -45,16 +45,16 @@ namespace RallaNor.CodePlus.PluginSDK
 		[Description("参数值")]
 		public string Value
 		{
-			get{return v;}
-			set{v = value;}
+			get{return paramValue;}
+			set{paramValue = value;}
 		}
 
 		[Category("说明")]
 		[Description("参数描述")]
 		public string Description
 		{
-			get{return des;}
-			set{des = value;}
+			get{return description;}
+			set{description = value;}
 		}
 
 	}
