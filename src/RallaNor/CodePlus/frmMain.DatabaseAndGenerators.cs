@@ -588,7 +588,7 @@ namespace RallaNor.CodePlus
 		/// </summary>
 		private void GenerateCode()
 		{
-			bool flag=false;
+			bool generated=false;
 			if(dgColumnsInfo.DataSource!=null&&this.xtvGenerators.SelectedNode!=null&&!xtvGenerators.SelectedCatalogInfo.IsCatalog)
 			{
 				//得到选中的生成器
@@ -630,9 +630,9 @@ namespace RallaNor.CodePlus
 				rtxtResult.Refresh();
 
 				igen=null;
-				flag=true;
+				generated=true;
 			}
-			if(!flag)
+			if(!generated)
 			{
 				// These checks run in order and each overwrites the status text, so the last
 				// matching message is the one shown.
