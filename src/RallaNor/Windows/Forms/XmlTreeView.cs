@@ -231,9 +231,9 @@ namespace RallaNor.Windows.Forms
 					File.Create(Application.StartupPath+"\\"+xmlfile).Close();
 				}
 			}
-			catch(Exception e_e)
+			catch(Exception ex)
 			{
-				MessageBox.Show(e_e.ToString());
+				MessageBox.Show(ex.ToString());
 			}
 		}
 		#endregion
@@ -415,20 +415,20 @@ namespace RallaNor.Windows.Forms
 					// not.
 					if(drv["Code"].ToString().Length-parentNode.Length==codeLength&&drv["Code"].ToString().Remove(drv["Code"].ToString().Length-codeLength,codeLength)==parentNode)
 					{
-						TreeNode _node=new TreeNode(drv["Name"].ToString());
-						_node.Tag=drv["Code"].ToString();
+						TreeNode childNode=new TreeNode(drv["Name"].ToString());
+						childNode.Tag=drv["Code"].ToString();
 						if(bool.Parse(drv["IsCatalog"].ToString())==true)
 						{
-							_node.ImageIndex=1;
-							_node.SelectedImageIndex=0;
-							node.Nodes.Add(_node);
-							this.ListTreeNode(this.dataSource,drv["Code"].ToString(),_node);
+							childNode.ImageIndex=1;
+							childNode.SelectedImageIndex=0;
+							node.Nodes.Add(childNode);
+							this.ListTreeNode(this.dataSource,drv["Code"].ToString(),childNode);
 						}
 						else
 						{
-							_node.ImageIndex=2;
-							_node.SelectedImageIndex=2;
-							node.Nodes.Add(_node);
+							childNode.ImageIndex=2;
+							childNode.SelectedImageIndex=2;
+							node.Nodes.Add(childNode);
 						}
 					}
 				}
@@ -1231,22 +1231,22 @@ namespace RallaNor.Windows.Forms
 						//修改该节点所在层的所有节点的排序值
 						if(node.Parent!=null)
 						{
-							foreach(TreeNode _node in node.Parent.Nodes)
+							foreach(TreeNode childNode in node.Parent.Nodes)
 							{
 								// Sort is set back to Code on each pass because Find searches on
 								// the current sort key.
 								dataSource.Sort="Code";
-								currentRecordCode=dataSource.Find(_node.Tag.ToString());
-								dataSource[currentRecordCode]["Ordinal"]=_node.Index;
+								currentRecordCode=dataSource.Find(childNode.Tag.ToString());
+								dataSource[currentRecordCode]["Ordinal"]=childNode.Index;
 							}
 						}
 						else
 						{
-							foreach(TreeNode _node in this.Nodes)
+							foreach(TreeNode childNode in this.Nodes)
 							{
 								dataSource.Sort="Code";
-								currentRecordCode=dataSource.Find(_node.Tag.ToString());
-								dataSource[currentRecordCode]["Ordinal"]=_node.Index;
+								currentRecordCode=dataSource.Find(childNode.Tag.ToString());
+								dataSource[currentRecordCode]["Ordinal"]=childNode.Index;
 							}
 						}
 					}
@@ -1270,12 +1270,12 @@ namespace RallaNor.Windows.Forms
 						dataSource[currentRecordCode]["Code"]=newNodeCode;
 
 						//修改目标结点的所有子节点的排序值
-						foreach(TreeNode _node in node.Nodes)
+						foreach(TreeNode childNode in node.Nodes)
 						{
 							// This relies on the Code sort set just above. Each child's Ordinal is
 							// set to its position in the tree.
-							currentRecordCode=dataSource.Find(_node.Tag.ToString());
-							dataSource[currentRecordCode]["Ordinal"]=_node.Index;
+							currentRecordCode=dataSource.Find(childNode.Tag.ToString());
+							dataSource[currentRecordCode]["Ordinal"]=childNode.Index;
 						}
 					}
 				} 
@@ -1322,10 +1322,10 @@ namespace RallaNor.Windows.Forms
 
 					//修改该节点所在层的所有节点的排序值
 					dataSource.Sort="Code";
-					foreach(TreeNode _node in siblings)
+					foreach(TreeNode childNode in siblings)
 					{
-						currentRecordCode=dataSource.Find(_node.Tag.ToString());
-						dataSource[currentRecordCode]["Ordinal"]=_node.Index;
+						currentRecordCode=dataSource.Find(childNode.Tag.ToString());
+						dataSource[currentRecordCode]["Ordinal"]=childNode.Index;
 					}
 				}
 			}
