@@ -1160,7 +1160,7 @@ namespace RallaNor.Windows.Forms
 				string newNodeCode=String.Empty;
 				int dataSourceCount,i;
 				string tagString;
-				int currentRecordCode;
+				int currentRecordIndex;
 				int newOrdinal;
 				//目标结点是一个目录结点
 				if(node.SelectedImageIndex !=2)
@@ -1236,8 +1236,8 @@ namespace RallaNor.Windows.Forms
 								// Sort is set back to Code on each pass because Find searches on
 								// the current sort key.
 								dataSource.Sort="Code";
-								currentRecordCode=dataSource.Find(childNode.Tag.ToString());
-								dataSource[currentRecordCode]["Ordinal"]=childNode.Index;
+								currentRecordIndex=dataSource.Find(childNode.Tag.ToString());
+								dataSource[currentRecordIndex]["Ordinal"]=childNode.Index;
 							}
 						}
 						else
@@ -1245,8 +1245,8 @@ namespace RallaNor.Windows.Forms
 							foreach(TreeNode childNode in this.Nodes)
 							{
 								dataSource.Sort="Code";
-								currentRecordCode=dataSource.Find(childNode.Tag.ToString());
-								dataSource[currentRecordCode]["Ordinal"]=childNode.Index;
+								currentRecordIndex=dataSource.Find(childNode.Tag.ToString());
+								dataSource[currentRecordIndex]["Ordinal"]=childNode.Index;
 							}
 						}
 					}
@@ -1266,16 +1266,16 @@ namespace RallaNor.Windows.Forms
 						dataSource.RowFilter="1=1";
 						// Only the file's own row is recoded here. A file node has no child rows
 						// to move with it.
-						currentRecordCode=dataSource.Find(parentCode.ToString());
-						dataSource[currentRecordCode]["Code"]=newNodeCode;
+						currentRecordIndex=dataSource.Find(parentCode);
+						dataSource[currentRecordIndex]["Code"]=newNodeCode;
 
 						//修改目标结点的所有子节点的排序值
 						foreach(TreeNode childNode in node.Nodes)
 						{
 							// This relies on the Code sort set just above. Each child's Ordinal is
 							// set to its position in the tree.
-							currentRecordCode=dataSource.Find(childNode.Tag.ToString());
-							dataSource[currentRecordCode]["Ordinal"]=childNode.Index;
+							currentRecordIndex=dataSource.Find(childNode.Tag.ToString());
+							dataSource[currentRecordIndex]["Ordinal"]=childNode.Index;
 						}
 					}
 				} 
@@ -1324,8 +1324,8 @@ namespace RallaNor.Windows.Forms
 					dataSource.Sort="Code";
 					foreach(TreeNode childNode in siblings)
 					{
-						currentRecordCode=dataSource.Find(childNode.Tag.ToString());
-						dataSource[currentRecordCode]["Ordinal"]=childNode.Index;
+						currentRecordIndex=dataSource.Find(childNode.Tag.ToString());
+						dataSource[currentRecordIndex]["Ordinal"]=childNode.Index;
 					}
 				}
 			}
