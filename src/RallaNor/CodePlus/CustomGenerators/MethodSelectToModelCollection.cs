@@ -121,9 +121,7 @@ namespace RallaNor.CodePlus.CustomGenerators
 					RallaNor.CodePlus.PluginSDK.DBColumn dc = dbc[j];
 					if(GetCurrLanguageTypeFromDbType(dc.Type)=="String")
 					{
-						// Version 1.0 uses CamelCase property names, while version 2.0 uses
-						// NoModify. The generated property names must match the model class for
-						// each version.
+						// The generated property names must match the model class's properties.
 						strCode += "\n\t\t\t"+strVarModelName+"."+MakeProperProperty(dc.Name,RallaNor.CodePlus.PluginSDK.PropertyType.Properties)+" = reader[\""+dc.Name+"\"].ToString();";
 					}
 					else if(GetCurrLanguageTypeFromDbType(dc.Type)=="System.Guid")

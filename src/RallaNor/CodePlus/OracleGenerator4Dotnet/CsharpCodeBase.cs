@@ -108,8 +108,8 @@ namespace RallaNor.CodePlus.OracleGenerator4Dotnet
 		}
 
 		/// <summary>
-		/// PascalCasing joins the underscore-separated parts with each first letter raised, so
-		/// "user_name" becomes "UserName". Any other casing keeps the first part as it is behind
+		/// Properties joins the underscore-separated parts with each first letter raised, so
+		/// "user_name" becomes "UserName". Fields keeps the first part as it is behind
 		/// "m_", giving "m_userName".
 		/// </summary>
 		public string MakeProperProperty(string normal, PropertyType type)
