@@ -104,9 +104,10 @@ namespace ICSharpCode.TextEditor
     {
         readonly RichTextBox box;
         internal ClipboardHandler(RichTextBox box) { this.box = box; }
-        public void Cut(object sender, EventArgs e) { box.Cut(); }
-        public void Copy(object sender, EventArgs e) { box.Copy(); }
-        public void Paste(object sender, EventArgs e) { box.Paste(); }
+        // 纯文本编辑器：经剪贴板的文本格式剪切/复制/粘贴（Mono 的 RichTextBox.Copy/Paste 走 RTF，丢掉中文）
+        public void Cut(object sender, EventArgs e) { Copy(sender, e); box.SelectedText = string.Empty; }
+        public void Copy(object sender, EventArgs e) { if (box.SelectionLength > 0) Clipboard.SetText(box.SelectedText); }
+        public void Paste(object sender, EventArgs e) { if (Clipboard.ContainsText()) box.SelectedText = Clipboard.GetText(); }
         public void SelectAll(object sender, EventArgs e) { box.Focus(); box.SelectAll(); }
     }
 }
